@@ -1,0 +1,51 @@
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+/// <summary>
+/// Decrements quotas as vegetables are collected and fires the clear callback once none remain.
+/// </summary>
+public class QuotaManager : MonoBehaviour
+{
+private Array quotas;
+private ICallable onReachQuota;
+private ICallable onQuotaChanged;
+private BGM bgm;
+private SE se;
+public QuotaManager() {
+	quotas = new Array();
+	}
+public void Awake() {
+	se = GetComponent(typeof(SE)) as SE;
+	GameObject gameObject = GameObject.FindWithTag("BGM");
+	bgm = gameObject.GetComponent(typeof(BGM)) as BGM;
+}
+public void SetOnReachQuota (ICallable func) { onReachQuota = func; }
+public void SetQuotas (Array quotas) { this.quotas = quotas; foreach (Quota quota in quotas) { Debug.Log(quota.vegetable); } }
+public void SetOnQuotaChanged (ICallable func) { onQuotaChanged = func; }
+// Quota -1 if t === quota
+public void GetVegetable (CharacterType type) {
+	for (int i = 0; i < quotas.length; i++) {
+		Quota q = quotas[i] as Quota;
+		if (q.vegetable == type) {
+			q.count--;
+			if (onQuotaChanged != null) { onQuotaChanged.Call(new object[] { q.vegetable, q.count }); }
+			// Removing at i shifts the next entry into i, and the loop then skips it.
+			if (q.count < 1) { quotas.RemoveAt(i); }
+			// Clear music and sound only play when a clear callback is set; otherwise a warning is
+			// logged.
+			if (quotas.length < 1) {
+				if (onReachQuota != null) {
+					bgm.CalmDown();
+					se.GameClear();
+					onReachQuota.Call(new object[0]);
+				}
+                 else { Debug.LogWarning("No Callback is set!"); }
+			}
+		}
+	}
+}
+public void Main () {
+	this.enabled = false;
+	}
+}

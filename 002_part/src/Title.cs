@@ -1,0 +1,187 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+[Serializable]
+public class Title : MonoBehaviour
+{
+    public GameManager gameManager;
+    public TextureProvider textureProvider;
+    UIComponent screen;
+    UIComponent mscreen;
+    public UIComponent centerComponent;
+    public UITexture titleLogo;
+    public UITextureButton startButton;
+    public UIComponent lowerLeftUnmuteComponent;
+    public UIComponent lowerLeftMuteComponent;
+    public UITextureButton infoButton;
+    public UITextureButton muteButton;
+    public UITextureButton unmuteButton;
+    public UITextureButton inqButton;
+    float GuiScaleOffset;
+    bool isMute;
+    SE se;
+
+    public Title()
+    {
+        screen = new UIComponent();
+        mscreen = new UIComponent();
+        centerComponent = new UIComponent();
+        titleLogo = new UITexture();
+        startButton = new UITextureButton();
+        lowerLeftUnmuteComponent = new UIComponent();
+        lowerLeftMuteComponent = new UIComponent();
+        infoButton = new UITextureButton();
+        muteButton = new UITextureButton();
+        unmuteButton = new UITextureButton();
+        inqButton = new UITextureButton();
+        GuiScaleOffset = 1.2f;
+    }
+
+    public void Awake()
+    {
+        // isMute must be loaded before the first OnGUI so the right tree is drawn.
+        isMute = MuteDataService.IsMute();
+        se = GetComponent(typeof(SE)) as SE;
+        float appropriateScale = GUIScaleDetector.GetAppropriateScale();
+        // Apply is called before reading sizes, so the start button is placed 30 px below the
+        // logo's measured bottom.
+        titleLogo.Apply();
+        startButton.Apply();
+        float offset = 30;
+        startButton.pos.y = titleLogo.pos.y + titleLogo.size.y + offset;
+        startButton.OnClick(new CompilerGenerated.ba(delegate
+        {
+            se.Button1();
+            gameManager.WorldSelect();
+        }));
+        centerComponent.ClearChilds();
+        centerComponent.AddChild(titleLogo);
+        centerComponent.AddChild(startButton);
+        centerComponent.size.x = titleLogo.size.x;
+        centerComponent.size.y = startButton.pos.y + startButton.size.y;
+        centerComponent.scale = new Vector2(appropriateScale, appropriateScale);
+        // The lower-left trees must be built before the two screens that add them.
+        BuildLowerLeftComponent();
+        BuildUnmuteScreen();
+        BuildMuteScreen();
+    }
+
+    public void BuildUnmuteScreen()
+    {
+        screen.ClearChilds();
+        screen.AddChild(centerComponent);
+        screen.AddChild(lowerLeftUnmuteComponent);
+        screen.Apply();
+    }
+
+    public void BuildMuteScreen()
+    {
+        mscreen.ClearChilds();
+        mscreen.AddChild(centerComponent);
+        mscreen.AddChild(lowerLeftMuteComponent);
+        mscreen.Apply();
+    }
+
+    public void BuildLowerLeftComponent()
+    {
+        float appropriateScale = GUIScaleDetector.GetAppropriateScale();
+        lowerLeftUnmuteComponent.ClearChilds();
+        lowerLeftMuteComponent.ClearChilds();
+        int offet = 20;
+        Vector2 vector = Vector2.zero;
+        unmuteButton.Apply();
+        // The mute button, shown while muted, calls OnUnMute, and the unmute button calls OnMute.
+        // The info button starts 20 px past the sound button's width.
+        vector = muteButton.size;
+        muteButton.OnClick(new CompilerGenerated.ba(OnUnMute));
+        lowerLeftMuteComponent.AddChild(muteButton);
+        unmuteButton.Apply();
+        vector = unmuteButton.size;
+        unmuteButton.OnClick(new CompilerGenerated.ba(OnMute));
+        lowerLeftUnmuteComponent.AddChild(unmuteButton);
+        infoButton.pos.x = vector.x;
+        infoButton.pos.x = infoButton.pos.x + offet;
+        infoButton.OnClick(new CompilerGenerated.ba(delegate
+        {
+            se.Button2();
+            gameManager.OpenAppinfo();
+        }));
+        infoButton.Apply();
+        inqButton.pos.x = infoButton.pos.x + infoButton.size.x + offet;
+        inqButton.OnClick(new CompilerGenerated.ba(delegate
+        {
+            se.Button2();
+            gameManager.OpenInquiry();
+        }));
+        inqButton.Apply();
+        lowerLeftUnmuteComponent.AddChild(infoButton);
+        lowerLeftUnmuteComponent.AddChild(inqButton);
+        lowerLeftUnmuteComponent.pos = new Vector2((float)20, (float)(-20));
+        lowerLeftUnmuteComponent.snapFrom = SnapPoint.LowerLeft;
+        lowerLeftUnmuteComponent.snapTo = SnapPoint.LowerLeft;
+        lowerLeftUnmuteComponent.size.x = inqButton.pos.x + inqButton.size.x;
+        lowerLeftUnmuteComponent.size.y = infoButton.size.y;
+        lowerLeftUnmuteComponent.scale = new Vector2(appropriateScale * 1.2f, appropriateScale * 1.2f);
+        // The same info and inquiry instances are added to both trees, so their positions and
+        // handlers are shared.
+        lowerLeftMuteComponent.AddChild(infoButton);
+        lowerLeftMuteComponent.AddChild(inqButton);
+        lowerLeftMuteComponent.pos = new Vector2((float)20, (float)(-20));
+        lowerLeftMuteComponent.snapFrom = SnapPoint.LowerLeft;
+        lowerLeftMuteComponent.snapTo = SnapPoint.LowerLeft;
+        lowerLeftMuteComponent.size.x = inqButton.pos.x + inqButton.size.x;
+        lowerLeftMuteComponent.size.y = infoButton.size.y;
+        lowerLeftMuteComponent.scale = new Vector2(appropriateScale * 1.2f, appropriateScale * 1.2f);
+    }
+
+    public void OnMute()
+    {
+        gameManager.Mute();
+        MuteDataService.Mute();
+        // isMute follows the stored state and not the intent, so a failed save leaves the icon
+        // unchanged.
+        if (MuteDataService.IsMute())
+            isMute = true;
+        else
+            isMute = false;
+    }
+
+    public void OnUnMute()
+    {
+        gameManager.Unmute();
+        MuteDataService.UnMute();
+        if (MuteDataService.IsMute())
+            isMute = true;
+        else
+            isMute = false;
+    }
+
+    public void OnGUI()
+    {
+        GUI.depth = -10;
+        if (isMute)
+            mscreen.draw();
+        else
+            screen.draw();
+    }
+
+    public void OnEnable()
+    {
+        // A new coroutine starts on every enable, so the voice plays 0.5 s after each time the
+        // title is shown.
+        var titleCall = TitleCall();
+        StartCoroutine(titleCall);
+    }
+
+    IEnumerator TitleCall()
+    {
+        yield return new WaitForSeconds(0.5f);
+        se.TitleCall();
+    }
+
+    public void Main()
+    {
+    }
+}
