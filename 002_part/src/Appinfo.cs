@@ -30,7 +30,7 @@ public class Appinfo : MonoBehaviour {
 		screen.size = new Vector2(Screen.width, Screen.height);
 	trans.size = new Vector2(Screen.width, Screen.height);
 	screen.AddChild(trans);
-		close.OnClick(onClose);
+		close.OnClick(new ActionCallable(onClose));
 	}
 	
 	public virtual void Build () {
@@ -38,7 +38,7 @@ public class Appinfo : MonoBehaviour {
 		// Panel is shown 1.7 times the base GUI scale.
 		scale *= 1.7f;
 		//ui internal
-		back.OnClick(onClose);
+		back.OnClick(new ActionCallable(onClose));
 		back.AddChild(close);
 		back.scale = new Vector2(scale, scale);
 		screen.AddChild(back);

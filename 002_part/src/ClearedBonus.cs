@@ -107,7 +107,7 @@ public class ClearedBonus : MonoBehaviour {
 		button.snapTo = SnapPoint.Center;
 		// Button size follows the bonus image's own pixel size before the 1.7x scale.
 		button.size = new Vector2(tmpTex.width,tmpTex.height);
-		button.OnClick(OnClickNext);
+		button.OnClick(new ActionCallable(OnClickNext));
 		
 		contents.AddChild(button);
 		

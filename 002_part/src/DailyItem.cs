@@ -114,7 +114,7 @@ public class DailyItem : MonoBehaviour {
 		
 		var tex = textureProvider.GetTexture(TextureIDs.Dummy);
 		gotTex.texture = tex;
-		gotTex.OnClick(OnClick);
+		gotTex.OnClick(new ActionCallable(OnClick));
 		
 		contents.AddChild(gotTex);
 		

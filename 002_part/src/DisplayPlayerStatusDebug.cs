@@ -13,7 +13,7 @@ public class DisplayPlayerStatusDebug : MonoBehaviour {
 		DontDestroyOnLoad (this);
 		// Needs an object at root path "/PlayerStatus" with PlayerStatusManager, or Awake throws.
 		playerStatus = (PlayerStatusManager) GameObject.Find("/PlayerStatus").GetComponent(typeof(PlayerStatusManager)) as PlayerStatusManager;
-		playerStatus.AddOnStatusChanged(Changed);
+		playerStatus.AddOnStatusChanged(new CallableDelegate(new System.Action<PlayerStatus>(Changed)));
 	}
 	
 	private void Changed(PlayerStatus status) {

@@ -131,7 +131,7 @@ public class EvolutionManager : MonoBehaviour
 		elapsedTimeSum = 0;
 		// Status becomes Seed only in the callback, so time keeps counting from 0 during the
 		// transition.
-		vegetable.PreEvolution(GenerateSeedInner);
+		vegetable.PreEvolution(new ActionCallable(GenerateSeedInner));
 	}
 	
 	private void GenerateSeedInner ()
@@ -153,7 +153,7 @@ public class EvolutionManager : MonoBehaviour
 	{
 		// Evolving blocks the checks in Update until the callback sets Adult.
 		status = EvolutionStatus.Evolving;
-		vegetable.PreEvolution(EvolveToAdultInner);
+		vegetable.PreEvolution(new ActionCallable(EvolveToAdultInner));
 	}
 	
 	/// <summary>

@@ -21,15 +21,68 @@ public class ExButton : MonoBehaviour
         enabled = false;
     }
 
-    public void downAction()
+    public virtual void Awake()
     {
     }
 
-    public void upAction()
+    /// <summary>
+    /// While enabled, a press on the collider calls downAction; its release calls upAction over
+    /// the button, else outerUpAction.
+    /// </summary>
+    public virtual void Update()
+    {
+        if (Input.GetMouseButtonDown(0) && IsUnderPointer())
+        {
+            btnStats = "down";
+            downAction();
+        }
+        else if (Input.GetMouseButtonUp(0) && btnStats == "down")
+        {
+            btnStats = "default";
+            if (IsUnderPointer()) upAction(); else outerUpAction();
+        }
+    }
+
+    bool IsUnderPointer()
+    {
+        RaycastHit hit;
+        return collider != null && Camera.main != null
+            && collider.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000f);
+    }
+
+    public virtual void downAction()
     {
     }
 
-    public void outerUpAction()
+    public virtual void upAction()
+    {
+    }
+
+    public virtual void outerUpAction()
+    {
+    }
+
+    public virtual void show()
+    {
+    }
+
+    public virtual void hide()
+    {
+    }
+
+    public virtual void showDirect()
+    {
+    }
+
+    public virtual void hideDirect()
+    {
+    }
+
+    public virtual void OnStageSelectDisabled()
+    {
+    }
+
+    public virtual void OnStageSelectEnabled()
     {
     }
 

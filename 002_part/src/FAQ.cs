@@ -25,11 +25,11 @@ public class FAQ : MonoBehaviour {
 		screen.size = new Vector2(Screen.width, Screen.height);
 		trans.size = new Vector2(Screen.width, Screen.height);
 		screen.AddChild(trans);
-		close.OnClick(onClose);
+		close.OnClick(new ActionCallable(onClose));
 		float scale = GUIScaleDetector.GetAppropriateScale();
 		// Help panel is drawn 1.7 times larger than the detected scale.
 		scale *= 1.7f;
-		button.OnClick(onInquiry);
+		button.OnClick(new ActionCallable(onInquiry));
 		screen.AddChild(back);
 		back.AddChild(button);
 		back.AddChild(close);

@@ -73,12 +73,12 @@ public class MissionBoard : MonoBehaviour
 		// first for its size to be final.
 		ngs.pos.y = missions.pos.y + missions.size.y;
 		ngsBackTexture.Apply();
-		start.OnClick(this.OnStartClicked);
+		start.OnClick(new ActionCallable(this.OnStartClicked));
 		
 		backButton.scale = new Vector2(offset,offset);
 		backButton.scale.x *= 1.5f;
 		backButton.scale.y *= 1.5f;
-		backButton.OnClick(this.OnBackClicked);
+		backButton.OnClick(new ActionCallable(this.OnBackClicked));
 	}
 	
 	public void Build(){

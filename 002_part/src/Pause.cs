@@ -104,7 +104,7 @@ public class Pause : MonoBehaviour {
 		next.snapFrom = SnapPoint.UpperMiddle;
 		next.snapTo = SnapPoint.UpperMiddle;
 		next.pos = new Vector2(0,235);
-		next.onClick = this.OnClickResume;
+		next.onClick = new ActionCallable(this.OnClickResume);
 		back.AddChild(next);
 		
 		UITextureButton stage = new UITextureButton();
@@ -112,7 +112,7 @@ public class Pause : MonoBehaviour {
 		stage.style.normal.background = (Texture2D)bgTex;
 		stage.pos = new Vector2(90,425);
 		stage.size = new Vector2(bgTex.width, bgTex.height);
-		stage.onClick = this.OnClickMenu;
+		stage.onClick = new ActionCallable(this.OnClickMenu);
 		back.AddChild(stage);
 		
 		UITextureButton retry = new UITextureButton();
@@ -120,7 +120,7 @@ public class Pause : MonoBehaviour {
 		retry.style.normal.background = (Texture2D)bgTex;
 		retry.pos = new Vector2(185,425);
 		retry.size = new Vector2(bgTex.width, bgTex.height);
-		retry.onClick = this.OnClickRetry;
+		retry.onClick = new ActionCallable(this.OnClickRetry);
 		back.AddChild(retry);
 		
 		UITextureButton help = new UITextureButton();
@@ -128,7 +128,7 @@ public class Pause : MonoBehaviour {
 		help.style.normal.background = (Texture2D)bgTex;
 		help.size = new Vector2(bgTex.width, bgTex.height);
 		help.pos = new Vector2(285,425);
-		help.onClick = this.OnClickHelp;
+		help.onClick = new ActionCallable(this.OnClickHelp);
 		back.AddChild(help);
 		
 		// Built after the layout but still in Awake, so it exists before any SetCurrentStage call.
@@ -145,12 +145,12 @@ public class Pause : MonoBehaviour {
 		if(MuteDataService.IsMute() == false)
 		{
 			muteButtonPlaceHolder.style.normal.background = (Texture2D)audioTex;
-			muteButtonPlaceHolder.onClick = this.OnMuteButtonClick;	
+			muteButtonPlaceHolder.onClick = new ActionCallable(this.OnMuteButtonClick);	
 		}
 		else
 		{
 			muteButtonPlaceHolder.style.normal.background = (Texture2D)noaudioTex;
-			muteButtonPlaceHolder.onClick = this.OnUnmuteButtonClick;
+			muteButtonPlaceHolder.onClick = new ActionCallable(this.OnUnmuteButtonClick);
 		}
 		muteButtonPlaceHolder.Apply();
 	}

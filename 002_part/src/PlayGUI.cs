@@ -59,7 +59,7 @@ public class PlayGUI : MonoBehaviour {
 		growButton.pos = new Vector2(-15,15);
 		// Button handlers point straight at GameManager methods, so gameManager must be assigned
 		// before Awake runs.
-		growButton.onClick = this.gameManager.ForceEvolveToAdultTop;
+		growButton.onClick = new ActionCallable(this.gameManager.ForceEvolveToAdultTop);
 		growButton.scale.x = UniformScale * ButtonScaleOffset;
 		growButton.scale.y = UniformScale * ButtonScaleOffset;
 		growButton.texture = dummy;
@@ -83,7 +83,7 @@ public class PlayGUI : MonoBehaviour {
 		timeButton.snapFrom = SnapPoint.UpperRight;
 		timeButton.snapTo = SnapPoint.UpperRight;
 		timeButton.pos = new Vector2(-15,120);
-		timeButton.onClick = this.gameManager.AddCount;
+		timeButton.onClick = new ActionCallable(this.gameManager.AddCount);
 		timeButton.scale.x = UniformScale * ButtonScaleOffset;
 		timeButton.scale.y = UniformScale * ButtonScaleOffset;
 		timeButton.texture = dummy;
@@ -106,7 +106,7 @@ public class PlayGUI : MonoBehaviour {
 		pauseButton.size = new Vector2(pauseButtonTex.width, pauseButtonTex.height);
 		
 		pauseButton.style.normal.background = (Texture2D)pauseButtonTex;
-		pauseButton.onClick = this.OnPauseButtonClick;
+		pauseButton.onClick = new ActionCallable(this.OnPauseButtonClick);
 		pauseButton.scale = new Vector2(UniformScale * ButtonScaleOffset * 1.2f,UniformScale * ButtonScaleOffset * 1.2f);
 		pauseButton.texture = dummy;
 		root.AddChild(pauseButton);
@@ -122,7 +122,7 @@ public class PlayGUI : MonoBehaviour {
 		// scale.
 		starButton.pos = new Vector2(15 + pauseButton.size.x + starButtonDistance,-15);
 		starButton.style.normal.background = (Texture2D)starButtonTex;
-		starButton.onClick = this.OnStarButtonClick;
+		starButton.onClick = new ActionCallable(this.OnStarButtonClick);
 		starButton.scale = new Vector2(UniformScale * ButtonScaleOffset * 1.2f,UniformScale * ButtonScaleOffset * 1.2f);
 		starButton.texture = dummy;
 		root.AddChild(starButton);

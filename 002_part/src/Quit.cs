@@ -35,15 +35,15 @@ public class Quit : MonoBehaviour
 		// Only the matching language panel is attached to the screen, so the other set never draws
 		// or gets click handlers.
 		if (Application.systemLanguage == SystemLanguage.Japanese) {
-			ok_ja.OnClick(this.onQuit);
-			cancel_ja.OnClick(this.onClose);
+			ok_ja.OnClick(new ActionCallable(this.onQuit));
+			cancel_ja.OnClick(new ActionCallable(this.onClose));
 			screen.AddChild(back_ja);
 			back_ja.AddChild(ok_ja);
 			back_ja.AddChild(cancel_ja);
 			back_ja.scale = new Vector2(offset,offset);
 		} else {
-			ok_en.OnClick(this.onQuit);
-			cancel_en.OnClick(this.onClose);
+			ok_en.OnClick(new ActionCallable(this.onQuit));
+			cancel_en.OnClick(new ActionCallable(this.onClose));
 			screen.AddChild(back_en);
 			back_en.AddChild(ok_en);
 			back_en.AddChild(cancel_en);

@@ -26,7 +26,7 @@ public class ScoreSheet : MonoBehaviour
 		float offset = GUIScaleDetector.GetAppropriateScale();
 		offset *= 1.7f;
 
-		back.OnClick(this.onClose);
+		back.OnClick(new ActionCallable(this.onClose));
 		screen.AddChild(back);
 		back.scale = new Vector2(offset,offset);
 		

@@ -74,14 +74,14 @@ public class StageResultFailure : MonoBehaviour
         stageButton.style.normal.background = (Texture2D)tex;
         stageButton.pos = new Vector2((float)90, (float)425);
         stageButton.size = new Vector2((float)tex.width, (float)tex.height);
-        stageButton.onClick = new CompilerGenerated.ba(this.OnClickMenu);
+        stageButton.onClick = new ActionCallable(this.OnClickMenu);
         back.AddChild(stageButton);
         UITextureButton retryButton = new UITextureButton();
         tex = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
         retryButton.style.normal.background = (Texture2D)tex;
         retryButton.pos = new Vector2((float)185, (float)425);
         retryButton.size = new Vector2((float)tex.width, (float)tex.height);
-        retryButton.onClick = new CompilerGenerated.ba(this.OnClickRetry);
+        retryButton.onClick = new ActionCallable(this.OnClickRetry);
         back.AddChild(retryButton);
         UITexture failed = new UITexture();
         failed.texture = textureProvider.GetTexture(ResultTextureIDs.Failed);

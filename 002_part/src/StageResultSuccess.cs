@@ -259,7 +259,7 @@ public class StageResultSuccess : MonoBehaviour
             tweetButton.snapFrom = SnapPoint.UpperMiddle;
             tweetButton.snapTo = SnapPoint.UpperMiddle;
             // Each call makes a new button, so only the latest handler is attached.
-            tweetButton.OnClick(new CompilerGenerated.ba(this.OnTweetButtonClicked));
+            tweetButton.OnClick(new ActionCallable(this.OnTweetButtonClicked));
             tweetButtonContainer.AddChild(tweetButton);
             back.pos.y = -40;
         }
@@ -334,20 +334,20 @@ public class StageResultSuccess : MonoBehaviour
         stageButton.style.normal.background = (Texture2D)tex;
         stageButton.pos = new Vector2((float)90, (float)425);
         stageButton.size = new Vector2((float)tex.width, (float)tex.height);
-        stageButton.onClick = new CompilerGenerated.ba(this.OnClickMenu);
+        stageButton.onClick = new ActionCallable(this.OnClickMenu);
         back.AddChild(stageButton);
         tex = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
         retryButton.style.normal.background = (Texture2D)tex;
         retryButton.pos = new Vector2((float)185, (float)425);
         retryButton.size = new Vector2((float)tex.width, (float)tex.height);
-        retryButton.onClick = new CompilerGenerated.ba(this.OnClickRetry);
+        retryButton.onClick = new ActionCallable(this.OnClickRetry);
         back.AddChild(retryButton);
         StageDataProvider.GetStageSize(checked((short)currentWorld));
         tex = textureProvider.GetTexture(ResultTextureIDs.NextButton);
         nextButton.style.normal.background = (Texture2D)tex;
         nextButton.pos = new Vector2((float)285, (float)425);
         nextButton.size = new Vector2((float)tex.width, (float)tex.height);
-        nextButton.OnClick(new CompilerGenerated.ba(this.OnClickNext));
+        nextButton.OnClick(new ActionCallable(this.OnClickNext));
         back.AddChild(nextButton);
         UITexture cleared = new UITexture();
         tex = textureProvider.GetTexture(ResultTextureIDs.Cleared);

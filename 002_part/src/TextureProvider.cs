@@ -17,6 +17,9 @@ public class TextureProvider : MonoBehaviour
 	
 	public Texture[] missionTextures;
 	
+	public Texture plusTimeTexture;
+	public Texture minusTimeTexture;
+	
 	private UnityScript.Lang.Array numberTextures;
 	private UnityScript.Lang.Array numberOriginalSizes;
 	
@@ -138,6 +141,16 @@ public class TextureProvider : MonoBehaviour
 	public virtual Texture GetTexture (MissionBoardTextureIDs id)
 	{
 		return missionTextures[(int)id];
+	}
+
+	public virtual Texture GetPlusTimeTexture ()
+	{
+		return plusTimeTexture;
+	}
+	
+	public virtual Texture GetMinusTimeTexture ()
+	{
+		return minusTimeTexture;
 	}
 
 	public virtual void Main ()

@@ -51,7 +51,7 @@ public class Title : MonoBehaviour
         startButton.Apply();
         float offset = 30;
         startButton.pos.y = titleLogo.pos.y + titleLogo.size.y + offset;
-        startButton.OnClick(new CompilerGenerated.ba(delegate
+        startButton.OnClick(new ActionCallable(delegate
         {
             se.Button1();
             gameManager.WorldSelect();
@@ -95,22 +95,22 @@ public class Title : MonoBehaviour
         // The mute button, shown while muted, calls OnUnMute, and the unmute button calls OnMute.
         // The info button starts 20 px past the sound button's width.
         vector = muteButton.size;
-        muteButton.OnClick(new CompilerGenerated.ba(OnUnMute));
+        muteButton.OnClick(new ActionCallable(OnUnMute));
         lowerLeftMuteComponent.AddChild(muteButton);
         unmuteButton.Apply();
         vector = unmuteButton.size;
-        unmuteButton.OnClick(new CompilerGenerated.ba(OnMute));
+        unmuteButton.OnClick(new ActionCallable(OnMute));
         lowerLeftUnmuteComponent.AddChild(unmuteButton);
         infoButton.pos.x = vector.x;
         infoButton.pos.x = infoButton.pos.x + offet;
-        infoButton.OnClick(new CompilerGenerated.ba(delegate
+        infoButton.OnClick(new ActionCallable(delegate
         {
             se.Button2();
             gameManager.OpenAppinfo();
         }));
         infoButton.Apply();
         inqButton.pos.x = infoButton.pos.x + infoButton.size.x + offet;
-        inqButton.OnClick(new CompilerGenerated.ba(delegate
+        inqButton.OnClick(new ActionCallable(delegate
         {
             se.Button2();
             gameManager.OpenInquiry();

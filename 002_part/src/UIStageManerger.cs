@@ -41,7 +41,7 @@ public class UIStageManerger : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		//objダイナミックに登録しないとだめなので、Startから呼び出し。おそらく順序。
-		title.showTitle( se.TitleCall );
+		title.showTitle(new ActionCallable(se.TitleCall));
 	}
 	
 	
@@ -56,7 +56,7 @@ public class UIStageManerger : MonoBehaviour {
 		ushort stageList=1;
 		for( worldList=1; worldList <= StageDataProvider.GetWorldSize(); worldList++){
 			for( stageList=1; stageList <= StageDataProvider.GetStageSize((short)worldList); stageList++ ){
-				starNum += StageMaxStarDataService.GetMaxStar( worldList, stageList );
+				starNum += (ushort)StageMaxStarDataService.GetMaxStar( worldList, stageList );
 			}
 		}
 		starTotalNumber.setTotalStar( (int)starNum );

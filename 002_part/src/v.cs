@@ -60,7 +60,7 @@ public class v : MonoBehaviour {
 		ushort max = 12;
 		ushort to;
 		// Worlds are 1-based in the star service, hence to + 1.
-		for (to = 0; to < StageDataProvider.GetWorldSize(); to++) totalStar +=  StageMaxStarDataService.GetTotalStars((uint)(to + 1));
+		for (to = 0; to < StageDataProvider.GetWorldSize(); to++) totalStar +=  (ushort)StageMaxStarDataService.GetTotalStars((uint)(to + 1));
 
 		// Three stars per stage: with 4 worlds, 12 * 4 * 3 = 144. Both sums are ushort and wrap
 		// past 65535.
