@@ -15,6 +15,7 @@ public class Driver {
 	/// Starts the game as the engine would: the loading scene, whose Start loads "Vegetable".
 	public static Driver Start () {
 		Engine.Reset();
+		UITextField.focused = null;
 		Engine.SetScreen(Width, Height);
 		Engine.RegisterScene("Vegetable", VegetableScene.Build);
 		Engine.RegisterScene("Loading", () => new GameObject("LoadFromLoadingScene").AddComponent<LoadFromLoadingScene>());
@@ -87,6 +88,8 @@ public class Driver {
 			}
 			var label = o.GetComponent(typeof(SpriteText)) as SpriteText;
 			if (label != null) text.AppendFormat("text {0}: \"{1}\"\n", o.name, label.Text);
+			var field = o.GetComponent(typeof(UITextField)) as UITextField;
+			if (field != null) text.AppendFormat("field {0}: \"{1}\"{2}\n", o.name, field.Text, UITextField.focused == field ? " (focused)" : "");
 			foreach (AudioSource sound in o.GetComponents(typeof(AudioSource)))
 				if (sound.isPlaying) text.AppendFormat("sound {0}{1}\n", sound.clip != null ? sound.clip.name : o.name, sound.mute ? " (muted)" : "");
 		}

@@ -27,7 +27,7 @@ namespace UnityEngine {
 		public static string prefsPath = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("VEGETABLE_PREFS"))
 			? "vegetable.prefs" : Environment.GetEnvironmentVariable("VEGETABLE_PREFS");
 
-		public static IEnumerable<GameObject> Objects => objects.Where(g => !g.dead).ToList();
+		public static IEnumerable<GameObject> Objects => objects.Where(g => !g.dead && !g.prefab).ToList();
 
 		public static void SetScreen(int width, int height) { Screen.w = width; Screen.h = height; }
 		public static void SetMouse(Vector3 position, bool pressed) => Input.SetMouse(position, pressed);
