@@ -86,7 +86,8 @@ public class PlanetRotation : TouchDetector
 	/// rotation starts one frame after the threshold is crossed.
 	/// </summary>
 	public virtual void Update(){
-		if(gamePaused)return;
+		// A press taken while paused is let go on release, so it cannot turn the planet later.
+		if(gamePaused){ if(Input.GetMouseButtonUp(0))enabled=false; return; }
 		sumMoved += deltaPos.magnitude;
 		if( sumMoved > ROTATION_DETECT_THRESHOLD)StartRotation();
 		if(Input.GetMouseButtonUp(0))enabled=false;

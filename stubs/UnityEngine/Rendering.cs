@@ -101,6 +101,7 @@ namespace UnityEngine {
 
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) {
 			hit = default;
+			if (Degenerate(transform.lossyScale)) return false;
 			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			float t = Hit(o, d);
 			if (t < 0 || t > maxDistance) return false;
@@ -109,6 +110,8 @@ namespace UnityEngine {
 		}
 		// Distance along the ray to the entry point in local space (d is the local image of a unit world step), or -1.
 		internal virtual float Hit(Vector3 o, Vector3 d) => -1;
+		// A shape scaled down to a line or a point has nothing left to hit.
+		internal virtual bool Degenerate(Vector3 s) => (s.x == 0 ? 1 : 0) + (s.y == 0 ? 1 : 0) + (s.z == 0 ? 1 : 0) >= 2;
 		internal static float C(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 	}
 
@@ -137,6 +140,11 @@ namespace UnityEngine {
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
 		public int direction { get; set; } = 1;
+
+		internal override bool Degenerate(Vector3 s) {
+			float a = C(s, (direction + 1) % 3), b = C(s, (direction + 2) % 3);
+			return a == 0 && b == 0;
+		}
 
 		internal override float Hit(Vector3 o, Vector3 d) {
 			Vector3 axis = direction == 0 ? Vector3.right : direction == 2 ? Vector3.forward : Vector3.up;
