@@ -60,7 +60,7 @@ namespace UnityEngine {
 			Record("Texture", image != null ? image.name : "", position);
 
 		public static bool Button(Rect position, Texture image, GUIStyle style) {
-			Texture shown = image != null ? image : style?.normal?.background;
+			Texture shown = style?.normal?.background != null ? style.normal.background : image;
 			Record("Button", shown != null ? shown.name : "", position);
 			if (target == null || fired || target.rect != position || target.depth != depth) return false;
 			fired = true;

@@ -1,0 +1,39 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+// Plays the game the way the start program does: through the host's Driver and what `show` prints.
+public static class Play {
+	/// A new player: a fresh prefs file, then the start program's own start.
+	public static Driver Start () {
+		TestPrefs.Fresh();
+		return Restart();
+	}
+
+	/// Starts again on the same prefs file, as a second run of the program would.
+	public static Driver Restart () {
+		return Driver.Start();
+	}
+
+	public static string Show (this Driver driver) {
+		return driver.Run("show");
+	}
+
+	public static string Line (this Driver driver, string prefix) {
+		return driver.Show().Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
+	}
+
+	public static bool Has (this Driver driver, string prefix) {
+		return driver.Line(prefix) != null;
+	}
+
+	/// Taps the thing whose `show` line starts with prefix, at the point printed.
+	public static void TapOn (this Driver driver, string prefix, float wait = 1) {
+		var line = driver.Line(prefix);
+		Assert.True(line != null, "nothing shown as " + prefix);
+		var at = line.Substring(line.IndexOf(" at ") + 4).Split(' ')[0].Split(',');
+		driver.Tap(float.Parse(at[0], CultureInfo.InvariantCulture), float.Parse(at[1], CultureInfo.InvariantCulture));
+		driver.Wait(wait);
+	}
+}
