@@ -16,12 +16,8 @@ public static class Play {
 		return Driver.Start();
 	}
 
-	public static string Show (this Driver driver) {
-		return driver.Run("show");
-	}
-
 	public static string Line (this Driver driver, string prefix) {
-		return driver.Show().Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
+		return driver.Run("show").Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
 	}
 
 	public static bool Has (this Driver driver, string prefix) {
