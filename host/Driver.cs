@@ -84,7 +84,7 @@ public class Driver {
 			if (camera != null && collider != null && collider.enabled && (camera.cullingMask & (1 << o.layer)) != 0) {
 				var p = camera.WorldToScreenPoint(collider.transform.TransformPoint(Center(collider)));
 				if (p.z > 0 && p.x >= 0 && p.x <= Width && p.y >= 0 && p.y <= Height)
-					text.AppendFormat(CultureInfo.InvariantCulture, "object {0} at {1:0},{2:0}\n", o.name, p.x, Height - p.y);
+					text.AppendFormat(CultureInfo.InvariantCulture, "object {0} at {1:0},{2:0}{3}\n", o.name, p.x, Height - p.y, Textures(o.transform));
 			}
 			var label = o.GetComponent(typeof(SpriteText)) as SpriteText;
 			if (label != null) text.AppendFormat("text {0}: \"{1}\"\n", o.name, label.Text);
@@ -94,6 +94,20 @@ public class Driver {
 				if (sound.isPlaying) text.AppendFormat("sound {0}{1}\n", sound.clip != null ? sound.clip.name : o.name, sound.mute ? " (muted)" : "");
 		}
 		return text.ToString();
+	}
+
+	/// The textures the object and its active children show, as " showing a b c", or "".
+	static string Textures (Transform t) {
+		var names = new List<string>();
+		AddTextures(t, names);
+		return names.Count > 0 ? " showing " + string.Join(" ", names) : "";
+	}
+
+	static void AddTextures (Transform t, List<string> names) {
+		var r = t.gameObject.renderer;
+		if (r != null && r.enabled && r.material.mainTexture != null) names.Add(r.material.mainTexture.name);
+		for (var i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).gameObject.activeSelf) AddTextures(t.GetChild(i), names);
 	}
 
 	static Vector3 Center (Collider collider) {
