@@ -244,6 +244,8 @@ public class WorldManerger : MonoBehaviour {
 		}
 		
 		setStageDetail();
+		// A snap started by the same release would pull the strip back to the old world.
+		iTween.Stop(gameObject);
 		Vector3 position = gameObject.transform.localPosition;
 		position.x = (currentWorld-1) * -15;
 		gameObject.transform.localPosition = position;
