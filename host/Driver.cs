@@ -83,7 +83,8 @@ public class Driver {
 			var collider = o.collider;
 			if (camera != null && collider != null && collider.enabled && (camera.cullingMask & (1 << o.layer)) != 0) {
 				var p = camera.WorldToScreenPoint(collider.transform.TransformPoint(Center(collider)));
-				if (p.z > 0 && p.x >= 0 && p.x <= Width && p.y >= 0 && p.y <= Height)
+				// A collider scaled away (a vegetable on a back face) can't be hit, so isn't tappable.
+				if (p.z > 0 && p.x >= 0 && p.x <= Width && p.y >= 0 && p.y <= Height && collider.Raycast(camera.ScreenPointToRay(p), out _, float.PositiveInfinity))
 					text.AppendFormat(CultureInfo.InvariantCulture, "object {0} at {1:0},{2:0}{3}\n", o.name, p.x, Height - p.y, Textures(o.transform));
 			}
 			var label = o.GetComponent(typeof(SpriteText)) as SpriteText;

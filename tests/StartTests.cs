@@ -22,11 +22,12 @@ public class StartTests {
 		var game = Play.Start();
 		var first = game.Show();
 		Assert.Contains("sound titleBgm\n", first);
-		Assert.Contains("object StartBtn at 320,570", first);
+		Assert.DoesNotContain("object StartBtn", first);  // still scaled to nothing
 		Assert.DoesNotContain("object SoundBtn", first);  // still above the screen
 		Assert.DoesNotContain("object InfoBtn", first);   // the footer still below it
 		Assert.DoesNotContain(Gift, first);
 		game.Wait(1);
+		Assert.StartsWith("object StartBtn at 320,570", game.Line("object StartBtn"));
 		Assert.StartsWith("object SoundBtn at 572,102", game.Line("object SoundBtn"));
 		Assert.StartsWith("object InfoBtn at 140,762", game.Line("object InfoBtn"));
 		Assert.False(game.Has(Gift));
