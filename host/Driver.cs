@@ -11,6 +11,8 @@ using UnityEngine;
 /// </summary>
 public class Driver {
 	public const int Width = 640, Height = 960;
+	/// 3D things that take no tap but show the play: the sun (the timer), the rainbow and glow.
+	static readonly string[] Sights = { "Sun", "Rainbow", "GlowPlane" };
 
 	/// Starts the game as the engine would: the loading scene, whose Start loads "Vegetable".
 	public static Driver Start () {
@@ -69,7 +71,7 @@ public class Driver {
 		for (var i = Math.Max(1, (int)Math.Round(seconds * fps)); i > 0; i--) Frame();
 	}
 
-	/// The GUI drawn last frame front to back, the tappable 3D objects in view, texts and sounds.
+	/// The GUI drawn last frame front to back, the 3D objects in view, texts and sounds.
 	public string Show () {
 		var text = new StringBuilder();
 		var gui = Engine.gui.Select((record, order) => new { record, order })
@@ -84,8 +86,12 @@ public class Driver {
 			if (camera != null && collider != null && collider.enabled && (camera.cullingMask & (1 << o.layer)) != 0) {
 				var p = camera.WorldToScreenPoint(collider.transform.TransformPoint(Center(collider)));
 				// A collider scaled away (a vegetable on a back face) can't be hit, so isn't tappable.
-				if (p.z > 0 && p.x >= 0 && p.x <= Width && p.y >= 0 && p.y <= Height && collider.Raycast(camera.ScreenPointToRay(p), out _, float.PositiveInfinity))
+				if (InView(p) && collider.Raycast(camera.ScreenPointToRay(p), out _, float.PositiveInfinity))
 					text.AppendFormat(CultureInfo.InvariantCulture, "object {0} at {1:0},{2:0}{3}\n", o.name, p.x, Height - p.y, Textures(o.transform));
+			} else if (camera != null && Array.IndexOf(Sights, o.tag) >= 0 && o.renderer != null && o.renderer.enabled && o.transform.lossyScale != Vector3.zero
+				&& (camera.cullingMask & (1 << o.layer)) != 0) {
+				var p = camera.WorldToScreenPoint(o.transform.position);
+				if (InView(p)) text.AppendFormat(CultureInfo.InvariantCulture, "sight {0} at {1:0},{2:0}{3}\n", o.name, p.x, Height - p.y, Textures(o.transform));
 			}
 			var label = o.GetComponent(typeof(SpriteText)) as SpriteText;
 			if (label != null) text.AppendFormat("text {0}: \"{1}\"\n", o.name, label.Text);
@@ -97,7 +103,7 @@ public class Driver {
 		return text.ToString();
 	}
 
-	/// The textures the object and its active children show, as " showing a b c", or "".
+	/// The textures the object and its active children show (not scaled to nothing), as " showing a b c", or "".
 	static string Textures (Transform t) {
 		var names = new List<string>();
 		AddTextures(t, names);
@@ -106,9 +112,13 @@ public class Driver {
 
 	static void AddTextures (Transform t, List<string> names) {
 		var r = t.gameObject.renderer;
-		if (r != null && r.enabled && r.material.mainTexture != null) names.Add(r.material.mainTexture.name);
+		if (r != null && r.enabled && t.lossyScale != Vector3.zero && r.material.mainTexture != null) names.Add(r.material.mainTexture.name);
 		for (var i = 0; i < t.childCount; i++)
 			if (t.GetChild(i).gameObject.activeSelf) AddTextures(t.GetChild(i), names);
+	}
+
+	static bool InView (Vector3 p) {
+		return p.z > 0 && p.x >= 0 && p.x <= Width && p.y >= 0 && p.y <= Height;
 	}
 
 	static Vector3 Center (Collider collider) {

@@ -89,8 +89,8 @@ public static partial class VegetableScene {
 		var number = Obj("Number", sunObj, "Untagged", PlayLayer);
 		number.transform.localPosition = new Vector3(0, 1, 0);
 		sun.number = Add<NumberContainer>(number);
-		sun.number.dOne = Add<DigitModel>(Plane("One", number));
 		sun.number.dTen = Add<DigitModel>(Plane("Ten", number, 1, 0, 0));
+		sun.number.dOne = Add<DigitModel>(Plane("One", number));
 		FillTextures(sun.number.dOne, "SunDigit.");
 		FillTextures(sun.number.dTen, "SunDigit.");
 		gameManager.sun = sun;
