@@ -15,14 +15,6 @@ public class MenuTests {
 		return game;
 	}
 
-	static string Output (Action action) {
-		var kept = Console.Out;
-		var text = new StringWriter();
-		Console.SetOut(text);
-		try { action(); } finally { Console.SetOut(kept); }
-		return text.ToString();
-	}
-
 	[Fact]
 	public void TitleMenuOpensWorldSelectSettingsAndTwitterAndBackStepsOneLevel() {
 		var game = Title(Play.Start());
@@ -43,7 +35,7 @@ public class MenuTests {
 		Assert.True(game.Has("object RegisterButton"));
 		game.TapOn("object CloseButton");
 		Assert.False(game.Has("object RegisterButton"));
-		Assert.Contains("OpenURL: http://localhost/twitter", Output(() => game.TapOn("object TwitterBtn")));
+		Assert.Contains("OpenURL: http://localhost/twitter", Play.Output(() => game.TapOn("object TwitterBtn")));
 	}
 
 	[Fact]
@@ -124,7 +116,7 @@ public class MenuTests {
 			var game = Title(Play.Start());
 			game.TapOn("object MailBtn");
 			Assert.True(game.Has("gui Texture \"textures/Views/FAQ/back_en\""));
-			Assert.Contains("OpenURL: http://localhost/inquiry", Output(() => game.TapOn("gui Button \"textures/Views/FAQ/button_en\"")));
+			Assert.Contains("OpenURL: http://localhost/inquiry", Play.Output(() => game.TapOn("gui Button \"textures/Views/FAQ/button_en\"")));
 			game.TapOn("gui Button \"textures/Views/close\"");
 			Assert.False(game.Has("gui Texture \"textures/Views/FAQ/"));
 			CultureInfo.CurrentCulture = new CultureInfo("ja-JP");

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -22,6 +23,15 @@ public static class Play {
 
 	public static bool Has (this Driver driver, string prefix) {
 		return driver.Line(prefix) != null;
+	}
+
+	/// What the game prints while the action runs.
+	public static string Output (Action action) {
+		var kept = Console.Out;
+		var text = new StringWriter();
+		Console.SetOut(text);
+		try { action(); } finally { Console.SetOut(kept); }
+		return text.ToString();
 	}
 
 	/// Taps the thing whose `show` line starts with prefix, at the point printed.

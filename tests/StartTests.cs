@@ -8,15 +8,6 @@ public class StartTests {
 
 	static int Items => ItemAmountDataService.GetAmount(ItemType.Grow) + ItemAmountDataService.GetAmount(ItemType.Time);
 
-	// What the game prints while the action runs.
-	static string Output (Action action) {
-		var kept = Console.Out;
-		var text = new StringWriter();
-		Console.SetOut(text);
-		try { action(); } finally { Console.SetOut(kept); }
-		return text.ToString();
-	}
-
 	[Fact]
 	public void LoadingSceneOpensTitleThatAnimatesInBeforeTheDailyCheck() {
 		var game = Play.Start();
@@ -44,12 +35,12 @@ public class StartTests {
 		Assert.Equal(3, ItemAmountDataService.GetAmount(gift.Contains("/grow\"") ? ItemType.Grow : ItemType.Time));
 		game.TapOn(Gift);
 		Assert.False(game.Has(Gift));
-		Assert.Contains("OpenURL: http://localhost/twitter", Output(() => game.TapOn("object TwitterBtn")));
+		Assert.Contains("OpenURL: http://localhost/twitter", Play.Output(() => game.TapOn("object TwitterBtn")));
 
 		game = Play.Restart();
 		game.Wait(3);
 		Assert.False(game.Has(Gift));
 		Assert.Equal(5, Items);
-		Assert.Contains("OpenURL: http://localhost/twitter", Output(() => game.TapOn("object TwitterBtn")));
+		Assert.Contains("OpenURL: http://localhost/twitter", Play.Output(() => game.TapOn("object TwitterBtn")));
 	}
 }

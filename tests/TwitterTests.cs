@@ -72,11 +72,7 @@ public class TwitterTests {
 		game.TapOn("gui Button \"TweetButtonEn\"");
 		Register(game, "alice", "secret");
 		Assert.Contains("field TweetField: \"alice got ★★★ at 1-1(score:180)! Now[★3/288]!", game.Show());
-		var printed = new StringWriter();
-		var kept = Console.Out;
-		Console.SetOut(printed);
-		try { game.TapOn("object SubmitButton"); } finally { Console.SetOut(kept); }
-		Assert.Contains("Tweet posted: alice got ★★★ at 1-1(score:180)! Now[★3/288]!", printed.ToString());
+		Assert.Contains("Tweet posted: alice got ★★★ at 1-1(score:180)! Now[★3/288]!", Play.Output(() => game.TapOn("object SubmitButton")));
 		var result = game.Show();
 		Assert.Contains("gui Texture \"Cleared\"", result);
 		Assert.DoesNotContain("TweetButton", result);
