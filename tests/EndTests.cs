@@ -28,7 +28,7 @@ public class EndTests {
 		game.TapOn("gui Button \"GrowButton\"");
 		for (var i = 0; i < 6; i++) {
 			if (i > 0) game.Wait(0.5f);
-			var at = Point(game.Line("object Tomato(Clone)"));
+			var at = Play.Point(game.Line("object Tomato(Clone)"));
 			game.Drag(at.x, at.y, at.x, at.y - 200);
 		}
 	}
@@ -38,12 +38,6 @@ public class EndTests {
 		var point = GameObject.FindWithTag("DisappearPoint").GetComponent(typeof(DisappearPoint)) as DisappearPoint;
 		foreach (var q in StageDataProvider.GetStageData(world, stage).quotas)
 			for (var i = 0; i < q.count; i++) point.VegetablePulledOut(q.vegetable);
-	}
-
-	static (float x, float y) Point(string line) {
-		Assert.NotNull(line);
-		var at = line.Substring(line.IndexOf(" at ") + 4).Split(' ')[0].Split(',');
-		return (float.Parse(at[0], CultureInfo.InvariantCulture), float.Parse(at[1], CultureInfo.InvariantCulture));
 	}
 
 	// The numbers on the front screen (drawn before its dark backdrop), rows from the top, each left to right: "1-1 180".

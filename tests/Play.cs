@@ -38,8 +38,14 @@ public static class Play {
 	public static void TapOn (this Driver driver, string prefix, float wait = 1) {
 		var line = driver.Line(prefix);
 		Assert.True(line != null, "nothing shown as " + prefix);
-		var at = line.Substring(line.IndexOf(" at ") + 4).Split(' ')[0].Split(',');
-		driver.Tap(float.Parse(at[0], CultureInfo.InvariantCulture), float.Parse(at[1], CultureInfo.InvariantCulture));
+		var at = Point(line);
+		driver.Tap(at.x, at.y);
 		driver.Wait(wait);
+	}
+
+	/// The screen point a `show` line prints after " at ".
+	public static (float x, float y) Point (string line) {
+		var at = line.Substring(line.IndexOf(" at ") + 4).Split(' ')[0].Split(',');
+		return (float.Parse(at[0], CultureInfo.InvariantCulture), float.Parse(at[1], CultureInfo.InvariantCulture));
 	}
 }
