@@ -9,7 +9,6 @@ using Xunit;
 // Playing a stage (design.md jobs 6-11, 14, 15) through the start program's Driver, as a player.
 public class PlayTests {
 	static readonly Regex Drawn = new Regex("^gui \\w+ \"(\\w+)\" at (-?[\\d.]+),(-?[\\d.]+)");
-	static readonly Regex Shown = new Regex("^object (.+) at (-?[\\d.]+),(-?[\\d.]+)");
 	// The types world 1 never grows from stage 3 on.
 	static readonly string[] World1Hidden = { "Garlic", "GreenChili", "Chili", "Broccoli", "Paprica", "Imo", "Carrot", "Cabbage" };
 
@@ -57,8 +56,8 @@ public class PlayTests {
 	}
 
 	static void Drag (Driver game, string line, float dx, float dy) {
-		var at = Point(Shown.Match(line));
-		game.Drag(at[0], at[1], at[0] + dx, at[1] + dy);
+		var at = Play.Point(line);
+		game.Drag(at.x, at.y, at.x + dx, at.y + dy);
 		game.Wait(0.5f);
 	}
 
