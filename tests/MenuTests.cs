@@ -39,7 +39,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void WorldSelectPagesByArrowsAndSwipesAndStarsOpenWorldFive() {
+	public void WorldSelectPagesByArrowsAfterAStageAndBySwipesAndStarsOpenWorldFive() {
 		var game = Play.Start();
 		for (uint w = 1; w <= 3; w++)
 			for (uint s = 1; s <= 12; s++) StageMaxStarDataService.UpdateIfNewRecord(w, s, 3);
@@ -47,6 +47,11 @@ public class MenuTests {
 		game.TapOn("object StartBtn");
 		Assert.Equal("text TotalStars: \"108/288\"", game.Line("text TotalStars"));
 		Assert.False(game.Has("object LeftBtn"));
+		game.TapOn("object spring(Clone)");
+		game.TapOn("object Stage1 at");
+		game.TapOn("gui Button \"textures/Views/Help/page1_");
+		game.TapOn("gui Button \"BackButton\"");
+		game.TapOn("object BackBtn");
 		game.TapOn("object RightBtn");
 		Assert.Equal("object summer(Clone) at 320,480 showing worldLock", game.Line("object summer(Clone)"));
 		game.TapOn("object summer(Clone)");

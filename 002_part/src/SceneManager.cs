@@ -140,6 +140,7 @@ public void Title () {
 }
 public void WorldSelect () { back.ChangeTexture(BackType.Play); }
 public void WorldSelect (ushort world) {
+	StartCoroutine(EnableTitleStageGUI());
 	HideAll();
 	bar.enabled = true;
 	HidePlayScreen();
