@@ -57,6 +57,13 @@ public class ComponentTests {
 		Assert.Equal(1, plus.alpha);
 		Assert.Equal(1, minus.alpha);
 		Assert.True(game.Has("gui Texture \"PlusTime\"") && game.Has("gui Texture \"MinusTime\""));
+		// Shown again as the first fades out: the first's holds cut the new one short.
+		game.Wait(1);
+		plus.Show();
+		minus.Show();
+		game.Wait(0.5f);
+		Assert.Equal(1, plus.alpha);
+		Assert.Equal(1, minus.alpha);
 		game.Wait(3);
 		Assert.Equal(0, plus.alpha);
 		Assert.Equal(0, minus.alpha);

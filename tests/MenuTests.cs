@@ -138,6 +138,9 @@ public class MenuTests {
 		Assert.True(game.Has("gui Button \"textures/Views/Appinfo/appinfo_"));
 		game.TapOn("gui Button \"textures/Views/close\"");
 		Assert.False(game.Has("gui Button \"textures/Views/Appinfo/"));
+		game.TapOn("object InfoBtn");
+		Assert.Single(game.Run("show").Split('\n'), l => l.StartsWith("gui Button \"textures/Views/close\""));
+		game.TapOn("gui Button \"textures/Views/close\"");
 		game.TapOn("object StartBtn");
 		Assert.True(game.Has("object spring(Clone) at 320,480"));
 	}

@@ -294,6 +294,15 @@ public class RuleTests {
 		Assert.Equal(99, GrowAmt);
 	}
 
+	// ---- Growth ----
+
+	[Fact]
+	public void GrowthTimeDrawReachesEveryListedTime() {
+		var times = new System.Collections.Generic.SortedSet<int>();
+		for (int i = 0; i < 2000; i++) times.Add(VegetableParameters.GetTimeToBeAdult());
+		Assert.Equal(new[] { 6, 7, 8, 10, 12 }, times);
+	}
+
 	// ---- Mute and tutorial progress ----
 
 	[Fact]

@@ -31,6 +31,8 @@ public class Appinfo : MonoBehaviour {
 	trans.size = new Vector2(Screen.width, Screen.height);
 	screen.AddChild(trans);
 		close.OnClick(new ActionCallable(onClose));
+		back.AddChild(close);
+		screen.AddChild(back);
 	}
 	
 	public virtual void Build () {
@@ -39,9 +41,7 @@ public class Appinfo : MonoBehaviour {
 		scale *= 1.7f;
 		//ui internal
 		back.OnClick(new ActionCallable(onClose));
-		back.AddChild(close);
 		back.scale = new Vector2(scale, scale);
-		screen.AddChild(back);
 		screen.Apply();
 	}
 	

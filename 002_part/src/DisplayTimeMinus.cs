@@ -65,6 +65,8 @@ public class DisplayTimeMinus : MonoBehaviour {
 	}
 	
 	public void Kill () {
+		// Ends the holds still waiting from an earlier show, so none of them hides this one.
+		StopAllCoroutines();
 		changing = true;
 		show = false;
 		alpha = 0;

@@ -62,6 +62,8 @@ public class DisplayTimePlus : MonoBehaviour {
 	}
 	
 	public void Kill () {
+		// Ends the holds still waiting from an earlier show, so none of them hides this one.
+		StopAllCoroutines();
 		changing = true;
 		show = false;
 		alpha = 0;

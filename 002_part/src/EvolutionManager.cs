@@ -94,7 +94,7 @@ public class EvolutionManager : MonoBehaviour
 		yield return new WaitForSeconds(_penaltyTime);
 		
 		// A vegetable forced adult during the delay is not reset to a seed.
-		if(status != EvolutionStatus.Adult)
+		if(status == EvolutionStatus.WaitForSeed)
 			GenerateSeed();
 	}
 

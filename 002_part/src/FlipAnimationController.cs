@@ -145,8 +145,9 @@ public class FlipAnimationController : MonoBehaviour{
                     graceful = false;
                 }
             }
-            // Time only accumulates while not paused, so pausing freezes the frame in place.
-            if (!gamePaused) sumTime += Time.deltaTime;  
+            // Time only accumulates while not paused, so pausing freezes the frame in place; a
+            // finished run leaves it at zero for the next.
+            else if (!gamePaused) sumTime += Time.deltaTime;  
         }
         else if (currentStatus == FlipAnimationStatus.Canceled)
         {

@@ -173,10 +173,10 @@ public class MissionBoard : MonoBehaviour
 			
 			avatarTex.texture = tex;
 			avatarTex.size = new Vector2(tex.width, tex.height);
-			// Each icon is offset by its own width plus the previous icon's width. With 32 pixel
-			// icons: 32, then 64, then 64 again, so third and later icons overlap the second.
+			// Each icon is offset by its own width past the previous icon's position. With 32 pixel
+			// icons: 32, then 64, then 96.
 			if(prevAvatarTex != null)
-				avatarTex.pos = new Vector2(avatarTex.size.x+prevAvatarTex.size.x,0);
+				avatarTex.pos = new Vector2(avatarTex.size.x+prevAvatarTex.pos.x,0);
 			else
 				avatarTex.pos = new Vector2(avatarTex.size.x,0);
 				

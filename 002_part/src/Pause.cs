@@ -258,9 +258,6 @@ public class Pause : MonoBehaviour {
 	
 	public void FadeOut()
 	{
-		// Starts a Resume coroutine on every frame of the fade out, not just once.
-		gameManager.StartCoroutine(gameManager.Resume());
-	
 		alpha = Mathf.Lerp(alpha, 0.0f, Time.deltaTime * 20);
 
 		if(alpha > 0.05f)
@@ -271,6 +268,8 @@ public class Pause : MonoBehaviour {
 		{
 			alpha = 0;
 			changing = false;
+			// The game resumes once, when the fade out completes, as FadeIn pauses once.
+			gameManager.StartCoroutine(gameManager.Resume());
 			
 			// Disabling the component triggers OnDisable, which zeroes alpha ready for the next
 			// show.

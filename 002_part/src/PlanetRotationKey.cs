@@ -32,14 +32,14 @@ public class PlanetRotationKey : MonoBehaviour
 	public void Update () {
 		if(!playerStatus.IsPicking())
 		{
-			if (Input.GetKeyDown ("t")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.LeftTop);}
-			else if (Input.GetKeyDown ("g")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.TopLeft);}
+			if (Input.GetKeyDown ("t")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.LeftTop);}
+			else if (Input.GetKeyDown ("g")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.TopLeft);}
 			
-			else if (Input.GetKeyDown ("y")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.RightTop);}
-			else if (Input.GetKeyDown ("h")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.TopRight);}
+			else if (Input.GetKeyDown ("y")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.RightTop);}
+			else if (Input.GetKeyDown ("h")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.TopRight);}
 
-			else if (Input.GetKeyDown ("b")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.RightLeft);}
-			else if (Input.GetKeyDown ("n")) {playerStatus.BeRotating();planetAnimationController.Play(RotationState.LeftRight);}
+			else if (Input.GetKeyDown ("b")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.RightLeft);}
+			else if (Input.GetKeyDown ("n")) {planetCore.EnableAllPlanes();playerStatus.BeRotating();planetAnimationController.Play(RotationState.LeftRight);}
 		}
 	}
 	

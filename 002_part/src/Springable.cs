@@ -53,9 +53,8 @@ public class Springable : MonoBehaviour
 		}
 		float deltaX = baseScaleX - transform.localScale.x;
 		float deltaY = baseScaleY - transform.localScale.y;
-		// Only the x gap decides when to stop, and a scale above base gives a negative gap that
-		// snaps at once; y is forced to base along with x.
-		if (deltaX * SPRING_CONST < END_CONST) {
+		// Only the size of the x gap decides when to stop; y is forced to base along with x.
+		if (Mathf.Abs (deltaX) * SPRING_CONST < END_CONST) {
 			transform.localScale = new Vector3 (baseScaleX, baseScaleY, transform.localScale.z);
 			enabled = false;
 			return ;

@@ -126,9 +126,9 @@ public class Stretchable : MonoBehaviour
 			}
 		}
 
-		// A release reports cancel too, so callers cannot tell it from a sideways cancel; several
-		// branches can fire in one frame.
-		if (Input.GetMouseButtonUp (0)) {
+		// A release reports cancel too, so callers cannot tell it from a sideways cancel; a release
+		// in the frame of a sideways cancel is not reported again.
+		if (enabled && Input.GetMouseButtonUp (0)) {
 			pullDistance = 0;
 			enabled = false;
 			if (canceledCallback != null) {

@@ -41,10 +41,9 @@ public class TouchDetector : MonoBehaviour
 	{
 		while(true)
 		{
-			// These yields just skip a frame. The check below still runs in the same resumption,
-			// so neither flag stops detection.
-			if(!detectionEnabled) yield return null;
-			if(gamePaused) yield return null;
+			// While detection is off or the game is paused, frames pass without touches being handled.
+			if(!detectionEnabled) { yield return null; continue; }
+			if(gamePaused) { yield return null; continue; }
 			
 			if(Input.touchCount > 0) // Primary touch only.
 			{

@@ -28,7 +28,7 @@ public class UIDynamicLabel : UIComponent {
 
 
     public override void draw(){
-		GUI.Label(GetWorldRect(), display, style);
+		if (enabled) GUI.Label(GetWorldRect(), display, style);
         base.draw();
     }
     public override void Main() {}

@@ -17,6 +17,14 @@ public class CallableDelegate : Boo.Lang.ICallable
     public object Call(object[] args) {
         return target.DynamicInvoke(args);
     }
+
+    public override bool Equals(object other) {
+        return other is CallableDelegate && target.Equals(((CallableDelegate)other).target);
+    }
+
+    public override int GetHashCode() {
+        return target.GetHashCode();
+    }
 }
 
 [Serializable]
@@ -76,8 +84,7 @@ public class Vegetable : MonoBehaviour
     }
 
     public void OnDestroy() {
-        // This removal passes a new wrapper object, so it only detaches the earlier registration
-        // if PlayerStatusManager matches callbacks by something other than reference identity.
+        // A new wrapper of the same method equals the registered one, so this detaches it.
         playerStatus.RemoveOnStatusChanged (new CallableDelegate(new Action<PlayerStatus>(OnPlayerStatusChanged)));
     }
 
@@ -265,8 +272,8 @@ public class Vegetable : MonoBehaviour
                 if(showFuki != null)
                     showFuki.Hide ();
 			}
-		// Once the instance is gone, for example after flying away, a new one is generated without
-		// penalty.
+		// Once the instance is gone, for example after flying away, a new one is generated after the
+		// penalty wait.
 		if (instance == null) {
 			evolutionManager.StartNaturalGeneration (false);
 			status = VegetableStatus.idle;

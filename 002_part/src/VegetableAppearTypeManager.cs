@@ -76,9 +76,8 @@ public class VegetableAppearTypeManager : MonoBehaviour
 			sum = checked((System.UInt16)(sum + VegetableParameters.EvolutionTypeRate[(int)shownVegetables[i[0]]]));
 		}
 		
-		// Integer Range excludes its upper bound, so the roll is 1 to sum-1 and the last unit of
-		// weight is never drawn.
-		System.Single select = UnityEngine.Random.Range(1, (int)sum);
+		// Integer Range excludes its upper bound, so the roll is 1 to sum.
+		System.Single select = UnityEngine.Random.Range(1, (int)sum + 1);
 		System.UInt16 index = System.UInt16.Parse("0");
 		
 		for (int[] i = new int[]{0}; i[0] < shownVegetables.Length; i[0]++)

@@ -41,10 +41,9 @@ public static class VegetableParameters {
 	public static short GetTimeToBeAdult(){
 	  short total = 0;
 	  foreach(int rate in EvolutionTimeRate) total += (short)rate;
-	  // The weights sum to 12; Range(1, 12) here is the float overload, and after rounding the
-	  // draw falls in 1..12, so index 2 (time 6) wins for 1 and 2 and index 6 (time 12) only for
-	  // 12.
-	  float rand = UnityEngine.Random.Range(1, total);
+	  // The weights sum to 12; the integer Range excludes its upper bound, so the draw falls in
+	  // 1..12: index 2 (time 6) wins for 1 and 2 and index 6 (time 12) only for 12.
+	  float rand = UnityEngine.Random.Range(1, total + 1);
 	  short current = 0;
 	  for(int i = 0;i < EvolutionTimeRate.Length;i ++){
 	    current += (short)EvolutionTimeRate[i];
@@ -65,7 +64,7 @@ public static class VegetableParameters {
 	public static CharacterType GetTypeToBeAdult(CharacterType[] ignores){
 	  short total = 0;
 	  foreach(int rate in EvolutionTypeRate) total += (short)rate;
-	  float rand = UnityEngine.Random.Range(1, total);
+	  float rand = UnityEngine.Random.Range(1, total + 1);
 	  short current = 0;
 	  for(int i = 0;i < CharacterTypeArray.Length;i ++){
 	    // Seed and Tane carry weight 0, so they are never the pick.

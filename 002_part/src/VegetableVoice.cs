@@ -11,11 +11,11 @@ public class VegetableVoice : MonoBehaviour
 		// Initial mute follows the saved setting; OnAudioMuted and OnAudioUnMuted change it later
 		// at run time.
 		if (MuteDataService.IsMute ()) {
-            touched.mute = true;
-            pulled.mute = true;
+            if (touched != null) touched.mute = true;
+            if (pulled != null) pulled.mute = true;
 		} else {
-            touched.mute = false;
-            pulled.mute = false;
+            if (touched != null) touched.mute = false;
+            if (pulled != null) pulled.mute = false;
         }
     }
     
