@@ -49,9 +49,9 @@ public class TwitterFeature {
 		auth.Token 			= PlayerPrefs.GetString(PLAYER_PREFS_TWITTER_USER_TOKEN);
 		auth.TokenSecret 	= PlayerPrefs.GetString(PLAYER_PREFS_TWITTER_USER_TOKEN_SECRET);
 
-		// LoadAuthInfo returns null unless the user ID, token and token secret are all non-empty;
-		// the screen name is never checked, so a record may load with an empty screen name.
-		if(string.IsNullOrEmpty(auth.UserId) || string.IsNullOrEmpty(auth.UserId) || string.IsNullOrEmpty(auth.Token) || string.IsNullOrEmpty(auth.TokenSecret)){
+		// LoadAuthInfo returns null unless the user ID, screen name, token and token secret are all
+		// non-empty.
+		if(string.IsNullOrEmpty(auth.UserId) || string.IsNullOrEmpty(auth.ScreenName) || string.IsNullOrEmpty(auth.Token) || string.IsNullOrEmpty(auth.TokenSecret)){
 			auth = null;
 		}
 		

@@ -77,10 +77,10 @@ public class TwitterModule : MonoBehaviour {
 	}
 
 	public void postTweetScreen(TwitterModuleInfo callback, bool editable){
-		// The error callback runs on missing credentials, but the post screen is still built
-		// afterwards.
+		// The error callback runs on missing credentials, and no post screen is built.
 		if(TwitterFeature.LoadAuthInfo() == null){
 			callback.error(callback);
+			return;
 		}
 
 		setBackground();

@@ -34,7 +34,7 @@ public class TwitterPostView : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// auth may be null here, and PostToTwitter then gives null to StartCoroutine.
+	/// With no stored credentials nothing is posted and the failure is reported at once.
 	/// </summary>
 	public void onSubmitButtonClicked(){
 		Twitter.AccessTokenResponse auth = TwitterFeature.LoadAuthInfo();
@@ -47,7 +47,8 @@ public class TwitterPostView : MonoBehaviour{
 		// flight.
 		submitButton.controlIsEnabled = false;
 		cancelButton.controlIsEnabled = false;
-		StartCoroutine(TwitterFeature.PostToTwitter(tweetField.Text, auth, onTweetResult));
+		if(auth != null) StartCoroutine(TwitterFeature.PostToTwitter(tweetField.Text, auth, onTweetResult));
+		else onTweetResult(false);
 	}
 
 	protected void onTweetResult(bool success){

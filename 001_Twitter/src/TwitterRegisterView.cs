@@ -30,11 +30,11 @@ public class TwitterRegisterView  : MonoBehaviour{
 
 	/// <summary>
 	/// Keeps the real password in a field and shows only asterisks, one per character; the text
-	/// field never holds the real password.
+	/// field never holds the real password, and committing the shown mask again keeps it.
 	/// </summary>
 	protected void PasswordChangedDelegate(IKeyFocusable field)
 	{
-		password = field.Content;
+		if(password == null || field.Content != new string('*', password.Length)) password = field.Content;
 		string mask = string.Empty;
 		for(int i = 0; i < field.Content.Length; ++i){
 			mask += "*";
@@ -68,25 +68,24 @@ public class TwitterRegisterView  : MonoBehaviour{
 
 	protected void onRegisterResult(bool success, Twitter.AccessTokenResponse response){
 		if(success){
-			// Credentials are saved only when a success hook exists; with no hook the token is
-			// dropped.
+			// Credentials are saved whether or not a success hook exists.
+			TwitterFeature.SaveAuthInfo(response);
 			if(callback.success != null){
-				TwitterFeature.SaveAuthInfo(response);
 				callback.success(callback);
 			} else {
 				Debug.LogWarning("registerSuccess is not set");
 			}
 		} else {
-			// The error hook only runs when statusText is set.
+			// The error hook runs whether or not statusText is set.
 			if(statusText != null){
 				if(Application.systemLanguage == SystemLanguage.Japanese){
 					statusText.Text = failureTextJa;
 				} else {
 					statusText.Text = failureTextEn;
 				}
-				if(callback != null && callback.error != null){
-					callback.error(callback);
-				}
+			}
+			if(callback != null && callback.error != null){
+				callback.error(callback);
 			}
 
 		}
