@@ -11,11 +11,9 @@ public class VegetableVoice : MonoBehaviour
 		// Initial mute follows the saved setting; OnAudioMuted and OnAudioUnMuted change it later
 		// at run time.
 		if (MuteDataService.IsMute ()) {
-            if (touched != null) touched.mute = true;
-            if (pulled != null) pulled.mute = true;
+            OnAudioMuted ();
 		} else {
-            if (touched != null) touched.mute = false;
-            if (pulled != null) pulled.mute = false;
+            OnAudioUnMuted ();
         }
     }
     
