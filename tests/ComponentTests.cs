@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 23: components that no scene code places, attached to the running game as their code implies.
+// Components that no scene code places, attached to the running game as their code implies.
 public class ComponentTests {
 	/// Adds a component to a new inactive object, lets setup wire it, then activates it so it wakes.
 	static T Attach<T> (Action<T> setup = null, GameObject parent = null) where T : Component {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// Jobs 3, 4, 5, 16, 17, 18: the title menu, world select, stage list, sound, FAQ and app info.
+// The title menu, world select, stage list, sound, FAQ and app info.
 public class MenuTests {
 	const string Gift = "gui Button \"textures/Views/DailyItem/";
 

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Playing a stage (design.md jobs 6-11, 14, 15) through the start program's Driver, as a player.
+// Playing a stage (board, growth, turning, pulling, timer, items, pause, score sheet) through the start program's Driver, as a player.
 public class PlayTests {
 	static readonly Regex Drawn = new Regex("^gui \\w+ \"(\\w+)\" at (-?[\\d.]+),(-?[\\d.]+)");
 	// The types world 1 never grows from stage 3 on.

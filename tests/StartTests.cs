@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// Jobs 1 and 2: the start up to the title, and the daily gift.
+// The start up to the title, and the daily gift.
 public class StartTests {
 	const string Gift = "gui Button \"textures/Views/DailyItem/";
 
