@@ -44,14 +44,14 @@ public class TwitterModule : MonoBehaviour {
 	/// </summary>
 	void setBackground(){
 		if(back == null){
-			GameObject old = UnityEngine.Object.Instantiate(backGround) as GameObject;
-			old.transform.parent = this.gameObject.transform;
+			GameObject created = UnityEngine.Object.Instantiate(backGround) as GameObject;
+			created.transform.parent = this.gameObject.transform;
 			// validate position
-			old.transform.localPosition = Vector3.zero;
-			old.transform.localRotation = Quaternion.identity;
-			old.transform.localScale = Vector3.one;
+			created.transform.localPosition = Vector3.zero;
+			created.transform.localRotation = Quaternion.identity;
+			created.transform.localScale = Vector3.one;
 			
-			back = old;
+			back = created;
 		}
 	}
 
@@ -85,16 +85,16 @@ public class TwitterModule : MonoBehaviour {
 
 		setBackground();
 		
-		GameObject old = UnityEngine.Object.Instantiate(postPrefab) as GameObject;
+		GameObject screen = UnityEngine.Object.Instantiate(postPrefab) as GameObject;
 		
-		old.transform.parent = this.gameObject.transform;
-		old.transform.localPosition = Vector3.zero;
-		old.transform.localRotation = Quaternion.identity;
-		old.transform.localScale = Vector3.one;
+		screen.transform.parent = this.gameObject.transform;
+		screen.transform.localPosition = Vector3.zero;
+		screen.transform.localRotation = Quaternion.identity;
+		screen.transform.localScale = Vector3.one;
 
-		setInner(old);
+		setInner(screen);
 
-		TwitterPostView view = old.GetComponent<TwitterPostView>();
+		TwitterPostView view = screen.GetComponent<TwitterPostView>();
 		// setTweetEditable should called before SetInfo
 		view.setTweetEditable(editable);
 		view.SetInfo(callback);
@@ -103,32 +103,32 @@ public class TwitterModule : MonoBehaviour {
 	public void accountRegisterScreen(TwitterModuleInfo callback){
 		setBackground();
 		
-		GameObject old = UnityEngine.Object.Instantiate(registerPrefab) as GameObject;
+		GameObject screen = UnityEngine.Object.Instantiate(registerPrefab) as GameObject;
 		
-		old.transform.parent = this.gameObject.transform;
-		old.transform.localPosition = Vector3.zero;
-		old.transform.localRotation = Quaternion.identity;
-		old.transform.localScale = Vector3.one;
+		screen.transform.parent = this.gameObject.transform;
+		screen.transform.localPosition = Vector3.zero;
+		screen.transform.localRotation = Quaternion.identity;
+		screen.transform.localScale = Vector3.one;
 
-		setInner(old);
+		setInner(screen);
 
-		TwitterRegisterView view = old.GetComponent<TwitterRegisterView>();
+		TwitterRegisterView view = screen.GetComponent<TwitterRegisterView>();
 		view.SetInfo(callback);
 	}
 	
 	public void accountRevokeScreen(TwitterModuleInfo callback){
 		setBackground();
 		
-		GameObject old = UnityEngine.Object.Instantiate(revokePrefab) as GameObject;
+		GameObject screen = UnityEngine.Object.Instantiate(revokePrefab) as GameObject;
 		
-		old.transform.parent = this.gameObject.transform;
-		old.transform.localPosition = Vector3.zero;
-		old.transform.localRotation = Quaternion.identity;
-		old.transform.localScale = Vector3.one;
+		screen.transform.parent = this.gameObject.transform;
+		screen.transform.localPosition = Vector3.zero;
+		screen.transform.localRotation = Quaternion.identity;
+		screen.transform.localScale = Vector3.one;
 		
-		setInner(old);
+		setInner(screen);
 
-		TwitterRevokeView view = old.GetComponent<TwitterRevokeView>();
+		TwitterRevokeView view = screen.GetComponent<TwitterRevokeView>();
 		view.SetInfo(callback);
 	}
 

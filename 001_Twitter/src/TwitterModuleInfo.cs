@@ -1,7 +1,7 @@
 using UnityEngine;
 
-public delegate void OnSuccess(TwitterModuleInfo callback);
-public delegate void OnCanceled(TwitterModuleInfo callback);
+public delegate void OnSuccess(TwitterModuleInfo info);
+public delegate void OnCanceled(TwitterModuleInfo info);
 public delegate void OnChange();
 
 /// <summary>

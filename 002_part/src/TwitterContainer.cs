@@ -15,14 +15,14 @@ public class TwitterContainer : MonoBehaviour {
 	void Awake () {
 		// The module is parented under this object with an identity local transform so it appears
 		// at the container's position and scale.
-		GameObject obj = Instantiate(twitterModuleObjPrefab) as GameObject;
-		obj.transform.parent = transform;
-		obj.transform.localPosition = Vector3.zero;
-		obj.transform.localRotation = Quaternion.identity;
-		obj.transform.localScale = Vector3.one;
-		twitterModule = obj.GetComponent(typeof(TwitterModule)) as TwitterModule;
+		GameObject moduleObject = Instantiate(twitterModuleObjPrefab) as GameObject;
+		moduleObject.transform.parent = transform;
+		moduleObject.transform.localPosition = Vector3.zero;
+		moduleObject.transform.localRotation = Quaternion.identity;
+		moduleObject.transform.localScale = Vector3.one;
+		twitterModule = moduleObject.GetComponent(typeof(TwitterModule)) as TwitterModule;
 		// Requires an object tagged "Loading" with a LoadingControl in the scene when this wakes.
-		loadingControl = (GameObject.FindWithTag("Loading") as GameObject).GetComponent(typeof(LoadingControl)) as LoadingControl;
+		loadingControl = GameObject.FindWithTag("Loading").GetComponent(typeof(LoadingControl)) as LoadingControl;
 	}
 	
 	public virtual void ShowTwitterPostView () {

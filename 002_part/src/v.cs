@@ -29,7 +29,7 @@ public class v : MonoBehaviour {
 	void Awake () {
 		
 		twitterContainer = GetComponent(typeof(TwitterContainer)) as TwitterContainer;
-		loadingControl = (GameObject.FindWithTag("Loading") as GameObject).GetComponent(typeof(LoadingControl)) as LoadingControl;
+		loadingControl = GameObject.FindWithTag("Loading").GetComponent(typeof(LoadingControl)) as LoadingControl;
 		
 	}
 
@@ -43,7 +43,7 @@ public class v : MonoBehaviour {
 		this.stage = stage;
 		this.score = score;
 
-		Twitter.AccessTokenResponse accessToken = TwitterFeature.LoadAuthInfo();
+		AccessTokenResponse accessToken = TwitterFeature.LoadAuthInfo();
 		
 		if (accessToken == null) {
 			twitterContainer.ShowTwitterAccountRegister( new TwitterModuleInfo("", OnRegisterSuccess, OnRegisterCanceled, OnRegisterError, ShowLoading, HideLoading) );
@@ -57,14 +57,14 @@ public class v : MonoBehaviour {
 		ushort totalStar=0;
 		// Assumes 12 stages per world when computing the maximum, unlike the per-world stage count
 		// used for the earned total.
-		ushort max = 12;
-		ushort to;
-		// Worlds are 1-based in the star service, hence to + 1.
-		for (to = 0; to < StageDataProvider.GetWorldSize(); to++) totalStar +=  (ushort)StageMaxStarDataService.GetTotalStars((uint)(to + 1));
+		ushort stagesPerWorld = 12;
+		ushort worldIndex;
+		// Worlds are 1-based in the star service, hence worldIndex + 1.
+		for (worldIndex = 0; worldIndex < StageDataProvider.GetWorldSize(); worldIndex++) totalStar +=  (ushort)StageMaxStarDataService.GetTotalStars((uint)(worldIndex + 1));
 
 		// Three stars per stage: with 4 worlds, 12 * 4 * 3 = 144. Both sums are ushort and wrap
 		// past 65535.
-		var maxStar = (ushort)( max * StageDataProvider.GetWorldSize() * 3 );
+		var maxStar = (ushort)( stagesPerWorld * StageDataProvider.GetWorldSize() * 3 );
 		
 		// Loaded again because after registration the saved sign-in only exists now; token is not
 		// null-checked here.
@@ -95,7 +95,7 @@ public class v : MonoBehaviour {
 		gameManager.OnTwitterPostFinished();
 	}
 
-	void OnPostTweetError (TwitterModuleInfo callback)
+	void OnPostTweetError (TwitterModuleInfo info)
 	{
 	}
 
@@ -104,18 +104,18 @@ public class v : MonoBehaviour {
 		gameManager.OnTwitterPostSuccessFinished();
 	}
 
-	void OnRegisterSuccess(TwitterModuleInfo callback)
+	void OnRegisterSuccess(TwitterModuleInfo info)
 	{
 		PostTweetInner();
 	}
 
-	void OnRegisterCanceled(TwitterModuleInfo callback)
+	void OnRegisterCanceled(TwitterModuleInfo info)
 	{
 		//Register canceled
 		gameManager.OnTwitterPostFinished();
 	}
 	
-	void OnRegisterError(TwitterModuleInfo calback)
+	void OnRegisterError(TwitterModuleInfo info)
 	{
 	}
 
