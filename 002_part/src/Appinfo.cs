@@ -24,7 +24,7 @@ public class Appinfo : MonoBehaviour {
 	private bool isLoaded = false;
 	
 	public virtual void Awake () {
-		se = (GetComponent(typeof(SE)) as SE);
+		se = GetComponent(typeof(SE)) as SE;
 		loading = (LoadingControl)GameObject.FindWithTag("Loading").GetComponent(typeof(LoadingControl));
 		// Full-screen trans layer sits under the panel and blocks taps to what is behind.
 		screen.size = new Vector2(Screen.width, Screen.height);

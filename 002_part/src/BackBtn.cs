@@ -20,14 +20,12 @@ public class BackBtn : ExButton {
 	/// to 1.5.
 	/// </summary>
 	public override void downAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.8f, "y", 1.8f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.8f, "y", 1.8f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
 	}
 	
 	// 指を離したときの処理
 	public override void upAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 		
 		// Only a release over the button goes back; releasing after dragging off just restores the
 		// scale.
@@ -35,7 +33,6 @@ public class BackBtn : ExButton {
 	}
 	
 	public override void outerUpAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 	}
 }

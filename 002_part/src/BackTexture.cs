@@ -12,14 +12,13 @@ public class BackTexture : MonoBehaviour
     {
         Back.texture = backFullTex;
         // The inset is sized once at Start, so later resolution changes are not tracked.
-        Back.pixelInset = new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+        Back.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
     }
 
     public void ChangeTexture(BackType type)
     {
-        BackType localType = type;
         // Any other BackType leaves the current texture as it is.
-        switch (localType)
+        switch (type)
         {
             case BackType.Play:
                 Back.texture = backTex;

@@ -60,14 +60,14 @@ public class ClearedBonus : MonoBehaviour {
 	
 	public virtual void LoadTextures () {
 	
-		var arr = new List<Texture>();
+		var loaded = new List<Texture>();
 		// Loads one texture per path; a path that fails to load leaves null in its slot.
 		foreach( string path in StageDataProvider.worldClearedBonusTexturePathes )
 		{
 			Texture2D bonusTex = (Texture2D)Resources.Load(path,typeof(Texture2D));
-			arr.Add(bonusTex);
+			loaded.Add(bonusTex);
 		}
-		textures = arr.ToArray();
+		textures = loaded.ToArray();
 		loadCompleted = true;
 	}
 	
@@ -92,21 +92,21 @@ public class ClearedBonus : MonoBehaviour {
 		
 		
 		var button = new UITextureButton();
-		var ind = 0;
+		var textureIndex = 0;
 		// Falls back to the first image when currentWorld is 0 or past the list, e.g. world 0 uses
 		// index 0.
-		if (currentWorld - 1 < textures.Length && currentWorld - 1 >= 0) ind = currentWorld - 1;
-		var tmpTex = textures[ind];
+		if (currentWorld - 1 < textures.Length && currentWorld - 1 >= 0) textureIndex = currentWorld - 1;
+		var bonusTexture = textures[textureIndex];
 		// The dummy texture only occupies the button's texture slot; the visible image is set as
 		// the background.
-		var tex = textureProvider.GetTexture(TextureIDs.Dummy);
+		var dummyTexture = textureProvider.GetTexture(TextureIDs.Dummy);
 		
-		button.texture = tex;
-		button.style.normal.background = tmpTex as Texture2D;
+		button.texture = dummyTexture;
+		button.style.normal.background = bonusTexture as Texture2D;
 		button.snapFrom = SnapPoint.Center;
 		button.snapTo = SnapPoint.Center;
 		// Button size follows the bonus image's own pixel size before the 1.7x scale.
-		button.size = new Vector2(tmpTex.width,tmpTex.height);
+		button.size = new Vector2(bonusTexture.width,bonusTexture.height);
 		button.OnClick(new ActionCallable(OnClickNext));
 		
 		contents.AddChild(button);

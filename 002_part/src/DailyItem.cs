@@ -37,8 +37,7 @@ public class DailyItem : MonoBehaviour {
 	}
 	
 	private IEnumerator LoadTextures () {
-		float waitTime = 0.7f;
-		yield return new WaitForSeconds(waitTime);
+		yield return new WaitForSeconds(0.7f);
 		
 		// An unset or unmatched mode leaves the path empty, so nothing is shown.
 		texture = (Texture)Resources.Load(currentTexturePath);
@@ -112,8 +111,7 @@ public class DailyItem : MonoBehaviour {
 		contents = new UIComponent();
 		contents.snapFrom = contents.snapTo = SnapPoint.Center;
 		
-		var tex = textureProvider.GetTexture(TextureIDs.Dummy);
-		gotTex.texture = tex;
+		gotTex.texture = textureProvider.GetTexture(TextureIDs.Dummy);
 		gotTex.OnClick(new ActionCallable(OnClick));
 		
 		contents.AddChild(gotTex);

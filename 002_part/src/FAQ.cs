@@ -19,7 +19,7 @@ public class FAQ : MonoBehaviour {
 	private Texture2D close_tex;
 	public static string textureBasePath = "textures/Views/FAQ/";
 	public void Awake () {
-		se = (SE)GetComponent(typeof(SE)) as SE;
+		se = GetComponent(typeof(SE)) as SE;
 		// Requires an object tagged "Loading" with LoadingControl, or Awake throws.
 		loading = (LoadingControl)GameObject.FindWithTag("Loading").GetComponent(typeof(LoadingControl));
 		screen.size = new Vector2(Screen.width, Screen.height);

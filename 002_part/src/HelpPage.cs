@@ -18,7 +18,7 @@ public class HelpPage : MonoBehaviour {
 	private SE se;
 	private LoadingControl loading;
 	private HelpPageMode mode = HelpPageMode.All;
-	private Texture2D[] page_tex;
+	private Texture2D[] pageTextures;
 	private int current;
 	private bool isLoaded = false;
 
@@ -47,20 +47,20 @@ public class HelpPage : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		var first = mode == HelpPageMode.All ? 1 : (int)mode;
 		var lang = Application.systemLanguage == SystemLanguage.Japanese ? "_ja" : "_en";
-		page_tex = new Texture2D[mode == HelpPageMode.All ? pageCount : 1];
-		for (var i = 0; i < page_tex.Length; i++) {
-			page_tex[i] = Resources.Load(textureBasePath + "page" + (first + i) + lang, typeof(Texture2D)) as Texture2D;
+		pageTextures = new Texture2D[mode == HelpPageMode.All ? pageCount : 1];
+		for (var i = 0; i < pageTextures.Length; i++) {
+			pageTextures[i] = Resources.Load(textureBasePath + "page" + (first + i) + lang, typeof(Texture2D)) as Texture2D;
 		}
 		current = 0;
-		page.style.normal.background = page_tex[current];
+		page.style.normal.background = pageTextures[current];
 		isLoaded = true;
 		loading.HideLoading();
 	}
 
 	public virtual void onNext () {
 		se.Button2();
-		if (++current < page_tex.Length) {
-			page.style.normal.background = page_tex[current];
+		if (++current < pageTextures.Length) {
+			page.style.normal.background = pageTextures[current];
 		} else if (mode == HelpPageMode.All) {
 			gameManager.EndOfHelp();
 		} else {
@@ -75,7 +75,7 @@ public class HelpPage : MonoBehaviour {
 
 	public virtual void OnDisable () {
 		isLoaded = false;
-		page_tex = null;
+		pageTextures = null;
 		page.style.normal.background = null;
 		Resources.UnloadUnusedAssets();
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 [System.Serializable]
 public class Huki : MonoBehaviour
 {
-	private float tX, tY;
+	private float originX, originY;
 	private float startX, startY;
 	
 	public Huki(){}
@@ -36,8 +36,8 @@ public class Huki : MonoBehaviour
 		position.z = position.z + 0.2f;
 		transform.position = position;
 		
-		tX = transform.localPosition.x;
-		tY = transform.localPosition.y;
+		originX = transform.localPosition.x;
+		originY = transform.localPosition.y;
 	}
 	
 	public virtual void play ()
@@ -59,9 +59,8 @@ public class Huki : MonoBehaviour
 	
 	public virtual void show ()
 	{
-		float destY = 11;
 		// The iTween callback is named play, so it enables dragging after the scale-in.
-		iTween.ScaleTo(gameObject, iTween.Hash("x",10, "y",destY, "time",0.2f, "EaseType","easeOutBack", "oncomplete","play"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x",10, "y",11f, "time",0.2f, "EaseType","easeOutBack", "oncomplete","play"));
 	}
 	
 	public virtual void hide ()
@@ -76,8 +75,8 @@ public class Huki : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		Vector3 localPosition = transform.localPosition;
-		localPosition.x = tX - (startX - ray.origin.x + ray.origin.z);
-		localPosition.y = tY + (ray.origin.y - startY);
+		localPosition.x = originX - (startX - ray.origin.x + ray.origin.z);
+		localPosition.y = originY + (ray.origin.y - startY);
 		transform.localPosition = localPosition;
 	}
 	

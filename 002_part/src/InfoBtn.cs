@@ -19,20 +19,17 @@ public class InfoBtn : ExButton {
 	/// Press scale 2.04 is the resting 1.7 times 1.2.
 	/// </summary>
 	public override void downAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 2.04f, "y", 2.04f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 2.04f, "y", 2.04f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
 	}
 	
 	// 指を離したときの処理
 	public override void upAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.7f, "y", 1.7f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.7f, "y", 1.7f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 		
 		gameManager.OpenAppinfo();
 	}
 	
 	public override void outerUpAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.7f, "y", 1.7f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.7f, "y", 1.7f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 	}
 }

@@ -10,49 +10,42 @@ public class LeftBtn : ExButton {
 	
 	// 指を押した時の処理
 	public override void downAction() {
-		GameObject obj = gameObject;
 		// Scales x and z rather than x and y, so this object lies in a different plane from the
 		// other buttons; press is 1.2 times the resting 0.1.
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.12f, "z", 0.12f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.12f, "z", 0.12f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
 	}
 	
 	// 指を離したときの処理
 	public override void upAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.1f, "z", 0.1f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.1f, "z", 0.1f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 		
 		worldManerger.leftAction();
 	}
 	
 	public override void outerUpAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.1f, "z", 0.1f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.1f, "z", 0.1f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 	}
 	
 	public override void show() {
-		GameObject obj = gameObject;
 		// The animated moves and the direct setters share the same spots: -3.5 shown and -15
 		// hidden, so either path leaves the button in one place.
-		iTween.MoveTo(obj, iTween.Hash("x", -3.5f, "islocal", true, "time", 0.3f, "EaseType", "easeOutCubic"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", -3.5f, "islocal", true, "time", 0.3f, "EaseType", "easeOutCubic"));
 	}
 	
 	public override void hide() {
-		GameObject obj = gameObject;
-		iTween.MoveTo(obj, iTween.Hash("x", -15, "islocal", true, "time", 0.2f, "EaseType", "easeOutCubic"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", -15, "islocal", true, "time", 0.2f, "EaseType", "easeOutCubic"));
 	}
 	
 	public override void showDirect() {
-		float posX = -3.5f;
-		var hoge = gameObject.transform.localPosition;
-		hoge.x = posX;
-		gameObject.transform.localPosition = hoge;
+		var position = gameObject.transform.localPosition;
+		position.x = -3.5f;
+		gameObject.transform.localPosition = position;
 	}
 	
 	public override void hideDirect() {
-		var hoge = gameObject.transform.localPosition;
-		int hide = -15;
-		hoge.x = hide;
-		gameObject.transform.localPosition = hoge;
+		var position = gameObject.transform.localPosition;
+		position.x = -15;
+		gameObject.transform.localPosition = position;
 	}
 	
 	/// <summary>

@@ -25,13 +25,13 @@ public class Quit : MonoBehaviour
 	
 	public void Awake ()
 	{
-		se = (SE)GetComponent(typeof(SE)) as SE;
+		se = GetComponent(typeof(SE)) as SE;
 		screen.size = new Vector2(Screen.width,Screen.height);
 		trans.size = new Vector2(Screen.width,Screen.height);
 		screen.AddChild(trans);
 		
-		float offset = GUIScaleDetector.GetAppropriateScale();
-		offset *= 1.7f;
+		float scale = GUIScaleDetector.GetAppropriateScale();
+		scale *= 1.7f;
 		// Only the matching language panel is attached to the screen, so the other set never draws
 		// or gets click handlers.
 		if (Application.systemLanguage == SystemLanguage.Japanese) {
@@ -40,14 +40,14 @@ public class Quit : MonoBehaviour
 			screen.AddChild(back_ja);
 			back_ja.AddChild(ok_ja);
 			back_ja.AddChild(cancel_ja);
-			back_ja.scale = new Vector2(offset,offset);
+			back_ja.scale = new Vector2(scale,scale);
 		} else {
 			ok_en.OnClick(new ActionCallable(this.onQuit));
 			cancel_en.OnClick(new ActionCallable(this.onClose));
 			screen.AddChild(back_en);
 			back_en.AddChild(ok_en);
 			back_en.AddChild(cancel_en);
-			back_en.scale = new Vector2(offset,offset);
+			back_en.scale = new Vector2(scale,scale);
 		}
 		
 		screen.Apply();

@@ -16,8 +16,7 @@ public class SettingBtn : ExButton {
 	}
 		
 	public override void downAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.8f, "y", 1.8f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.8f, "y", 1.8f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
 		
 		// Opens the settings on press, not on release, so dragging off afterwards does not cancel
 		// it.
@@ -25,13 +24,11 @@ public class SettingBtn : ExButton {
 	}
 
 	public override void upAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 		
 	}
 	
 	public override void outerUpAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 	}
 }

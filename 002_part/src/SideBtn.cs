@@ -7,26 +7,26 @@ public class SideBtn : MonoBehaviour {
 		
 	}
 	
-	public virtual void show (int	p) {
+	public virtual void show (int side) {
 		
-		iTween.MoveTo(gameObject,iTween.Hash("x",p * 3.5f,"islocal",true,
+		iTween.MoveTo(gameObject,iTween.Hash("x",side * 3.5f,"islocal",true,
 									"time",0.3f,"EaseType","easeOutCubic"));
 	}
 	
-	public virtual void hide(int	p){
-		iTween.MoveTo(gameObject,iTween.Hash("x",p * 15,"islocal",true,
+	public virtual void hide(int side){
+		iTween.MoveTo(gameObject,iTween.Hash("x",side * 15,"islocal",true,
 									"time",0.2f,"EaseType","easeOutCubic"));
 	}
 	
-	public virtual void showDirect	(int	p) {
+	public virtual void showDirect	(int side) {
 		Vector3 position = gameObject.transform.localPosition;
-		position.x = p * 3.5f;
+		position.x = side * 3.5f;
 		gameObject.transform.localPosition = position;
 	}
 	
-	public virtual void hideDirect	(int p){
+	public virtual void hideDirect	(int side){
 		Vector3 position = gameObject.transform.localPosition;
-		position.x = p * 15;
+		position.x = side * 15;
 		gameObject.transform.localPosition = position;
 	}
 	

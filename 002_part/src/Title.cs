@@ -9,7 +9,7 @@ public class Title : MonoBehaviour
     public GameManager gameManager;
     public TextureProvider textureProvider;
     UIComponent screen;
-    UIComponent mscreen;
+    UIComponent muteScreen;
     public UIComponent centerComponent;
     public UITexture titleLogo;
     public UITextureButton startButton;
@@ -26,7 +26,7 @@ public class Title : MonoBehaviour
     public Title()
     {
         screen = new UIComponent();
-        mscreen = new UIComponent();
+        muteScreen = new UIComponent();
         centerComponent = new UIComponent();
         titleLogo = new UITexture();
         startButton = new UITextureButton();
@@ -78,10 +78,10 @@ public class Title : MonoBehaviour
 
     public void BuildMuteScreen()
     {
-        mscreen.ClearChilds();
-        mscreen.AddChild(centerComponent);
-        mscreen.AddChild(lowerLeftMuteComponent);
-        mscreen.Apply();
+        muteScreen.ClearChilds();
+        muteScreen.AddChild(centerComponent);
+        muteScreen.AddChild(lowerLeftMuteComponent);
+        muteScreen.Apply();
     }
 
     public void BuildLowerLeftComponent()
@@ -89,27 +89,27 @@ public class Title : MonoBehaviour
         float appropriateScale = GUIScaleDetector.GetAppropriateScale();
         lowerLeftUnmuteComponent.ClearChilds();
         lowerLeftMuteComponent.ClearChilds();
-        int offet = 20;
-        Vector2 vector = Vector2.zero;
+        int spacing = 20;
+        Vector2 soundButtonSize = Vector2.zero;
         unmuteButton.Apply();
         // The mute button, shown while muted, calls OnUnMute, and the unmute button calls OnMute.
         // The info button starts 20 px past the sound button's width.
-        vector = muteButton.size;
+        soundButtonSize = muteButton.size;
         muteButton.OnClick(new ActionCallable(OnUnMute));
         lowerLeftMuteComponent.AddChild(muteButton);
         unmuteButton.Apply();
-        vector = unmuteButton.size;
+        soundButtonSize = unmuteButton.size;
         unmuteButton.OnClick(new ActionCallable(OnMute));
         lowerLeftUnmuteComponent.AddChild(unmuteButton);
-        infoButton.pos.x = vector.x;
-        infoButton.pos.x = infoButton.pos.x + offet;
+        infoButton.pos.x = soundButtonSize.x;
+        infoButton.pos.x = infoButton.pos.x + spacing;
         infoButton.OnClick(new ActionCallable(delegate
         {
             se.Button2();
             gameManager.OpenAppinfo();
         }));
         infoButton.Apply();
-        inqButton.pos.x = infoButton.pos.x + infoButton.size.x + offet;
+        inqButton.pos.x = infoButton.pos.x + infoButton.size.x + spacing;
         inqButton.OnClick(new ActionCallable(delegate
         {
             se.Button2();
@@ -118,7 +118,7 @@ public class Title : MonoBehaviour
         inqButton.Apply();
         lowerLeftUnmuteComponent.AddChild(infoButton);
         lowerLeftUnmuteComponent.AddChild(inqButton);
-        lowerLeftUnmuteComponent.pos = new Vector2((float)20, (float)(-20));
+        lowerLeftUnmuteComponent.pos = new Vector2(20, -20);
         lowerLeftUnmuteComponent.snapFrom = SnapPoint.LowerLeft;
         lowerLeftUnmuteComponent.snapTo = SnapPoint.LowerLeft;
         lowerLeftUnmuteComponent.size.x = inqButton.pos.x + inqButton.size.x;
@@ -128,7 +128,7 @@ public class Title : MonoBehaviour
         // handlers are shared.
         lowerLeftMuteComponent.AddChild(infoButton);
         lowerLeftMuteComponent.AddChild(inqButton);
-        lowerLeftMuteComponent.pos = new Vector2((float)20, (float)(-20));
+        lowerLeftMuteComponent.pos = new Vector2(20, -20);
         lowerLeftMuteComponent.snapFrom = SnapPoint.LowerLeft;
         lowerLeftMuteComponent.snapTo = SnapPoint.LowerLeft;
         lowerLeftMuteComponent.size.x = inqButton.pos.x + inqButton.size.x;
@@ -162,7 +162,7 @@ public class Title : MonoBehaviour
     {
         GUI.depth = -10;
         if (isMute)
-            mscreen.draw();
+            muteScreen.draw();
         else
             screen.draw();
     }
@@ -171,8 +171,7 @@ public class Title : MonoBehaviour
     {
         // A new coroutine starts on every enable, so the voice plays 0.5 s after each time the
         // title is shown.
-        var titleCall = TitleCall();
-        StartCoroutine(titleCall);
+        StartCoroutine(TitleCall());
     }
 
     IEnumerator TitleCall()

@@ -19,20 +19,17 @@ public class TitleBtn : ExButton {
 	/// grows it to.
 	/// </summary>
 	public override void downAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.96f, "y", 0.96f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.96f, "y", 0.96f, "islocal", true, "time", 0.2f, "EaseType", "easeOutBack"));
 	}
 	
 	// 指を離したときの処理
 	public override void upAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 		
 		uiManerger.startStage();
 	}
 	
 	public override void outerUpAction() {
-		GameObject obj = gameObject;
-		iTween.ScaleTo(obj, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.1f, "EaseType", "easeoutSine"));
 	}
 }

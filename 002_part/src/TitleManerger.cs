@@ -19,26 +19,19 @@ public class TitleManerger : MonoBehaviour {
 	/// </summary>
 	public new virtual void Awake(){
 		//ボタン待機位置
-		int btnPos = 10;
-		soundBtn.transform.localPosition = new Vector3(soundBtn.transform.localPosition.x,btnPos,soundBtn.transform.localPosition.z);
-		float btnPos2 = 8.4f;
-		settingBtn.transform.localPosition = new Vector3(settingBtn.transform.localPosition.x,btnPos2,settingBtn.transform.localPosition.z);
+		soundBtn.transform.localPosition = new Vector3(soundBtn.transform.localPosition.x,10,soundBtn.transform.localPosition.z);
+		settingBtn.transform.localPosition = new Vector3(settingBtn.transform.localPosition.x,8.4f,settingBtn.transform.localPosition.z);
 		
 		//フッター待機位置
-		int footerPos = -12;
-		footer.transform.localPosition = new Vector3(footer.transform.localPosition.x,footerPos,footer.transform.localPosition.z);
+		footer.transform.localPosition = new Vector3(footer.transform.localPosition.x,-12,footer.transform.localPosition.z);
 	
 		//タイトルロゴ待機サイズ
-		int logoScaleX = 0;
-		titleLogo.transform.localScale = new Vector3(logoScaleX,titleLogo.transform.localScale.y, titleLogo.transform.localScale.z);
-		int logoScaleY = 0;	
-		titleLogo.transform.localScale = new Vector3(titleLogo.transform.localScale.x,titleLogo.transform.localScale.y, logoScaleY);
+		titleLogo.transform.localScale = new Vector3(0,titleLogo.transform.localScale.y, titleLogo.transform.localScale.z);
+		titleLogo.transform.localScale = new Vector3(titleLogo.transform.localScale.x,titleLogo.transform.localScale.y, 0);
 		
 		//スタートボタン待機サイズ
-		int startBtnScaleX = 0;
-		startBtn.transform.localScale = new Vector3(startBtnScaleX,startBtn.transform.localScale.y,startBtn.transform.localScale.z);
-		int startBtnScaleY = 0;
-		startBtn.transform.localScale = new Vector3(startBtn.transform.localScale.x,startBtnScaleY,startBtn.transform.localScale.z);
+		startBtn.transform.localScale = new Vector3(0,startBtn.transform.localScale.y,startBtn.transform.localScale.z);
+		startBtn.transform.localScale = new Vector3(startBtn.transform.localScale.x,0,startBtn.transform.localScale.z);
 		
 		
 		stageManerger.OnTitleDisabled();
@@ -49,32 +42,30 @@ public class TitleManerger : MonoBehaviour {
 	// Public functions
 	public new virtual void showTitle(Boo.Lang.ICallable callSound) {
 		this.callSound = callSound;
-		var t = gameObject;
-		iTween.MoveTo(t, iTween.Hash("time", 0.1f, "oncomplete", "startMotion"));
+		iTween.MoveTo(gameObject, iTween.Hash("time", 0.1f, "oncomplete", "startMotion"));
 	}
 	
 
 	// iTweenの完了時イベント
 	public new virtual void startMotion() {
 		callSound.Call(new object[0]);
-		GameObject t = footer, t2 = soundBtn, t3 = settingBtn, t4 = titleLogo, t5 = startBtn, t6 = gameObject;
 
 		// Footer and top buttons slide in after 0.07 s, the logo pops at 0.5 s and the start
 		// button at 0.7 s, staggering the entrance.
-		iTween.MoveTo(t, iTween.Hash("y", -4.7f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
-		iTween.MoveTo(t2, iTween.Hash("y", 6.3f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
-		iTween.MoveTo(t3, iTween.Hash("y", 4.7f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
-		iTween.ScaleTo(t4, iTween.Hash("x", 0.75f, "z", 0.5f, "islocal", true, "time", 0.7f, "delay", 0.5f, "EaseType", "easeOutBack"));
-		iTween.ScaleTo(t5, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.7f, "delay", 0.7f, "EaseType", "easeOutBack"));
+		iTween.MoveTo(footer, iTween.Hash("y", -4.7f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
+		iTween.MoveTo(soundBtn, iTween.Hash("y", 6.3f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
+		iTween.MoveTo(settingBtn, iTween.Hash("y", 4.7f, "islocal", true, "time", 0.6f, "delay", 0.07f,"EaseType", "easeOutExpo"));
+		iTween.ScaleTo(titleLogo, iTween.Hash("x", 0.75f, "z", 0.5f, "islocal", true, "time", 0.7f, "delay", 0.5f, "EaseType", "easeOutBack"));
+		iTween.ScaleTo(startBtn, iTween.Hash("x", 0.8f, "y", 0.8f, "islocal", true, "time", 0.7f, "delay", 0.7f, "EaseType", "easeOutBack"));
 		// Another timer-only tween: with 0.7 s delay and 0.7 s time it fires onAnimationEnded 1.4
 		// s in, as the start button finishes growing.
-		iTween.MoveTo(t6, iTween.Hash("time", 0.7f, "delay", 0.7f, "oncomplete", "onAnimationEnded"));
+		iTween.MoveTo(gameObject, iTween.Hash("time", 0.7f, "delay", 0.7f, "oncomplete", "onAnimationEnded"));
 	}
 	
 	public new virtual void onAnimationEnded() {
 		// Finds the manager by tag here, while the buttons find it by object name.
-		GameManager gm = GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManager)) as GameManager;
-		gm.ProvideDailyItem();
+		GameManager gameManager = GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManager)) as GameManager;
+		gameManager.ProvideDailyItem();
 	}
 	
 	public new virtual void startAction() => stageManerger.startStage();

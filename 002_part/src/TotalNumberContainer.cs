@@ -10,9 +10,9 @@ public class TotalNumberContainer : MonoBehaviour
 	/// <summary>
 	/// Shows "earned/max", for example "12/45".
 	/// </summary>
-	public virtual void setTotalStar( int id )
+	public virtual void setTotalStar( int earnedStars )
 	{
-		current.Text = id + "/" + StageMaxStarDataService.GetTotalMaxStars();
+		current.Text = earnedStars + "/" + StageMaxStarDataService.GetTotalMaxStars();
 	}
 	public virtual void killVisible()
 	{

@@ -20,10 +20,10 @@ public class UIStageManerger : MonoBehaviour {
 		private	UIStage				uiStage;
 		private	TitleManerger		title;
 		private WorldManerger 		worldManerger;
-		private	string				stats = "";
-		private	bool				load;
+		private	string				currentScreen = "";
+		private	bool				loaded;
 		private	GameManager			gameManager;
-		private	GameObject 			obj;
+		private	GameObject 			uiStageInstance;
 		private	SE					se;
 		private bool				activeStats;
 	
@@ -52,14 +52,14 @@ public class UIStageManerger : MonoBehaviour {
 		worldManerger.setStageLock();
 		//すべて取得している星の数を求める
 		ushort starNum = 0;
-		ushort worldList=1;
-		ushort stageList=1;
-		for( worldList=1; worldList <= StageDataProvider.GetWorldSize(); worldList++){
-			for( stageList=1; stageList <= StageDataProvider.GetStageSize((short)worldList); stageList++ ){
-				starNum += (ushort)StageMaxStarDataService.GetMaxStar( worldList, stageList );
+		ushort world=1;
+		ushort stage=1;
+		for( world=1; world <= StageDataProvider.GetWorldSize(); world++){
+			for( stage=1; stage <= StageDataProvider.GetStageSize((short)world); stage++ ){
+				starNum += (ushort)StageMaxStarDataService.GetMaxStar( world, stage );
 			}
 		}
-		starTotalNumber.setTotalStar( (int)starNum );
+		starTotalNumber.setTotalStar( starNum );
 	}
 	
 	/// <summary>
@@ -68,23 +68,23 @@ public class UIStageManerger : MonoBehaviour {
 	/// </summary>
 	public virtual void startStage(){
 		se.Button1();
-		if( load ){
+		if( loaded ){
 			setStage("world");
 			resetStage();
 		}else{
-			obj = Instantiate( UIStageObj ) as GameObject;
-			obj.transform.parent = gameObject.transform;
-		    uiStage = obj.GetComponent("UIStage") as UIStage;
+			uiStageInstance = Instantiate( UIStageObj ) as GameObject;
+			uiStageInstance.transform.parent = gameObject.transform;
+		    uiStage = uiStageInstance.GetComponent("UIStage") as UIStage;
 			
 		}
 	}
 	
 	public virtual void Update(){
-		if( obj != null && !load){
-			// Disabling stops Update after the one-time setup, and load makes later startStage
+		if( uiStageInstance != null && !loaded){
+			// Disabling stops Update after the one-time setup, and loaded makes later startStage
 			// calls reuse the existing UI.
 			enabled = false;
-			load = true;
+			loaded = true;
 			setStage("world");
 			worldManerger = uiStage.getWorldManerger();
 			resetStage();
@@ -94,26 +94,26 @@ public class UIStageManerger : MonoBehaviour {
 	public virtual void backAction(){
 	
 		se.Button2();
-		// Each check reads stats before setStage changes it, so one back press moves only one
+		// Each check reads currentScreen before setStage changes it, so one back press moves only one
 		// level.
-		if( stats == "world" )setStage("title");
-		if( stats == "detail" )setStage("world");
+		if( currentScreen == "world" )setStage("title");
+		if( currentScreen == "detail" )setStage("world");
 	}
 	
 	
 	
-	public virtual void setStage( string str ){
+	public virtual void setStage( string screen ){
 		// Backward moves skip Button1 because backAction already played Button2.
-		if( (stats == "world" && str=="title")||(stats=="detail" && str=="world") ){
+		if( (currentScreen == "world" && screen=="title")||(currentScreen=="detail" && screen=="world") ){
 			//おさえた気になるためのなにもしないSE。
 		}else{
 			se.Button1();
 		}
 		backUIBtn.setBtn();
-		stats = str;
+		currentScreen = screen;
 		// Stays false until the slide tween calls setActive on completion.
 		activeStats = false;
-		if( str == "title" ){
+		if( screen == "title" ){
 			gameManager.Title();
 			iTween.MoveTo(starBack, iTween.Hash("y",0,
 												"islocal",true,
@@ -126,7 +126,7 @@ public class UIStageManerger : MonoBehaviour {
 													"EaseType","easeOutExpo",
 													"oncomplete","setActive"));
 		}
-		if( str == "world" ){
+		if( screen == "world" ){
 			gameManager.WorldSelect();
 			iTween.MoveTo(starBack, iTween.Hash("y",0,
 												"islocal",true,
@@ -141,7 +141,7 @@ public class UIStageManerger : MonoBehaviour {
 													"EaseType","easeOutExpo",
 													"oncomplete","setActive"));
 		}
-		if( str == "detail" ){
+		if( screen == "detail" ){
 			gameManager.WorldSelect();
 			iTween.MoveTo(starBack, iTween.Hash("y",-20,
 												"islocal",true,
@@ -154,7 +154,7 @@ public class UIStageManerger : MonoBehaviour {
 													"EaseType","easeOutExpo",
 													"oncomplete","setActive"));
 		}
-		if( str == "stage" ){
+		if( screen == "stage" ){
 			iTween.MoveTo(starBack, iTween.Hash("y",-20,
 												"islocal",true,
 												"time",0.4f,
@@ -169,7 +169,7 @@ public class UIStageManerger : MonoBehaviour {
 	}
 	
 	public virtual void setWorldID( ushort id ){
-		worldManerger.setCurrentWorld((int)id);
+		worldManerger.setCurrentWorld(id);
 	}
 	
 	/// <summary>
@@ -177,7 +177,7 @@ public class UIStageManerger : MonoBehaviour {
 	/// positions directly.
 	/// </summary>
 	public virtual void setDirectStage( ushort id){
-		stats = "world";
+		currentScreen = "world";
 		gameManager.WorldSelect();
 		// Must match the y values used by setStage("world"), or the next tween starts from the
 		// wrong place.
@@ -230,7 +230,7 @@ public class UIStageManerger : MonoBehaviour {
 	}
 	
 	public virtual string getDethStats(){
-		return stats;
+		return currentScreen;
 	}
 	
 	public virtual void OnTitleDisabled ()

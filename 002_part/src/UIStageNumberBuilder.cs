@@ -9,13 +9,13 @@ public class UIStageNumberBuilder {
     /// The children are laid out as world, hyphen, stage. The hyphen is offset by 4 units
     /// vertically.
     /// </summary>
-    public static UIComponent Build(ushort worldnum , ushort stagenum
+    public static UIComponent Build(ushort world , ushort stage
                                          , UINumberTextureFactory numberTextureFactory , TextureProvider textureProvider)
     {
-        UIComponent stageNumber = new UIComponent();
+        UIComponent label = new UIComponent();
 
-        var worldNumber = numberTextureFactory.Build(worldnum , textureProvider);
-        var stageNumber2 = numberTextureFactory.Build(stagenum , textureProvider);
+        var worldNumber = numberTextureFactory.Build(world , textureProvider);
+        var stageNumber = numberTextureFactory.Build(stage , textureProvider);
         UITexture hyphen = new UITexture();
         hyphen.texture = textureProvider.GetNumberTexture(NumberTextureIDs.Stage , TextureProvider.HYPHEN);
         hyphen.size = new Vector2(hyphen.texture.width , hyphen.texture.height);
@@ -24,16 +24,16 @@ public class UIStageNumberBuilder {
         hyphen.pos = new Vector2(worldNumber.size.x , 4);
 
         // The stage digits start where the hyphen ends.
-        stageNumber2.pos = new Vector2(hyphen.size.x + hyphen.pos.x , 0);
-        stageNumber.ClearChilds();
-        stageNumber.AddChild(worldNumber);
-        stageNumber.AddChild(stageNumber2);
-        stageNumber.AddChild(hyphen);
+        stageNumber.pos = new Vector2(hyphen.size.x + hyphen.pos.x , 0);
+        label.ClearChilds();
+        label.AddChild(worldNumber);
+        label.AddChild(stageNumber);
+        label.AddChild(hyphen);
         // Adds the widths of all three children, which matches the laid-out extent because none of
         // them overlap.
-        stageNumber.size = new Vector2((float)stageNumber.GetSumWidth() , (float)stageNumber.GetMaxHeight());
+        label.size = new Vector2((float)label.GetSumWidth() , (float)label.GetMaxHeight());
 
-        return stageNumber;
+        return label;
     }
     public virtual void Main() {}
 }

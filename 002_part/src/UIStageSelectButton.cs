@@ -9,7 +9,7 @@ public class UIStageSelectButton : UIComponent {
     private ushort world;
     private ushort stage;
     private UITextureButton back;
-    private UIComponent num;
+    private UIComponent stageNumber;
     private UITexture star;
     private UITexture splendor;
     private GameManager gameManager;
@@ -17,13 +17,13 @@ public class UIStageSelectButton : UIComponent {
     /// <summary>
     /// dummy is not used. size takes the back texture's size, so back must already be sized.
     /// </summary>
-    public UIStageSelectButton(ushort world , ushort stage , UITextureButton back , UIComponent num
+    public UIStageSelectButton(ushort world , ushort stage , UITextureButton back , UIComponent stageNumber
                                ,UITexture star , UITexture splendor , GameManager gameManager,Texture dummy)
     {
         this.world = world;
         this.stage = stage;
         this.back = back;
-        this.num = num;
+        this.stageNumber = stageNumber;
         this.star = star;
         this.splendor = splendor;
         this.gameManager = gameManager;
@@ -43,14 +43,14 @@ public class UIStageSelectButton : UIComponent {
         // World 0 gets neither a click handler nor a star.
         if (world != 0)back.OnClick(new ClickHandler(this));
         this.AddChild(back);
-        back.AddChild(num);
+        back.AddChild(stageNumber);
         if (world != 0)back.AddChild(star);
         back.AddChild(splendor);
-        num.snapFrom = SnapPoint.UpperMiddle;
-        num.snapTo = SnapPoint.UpperMiddle;
+        stageNumber.snapFrom = SnapPoint.UpperMiddle;
+        stageNumber.snapTo = SnapPoint.UpperMiddle;
         // The number and star are centred horizontally and placed 30 and 80 units down from the
         // top of the back image.
-        num.pos = new Vector2(0 , 30);
+        stageNumber.pos = new Vector2(0 , 30);
         star.snapFrom = SnapPoint.UpperMiddle;
         star.snapTo = SnapPoint.UpperMiddle;
         star.pos = new Vector2(0 , 80);

@@ -12,7 +12,7 @@ public class WorldBtn : ExButton {
 	
 	private UIStageManerger uiManerger;
 	
-	private bool stats;
+	private bool unlocked;
 	
 	public override void Awake () {
 		// Every tile starts locked; WorldManerger.setStageLock unlocks the ones StageUnlockLogic
@@ -28,14 +28,14 @@ public class WorldBtn : ExButton {
 	}
 	
 	public virtual void @lock () {
-		stats = false;
+		unlocked = false;
 		clearBtn();
 		// bgObj is optional; without it only input is toggled, not the texture.
 		if(bgObj) bgObj.renderer.material.mainTexture = lockTexture;
 	}
 	
 	public virtual void unLock () {
-		stats = true;
+		unlocked = true;
 		setBtn();
 		if(bgObj) bgObj.renderer.material.mainTexture = bgTexture;
 	}
@@ -47,7 +47,7 @@ public class WorldBtn : ExButton {
 	
 	public override void OnStageSelectEnabled()
 	{
-	    if(stats) setBtn();
+	    if(unlocked) setBtn();
 	}
 	
 	public override void downAction(){

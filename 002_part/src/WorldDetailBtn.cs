@@ -7,7 +7,7 @@ public class WorldDetailBtn : ExButton {
 	public	WorldDetailBg				bg;
 	private	ushort						worldID;
 	private ushort						stageID;
-	private bool						stats;
+	private bool						unlocked;
 	private	UIStageManerger				stageManerger;
 	
 	public override void Awake () {
@@ -57,20 +57,18 @@ public class WorldDetailBtn : ExButton {
 	/// relative to the button's other parts.
 	/// </summary>
 	public virtual void @lock(){//lockは予約語なので
-		stats = false;
+		unlocked = false;
 		bg.setBg( 0 );
 		clearBtn();
-		float paramZ = 0.03f;
-		bg.gameObject.transform.localPosition = new Vector3( bg.gameObject.transform.localPosition.x, bg.gameObject.transform.localPosition.y, paramZ);
+		bg.gameObject.transform.localPosition = new Vector3( bg.gameObject.transform.localPosition.x, bg.gameObject.transform.localPosition.y, 0.03f);
 	}
 	
 	public virtual void unLock(){
-		stats = true;
+		unlocked = true;
 		// Worlds share one background, so the world id picks it and 0 is kept for the lock.
 		bg.setBg( worldID );
 		setBtn();
-		float paramZ = 0.05f;
-		bg.gameObject.transform.localPosition = new Vector3( bg.gameObject.transform.localPosition.x, bg.gameObject.transform.localPosition.y, paramZ);
+		bg.gameObject.transform.localPosition = new Vector3( bg.gameObject.transform.localPosition.x, bg.gameObject.transform.localPosition.y, 0.05f);
 	}
 	
 	public virtual void setStar(ushort id){
@@ -85,6 +83,6 @@ public class WorldDetailBtn : ExButton {
 	public virtual void OnStageSelectEnabled ()
 	{
 		// Only unlocked buttons are re-enabled when stage select returns.
-		if( stats ) setBtn();
+		if( unlocked ) setBtn();
 	}
 }

@@ -21,8 +21,7 @@ public class WorldDetailManerger : MonoBehaviour {
 	public new virtual void Start(){
 		// Buttons are numbered from 1, so index 0 shows stage 1 and index 11 shows stage 12.
 		for(ushort i = 0 ; i < 12 ; ++i ){
-			var j = (ushort)(i+1);
-			getBtn(i).setNum(j);
+			getBtn(i).setNum((ushort)(i+1));
 		}
 	}
 
@@ -49,36 +48,36 @@ public class WorldDetailManerger : MonoBehaviour {
 	/// <summary>
 	/// Any index above 11 matches no case and returns null, so the caller's next call on it throws.
 	/// </summary>
-	private WorldDetailBtn getBtn(ushort id) {
+	private WorldDetailBtn getBtn(ushort index) {
 		
-		WorldDetailBtn hoge = null;
-		switch (id) {
+		WorldDetailBtn button = null;
+		switch (index) {
 	
-			case 0: 			hoge = btn1; break;
+			case 0: 			button = btn1; break;
 		
-			case 1: 			hoge = btn2; break;
+			case 1: 			button = btn2; break;
 		
-			case 2: 			hoge = btn3; break;
+			case 2: 			button = btn3; break;
 		
-			case 3: 			hoge = btn4; break;
+			case 3: 			button = btn4; break;
 		
-			case 4: 			hoge = btn5; break;
+			case 4: 			button = btn5; break;
 		
-			case 5: 			hoge = btn6; break;
+			case 5: 			button = btn6; break;
 		
-			case 6: 			hoge = btn7; break;
+			case 6: 			button = btn7; break;
 		
-			case 7: 			hoge = btn8; break;
+			case 7: 			button = btn8; break;
 		
-			case 8: 			hoge = btn9; break;
+			case 8: 			button = btn9; break;
 		
-			case 9: 			hoge = btn10; break;
+			case 9: 			button = btn10; break;
 		
-			case 10: 			hoge = btn11; break;
+			case 10: 			button = btn11; break;
 		
-			case 11: 			hoge = btn12; break;
+			case 11: 			button = btn12; break;
 		
 		}
-		return hoge;
+		return button;
 	}
 }

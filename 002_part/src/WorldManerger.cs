@@ -25,11 +25,11 @@ public class WorldManerger : MonoBehaviour {
 	private UnityScript.Lang.Array worldBtnArr = new UnityScript.Lang.Array(); /// list<WorldBtn>
 	private UnityScript.Lang.Array worldDetailArr = new UnityScript.Lang.Array(); // list<WorldDetailManerger>
 	
-	private bool dragStats = false;
+	private bool dragging = false;
 	
 	private string depthStats = "world";
 	
-	private double tX;
+	private double startLocalX;
 	private double startX;
 	
 	public virtual void Awake () {
@@ -111,15 +111,15 @@ public class WorldManerger : MonoBehaviour {
 		    } else {
 		        worldDetail.unLock(i);
 		    }
-			var max = StageMaxStarDataService.GetMaxStar(currentWorld, (ushort)(i + 1));
-		    worldDetail.setStar(i, (ushort)max);
+			var maxStar = StageMaxStarDataService.GetMaxStar(currentWorld, (ushort)(i + 1));
+		    worldDetail.setStar(i, (ushort)maxStar);
 		}
 	}
 	
 	public virtual void Update () {
 		
 		if(Input.GetMouseButtonUp(0)){
-			dragStats = false;
+			dragging = false;
 			// Any release snaps the strip to the current world, e.g. world 3 to x = -30.
 			iTween.MoveTo(gameObject,iTween.Hash("x",(currentWorld-1) * -15,
 									"islocal",true,"time",0.4f,"EaseType","easeOutExpo"));
@@ -131,13 +131,13 @@ public class WorldManerger : MonoBehaviour {
 				startDrag();
 			}
 			
-			if(dragStats){
+			if(dragging){
 				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				
 				Vector3 position = transform.localPosition;
 				// The pointer offset is measured as x - z of the ray origin, so a camera looking
 				// down at an angle still tracks horizontal drags.
-				position.x = (float)(tX + (startX - ray.origin.x + ray.origin.z));
+				position.x = (float)(startLocalX + (startX - ray.origin.x + ray.origin.z));
 				transform.localPosition = position;
 				
 				// A drag of more than one unit pages once and ends the drag, so one swipe never
@@ -158,13 +158,13 @@ public class WorldManerger : MonoBehaviour {
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 			startX = ray.origin.x - ray.origin.z;
-			tX = transform.localPosition.x;
+			startLocalX = transform.localPosition.x;
 			
-			dragStats = true;
+			dragging = true;
 	}
 	
 	public virtual void stopDrag(){
-			dragStats = false;
+			dragging = false;
 			
 			currentPosition();
 	}
