@@ -32,10 +32,10 @@ public class DigitModel : MonoBehaviour
 	/// Values above 9 match no case and leave the previous texture shown, yet still enable the
 	/// renderer.
 	/// </summary>
-	public virtual void setNumber (ushort num)
+	public virtual void setNumber (ushort digit)
 	{
 		renderer.enabled = true; 
-		switch (num) {
+		switch (digit) {
 		case 0:
 			renderer.material.mainTexture = text0;
 			break;

@@ -26,7 +26,7 @@ public class DisplayCountDownTimer : MonoBehaviour {
 		container.AddChild((UIComponent) numTex);
 		container.size = new Vector2(Screen.width, Screen.height);
 		// Sun must be on sunObj; otherwise sun stays null and the first UpdateCount throws.
-		sun = (Sun) sunObj.GetComponent(typeof(Sun)) as Sun;
+		sun = (Sun) sunObj.GetComponent(typeof(Sun));
 	}
 	
 	public void Start() {

@@ -45,21 +45,21 @@ public class DisplayNGs : MonoBehaviour {
 		// Each ngs element is cast to CharacterType; any other element type throws
 		// InvalidCastException.
 		foreach (CharacterType ngType in ngs) {
-			UITexture tex = new UITexture();
+			UITexture icon = new UITexture();
 			Texture texture = textureProvider.GetIconTexture(ngType);
-			tex.texture = texture;
-			tex.size = new Vector2(texture.width, texture.height);
+			icon.texture = texture;
+			icon.size = new Vector2(texture.width, texture.height);
 			if(prev != null) {
 				// Later icons sit directly after the previous one, giving a gapless horizontal
 				// row.
-				tex.pos = new Vector2(prev.pos.x + prev.size.x, 0);
+				icon.pos = new Vector2(prev.pos.x + prev.size.x, 0);
 			} else {
 				// The first icon is offset by its own width, not placed at 0, so the row starts
 				// one icon to the right.
-				tex.pos = new Vector2(tex.size.x, 0);
+				icon.pos = new Vector2(icon.size.x, 0);
 			}
-			container.AddChild(tex);
-			prev = tex;
+			container.AddChild(icon);
+			prev = icon;
 		}
 		component.AddChild(container);
 		component.Apply();

@@ -12,7 +12,7 @@ public class DisplayPlayerStatusDebug : MonoBehaviour {
 	public void Awake () {
 		DontDestroyOnLoad (this);
 		// Needs an object at root path "/PlayerStatus" with PlayerStatusManager, or Awake throws.
-		playerStatus = (PlayerStatusManager) GameObject.Find("/PlayerStatus").GetComponent(typeof(PlayerStatusManager)) as PlayerStatusManager;
+		playerStatus = GameObject.Find("/PlayerStatus").GetComponent(typeof(PlayerStatusManager)) as PlayerStatusManager;
 		playerStatus.AddOnStatusChanged(new CallableDelegate(new System.Action<PlayerStatus>(Changed)));
 	}
 	

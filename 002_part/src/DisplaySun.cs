@@ -15,12 +15,10 @@ public class DisplaySun : MonoBehaviour {
 		inset.width = width;
 		inset.height = height;
 		// Centred horizontally: on a 960 px screen with width 200, x = 380.
-		float x = Screen.width/2 - width/2;
-		inset.x = x;
+		inset.x = Screen.width/2 - width/2;
 		// Bottom-aligned with a 20 px margin scaled like the texture; e.g. height 100, scale 2 on
 		// 640 px gives 500.
-		float y = Screen.height - height - 20 * scale;
-		inset.y = y;
+		inset.y = Screen.height - height - 20 * scale;
 		tex.pixelInset = inset;
 		
 		// Starts hidden after positioning; some other code must reactivate it.

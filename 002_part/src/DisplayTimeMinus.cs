@@ -17,18 +17,18 @@ public class DisplayTimeMinus : MonoBehaviour {
 		content.size = new Vector2(Screen.width, Screen.height);
 		UIComponent texts = new UIComponent();
 		UITexture textback = new UITexture();
-		Texture text = textureProvider.GetMinusTimeTexture();
-		textback.texture = text;
-		textback.size = new Vector2(text.width, text.height);
+		Texture minusTimeTexture = textureProvider.GetMinusTimeTexture();
+		textback.texture = minusTimeTexture;
+		textback.size = new Vector2(minusTimeTexture.width, minusTimeTexture.height);
 		texts.AddChild(textback);
 		
 		texts.snapFrom = SnapPoint.UpperLeft;
 		texts.snapTo = SnapPoint.UpperMiddle;
 		texts.pos = new Vector2(textback.size.x/2,10);
 		
-		float s = GUIScaleDetector.GetAppropriateScale();
-		texts.scale.x = s;
-		texts.scale.y = s;
+		float scale = GUIScaleDetector.GetAppropriateScale();
+		texts.scale.x = scale;
+		texts.scale.y = scale;
 		texts.size = textback.size;
 		
 		content.AddChild(texts);
@@ -115,9 +115,9 @@ public class DisplayTimeMinus : MonoBehaviour {
 		
 		// Sets GUI.color alpha globally and does not restore it, so later OnGUI draws this frame
 		// inherit it.
-		Color c = GUI.color;
-		c.a = alpha;
-		GUI.color = c;
+		Color color = GUI.color;
+		color.a = alpha;
+		GUI.color = color;
 		content.draw();
 	}
 }

@@ -14,25 +14,25 @@ public class DisplayTimePlus : MonoBehaviour {
 	public float ALPHA_UPPER_THRESH = 0.95f;
 	
 	public void Awake () {
-		UITexture bckbackground = new UITexture();
-		Texture back = textureProvider.GetPlusTimeTexture();
-		bckbackground.texture = back;
-		bckbackground.size = new Vector2(back.width, back.height);
+		UITexture backgroundImage = new UITexture();
+		Texture plusTimeTexture = textureProvider.GetPlusTimeTexture();
+		backgroundImage.texture = plusTimeTexture;
+		backgroundImage.size = new Vector2(plusTimeTexture.width, plusTimeTexture.height);
 
-		float s = GUIScaleDetector.GetAppropriateScale();
+		float scale = GUIScaleDetector.GetAppropriateScale();
 		
 		UIComponent background = new UIComponent();
-		background.AddChild(bckbackground);
+		background.AddChild(backgroundImage);
 		// Absolute scale mode for the background, unlike the minus display.
 		background.uiScaleMode = UIScaleMode.Absolute;
 		background.snapFrom = SnapPoint.UpperLeft;
 		background.snapTo = SnapPoint.UpperMiddle;
 		// Half-width offset with UpperMiddle snap centres the image horizontally 10 px from the
 		// top.
-		background.pos = new Vector2(bckbackground.size.x/2,10);
-		background.scale.x = s;
-		background.scale.y = s;
-		background.size = bckbackground.size;
+		background.pos = new Vector2(backgroundImage.size.x/2,10);
+		background.scale.x = scale;
+		background.scale.y = scale;
+		background.size = backgroundImage.size;
 		content.size = new Vector2(Screen.width, Screen.height);
 		
 		content.AddChild(background);
@@ -115,9 +115,9 @@ public class DisplayTimePlus : MonoBehaviour {
 		} 
 		
 		// GUI.color alpha is left changed after this draw.
-		Color c = GUI.color;
-		c.a = alpha;
-		GUI.color = c;
+		Color color = GUI.color;
+		color.a = alpha;
+		GUI.color = color;
 		content.draw();
 	}
 }

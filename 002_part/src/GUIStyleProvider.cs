@@ -12,7 +12,7 @@ public class GUIStyleProvider : MonoBehaviour{
     /// </summary>
     public virtual GUIStyle GetStyle(GUIStyleIDs id)
     {
-        return styles[((int)id)];
+        return styles[(int)id];
     }
 
     /// <summary>

@@ -30,9 +30,9 @@ public class MissionBoard : MonoBehaviour
 	private SE se;
 	
 	public void Awake () {
-		se = (SE)GetComponent(typeof(SE)) as SE;
-		GameObject objg = GameObject.FindWithTag("GameManager");
-		_gameManager = (GameManager)objg.GetComponent (typeof(GameManager)) as GameManager;
+		se = (SE)GetComponent(typeof(SE));
+		GameObject gameManagerObject = GameObject.FindWithTag("GameManager");
+		_gameManager = (GameManager)gameManagerObject.GetComponent (typeof(GameManager));
 		// Init runs here in Awake rather than Start so the board is ready before any
 		// SetCurrentStage, SetQuotas or SetNGs call.
 		Init();
@@ -60,10 +60,10 @@ public class MissionBoard : MonoBehaviour
 		// The number factory must exist before SetCurrentStage, which uses it to build the stage
 		// digits.
 		numberTextureFactory = numberTextureFactoryBuilder.Build(NumberTextureIDs.Stage);
-		float offset = GUIScaleDetector.GetAppropriateScale();
+		float guiScale = GUIScaleDetector.GetAppropriateScale();
 		trans.size = new Vector2(Screen.width,Screen.height);
 		
-		inner.scale = new Vector2(offset, offset);
+		inner.scale = new Vector2(guiScale, guiScale);
 		
 		stageNumber.scale.x *= 0.85f;
 		stageNumber.scale.y *= 0.85f;
@@ -75,7 +75,7 @@ public class MissionBoard : MonoBehaviour
 		ngsBackTexture.Apply();
 		start.OnClick(new ActionCallable(this.OnStartClicked));
 		
-		backButton.scale = new Vector2(offset,offset);
+		backButton.scale = new Vector2(guiScale,guiScale);
 		backButton.scale.x *= 1.5f;
 		backButton.scale.y *= 1.5f;
 		backButton.OnClick(new ActionCallable(this.OnBackClicked));
@@ -83,7 +83,7 @@ public class MissionBoard : MonoBehaviour
 	
 	public void Build(){
 		
-		float offset = GUIScaleDetector.GetAppropriateScale();
+		float guiScale = GUIScaleDetector.GetAppropriateScale();
 
 		
 		missions.ClearChilds();
@@ -148,7 +148,7 @@ public class MissionBoard : MonoBehaviour
 	
 	public void SetNGs (UnityScript.Lang.Array ngsarr)
 	{
-		float offset = GUIScaleDetector.GetAppropriateScale();
+		float guiScale = GUIScaleDetector.GetAppropriateScale();
 	
 		ngs.ClearChilds();
 		

@@ -22,33 +22,28 @@ public class NumberContainer : MonoBehaviour
 			ushort lower = (ushort) (count % 10);
 			this.dOne.setNumber(lower);
 			
-			int num = System.Int32.Parse("-1");
-			Vector3 vect1 = this.dOne.transform.localPosition;
-			vect1.x = num;
-			this.dOne.transform.localPosition = vect1;
-			float num2 = 0.24f;
-			Vector3 vect = this.dOne.transform.localScale;
-			vect.x = num2;
-			this.dOne.transform.localScale = vect;
-			float num3 = 0.3f;
-			Vector3 vect3 = this.dOne.transform.localScale;
-			vect3.z = num3;
-			this.dOne.transform.localScale = vect3;
+			Vector3 onePosition = this.dOne.transform.localPosition;
+			onePosition.x = -1;
+			this.dOne.transform.localPosition = onePosition;
+			Vector3 oneScale = this.dOne.transform.localScale;
+			oneScale.x = 0.24f;
+			this.dOne.transform.localScale = oneScale;
+			oneScale = this.dOne.transform.localScale;
+			oneScale.z = 0.3f;
+			this.dOne.transform.localScale = oneScale;
 			
 			// A "1" is narrower, so its width drops to 0.17234042 instead of 0.24.
 			if (lower == 1)
 			{
-				float num4 = 0.17234042f;
-				Vector3 vect4 = this.dOne.transform.localScale;
-				vect4.x = num4;
-				this.dOne.transform.localScale = vect4;
+				oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.17234042f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			else
 			{
-				float num5 = 0.24f;
-				Vector3 vect5 = this.dOne.transform.localScale;
-				vect5.x = num5;
-				this.dOne.transform.localScale = vect5;
+				oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.24f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			
 			
@@ -58,17 +53,15 @@ public class NumberContainer : MonoBehaviour
 			
 			if (upper == 1)
 			{
-				float num8 = 0.17234042f;
-				Vector3 vect8 = this.dTen.transform.localScale;
-				vect8.x = num8;
-				this.dTen.transform.localScale = vect8;
+				Vector3 tenScale = this.dTen.transform.localScale;
+				tenScale.x = 0.17234042f;
+				this.dTen.transform.localScale = tenScale;
 			}
 			else
 			{
-				float num9 = 0.24f;
-				Vector3 vect9 = this.dTen.transform.localScale;
-				vect9.x = num9;
-				this.dTen.transform.localScale = vect9;
+				Vector3 tenScale = this.dTen.transform.localScale;
+				tenScale.x = 0.24f;
+				this.dTen.transform.localScale = tenScale;
 			}
 		}
 		else
@@ -76,25 +69,21 @@ public class NumberContainer : MonoBehaviour
 			// A single digit is centred at x 0, drawn larger, and the tens digit hidden.
 			this.dOne.setNumber(count);
 			
-			int num12 = System.Int32.Parse("0");
-			Vector3 vect12 = this.dOne.transform.localPosition;
-			vect12.x = num12;
-			this.dOne.transform.localPosition = vect12;
-			float num13 = 0.28f;
-			Vector3 vect13 = this.dOne.transform.localScale;
-			vect13.x = num13;
-			this.dOne.transform.localScale = vect13;
-			float num14 = 0.35f;
-			Vector3 vect14 = this.dOne.transform.localScale;
-			vect14.z = num14;
-			this.dOne.transform.localScale = vect14;
+			Vector3 onePosition = this.dOne.transform.localPosition;
+			onePosition.x = 0;
+			this.dOne.transform.localPosition = onePosition;
+			Vector3 oneScale = this.dOne.transform.localScale;
+			oneScale.x = 0.28f;
+			this.dOne.transform.localScale = oneScale;
+			oneScale = this.dOne.transform.localScale;
+			oneScale.z = 0.35f;
+			this.dOne.transform.localScale = oneScale;
 			
 			if (count == 1)
 			{
-				float num15 = 0.20106383f;
-				Vector3 vect15 = this.dOne.transform.localScale;
-				vect15.x = num15;
-				this.dOne.transform.localScale = vect15;
+				oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.20106383f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			
 			this.dTen.killVisible();

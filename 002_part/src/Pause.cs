@@ -30,12 +30,12 @@ public class Pause : MonoBehaviour {
 	private SE se;
 	
 	public void Awake () {
-		se = (SE)GetComponent(typeof(SE)) as SE;
+		se = GetComponent(typeof(SE)) as SE;
 		screen = new UIComponent();
 	
 		UITexture bg = new UITexture();
-		Texture bgTex = textureProvider.GetTexture(TextureIDs.Black50);
-		bg.texture = bgTex;
+		Texture texture = textureProvider.GetTexture(TextureIDs.Black50);
+		bg.texture = texture;
 		bg.uiScaleMode = UIScaleMode.Absolute;
 		// Absolute scale mode keeps the dimming layer at full screen size regardless of the
 		// content scale.
@@ -66,11 +66,11 @@ public class Pause : MonoBehaviour {
 		screen.AddChild(muteButtonPlaceHolder);
 		
 		UITexture back = new UITexture();
-		bgTex = textureProvider.GetTexture(ResultTextureIDs.ResultBack);
-		back.texture = bgTex;
+		texture = textureProvider.GetTexture(ResultTextureIDs.ResultBack);
+		back.texture = texture;
 		back.snapFrom = SnapPoint.Center;
 		back.snapTo = SnapPoint.Center;
-		back.size = new Vector2(bgTex.width,bgTex.height);
+		back.size = new Vector2(texture.width,texture.height);
 		contents.AddChild(back);
 		
 		stageNumber = new UIComponent();
@@ -89,18 +89,18 @@ public class Pause : MonoBehaviour {
 		paused.pos = new Vector2(0,70);
 		back.AddChild(paused);
 		
-		UITexture nsbg = new UITexture();
-		nsbg.texture = textureProvider.GetTexture(ResultTextureIDs.NasuImage);
-		nsbg.size = new Vector2(nsbg.texture.width, nsbg.texture.height);
-		nsbg.snapFrom = SnapPoint.UpperMiddle;
-		nsbg.snapTo = SnapPoint.UpperMiddle;
-		nsbg.pos = new Vector2(0,110);
-		back.AddChild(nsbg);
+		UITexture nasuImage = new UITexture();
+		nasuImage.texture = textureProvider.GetTexture(ResultTextureIDs.NasuImage);
+		nasuImage.size = new Vector2(nasuImage.texture.width, nasuImage.texture.height);
+		nasuImage.snapFrom = SnapPoint.UpperMiddle;
+		nasuImage.snapTo = SnapPoint.UpperMiddle;
+		nasuImage.pos = new Vector2(0,110);
+		back.AddChild(nasuImage);
 		
 		UITextureButton next = new UITextureButton();
-		bgTex = textureProvider.GetTexture(ResultTextureIDs.NextButton);
-		next.style.normal.background = (Texture2D)bgTex;
-		next.size = new Vector2(bgTex.width, bgTex.height);
+		texture = textureProvider.GetTexture(ResultTextureIDs.NextButton);
+		next.style.normal.background = (Texture2D)texture;
+		next.size = new Vector2(texture.width, texture.height);
 		next.snapFrom = SnapPoint.UpperMiddle;
 		next.snapTo = SnapPoint.UpperMiddle;
 		next.pos = new Vector2(0,235);
@@ -108,25 +108,25 @@ public class Pause : MonoBehaviour {
 		back.AddChild(next);
 		
 		UITextureButton stage = new UITextureButton();
-		bgTex = textureProvider.GetTexture(ResultTextureIDs.StageButton);
-		stage.style.normal.background = (Texture2D)bgTex;
+		texture = textureProvider.GetTexture(ResultTextureIDs.StageButton);
+		stage.style.normal.background = (Texture2D)texture;
 		stage.pos = new Vector2(90,425);
-		stage.size = new Vector2(bgTex.width, bgTex.height);
+		stage.size = new Vector2(texture.width, texture.height);
 		stage.onClick = new ActionCallable(this.OnClickMenu);
 		back.AddChild(stage);
 		
 		UITextureButton retry = new UITextureButton();
-		bgTex = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
-		retry.style.normal.background = (Texture2D)bgTex;
+		texture = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
+		retry.style.normal.background = (Texture2D)texture;
 		retry.pos = new Vector2(185,425);
-		retry.size = new Vector2(bgTex.width, bgTex.height);
+		retry.size = new Vector2(texture.width, texture.height);
 		retry.onClick = new ActionCallable(this.OnClickRetry);
 		back.AddChild(retry);
 		
 		UITextureButton help = new UITextureButton();
-		bgTex = textureProvider.GetTexture(ResultTextureIDs.HelpButton);
-		help.style.normal.background = (Texture2D)bgTex;
-		help.size = new Vector2(bgTex.width, bgTex.height);
+		texture = textureProvider.GetTexture(ResultTextureIDs.HelpButton);
+		help.style.normal.background = (Texture2D)texture;
+		help.size = new Vector2(texture.width, texture.height);
 		help.pos = new Vector2(285,425);
 		help.onClick = new ActionCallable(this.OnClickHelp);
 		back.AddChild(help);
@@ -197,10 +197,10 @@ public class Pause : MonoBehaviour {
 	public void OnGUI ()
 	{
 		GUI.depth = -10;
-		Color col = GUI.color;
+		Color color = GUI.color;
 		// Alpha is applied to GUI.color so the whole overlay fades together.
-		col.a = this.alpha;
-		GUI.color = col;
+		color.a = this.alpha;
+		GUI.color = color;
 		
 		screen.draw();
 	}

@@ -19,12 +19,12 @@ public class PlayGUI : MonoBehaviour {
 	
 	private UIComponent playGUI;
 	
-	private float ButtonScaleOffset = 1.5f;
+	private float buttonScaleFactor = 1.5f;
 	
 	private SE se;
 	
 	public void Awake () {
-		se = (SE)GetComponent(typeof(SE)) as SE;
+		se = (SE)GetComponent(typeof(SE));
 		// Moves the object toward the camera on z; OnGUI order itself is driven by GUI.depth.
 		transform.Translate(0,0,-100);
 		
@@ -38,14 +38,14 @@ public class PlayGUI : MonoBehaviour {
 		root.uiScaleMode = UIScaleMode.Absolute;
 		playGUI.AddChild(root);
 		
-		float UniformScale = GUIScaleDetector.GetAppropriateScale();
+		float uniformScale = GUIScaleDetector.GetAppropriateScale();
 		
 		UIComponent backScreen = new UIComponent();
 		backScreen.pos = new Vector2(10,0);
 		Texture backScreenTex = textureProvider.GetTexture(TextureIDs.MissionBack);
 		backScreen.size = new Vector2(backScreenTex.width, backScreenTex.height);
-		backScreen.scale.x = UniformScale;
-		backScreen.scale.y = UniformScale;
+		backScreen.scale.x = uniformScale;
+		backScreen.scale.y = uniformScale;
 		root.AddChild(backScreen);
 		
 		UITextureButton growButton = new UITextureButton();
@@ -60,8 +60,8 @@ public class PlayGUI : MonoBehaviour {
 		// Button handlers point straight at GameManager methods, so gameManager must be assigned
 		// before Awake runs.
 		growButton.onClick = new ActionCallable(this.gameManager.ForceEvolveToAdultTop);
-		growButton.scale.x = UniformScale * ButtonScaleOffset;
-		growButton.scale.y = UniformScale * ButtonScaleOffset;
+		growButton.scale.x = uniformScale * buttonScaleFactor;
+		growButton.scale.y = uniformScale * buttonScaleFactor;
 		growButton.texture = dummy;
 		root.AddChild(growButton);
 		
@@ -84,8 +84,8 @@ public class PlayGUI : MonoBehaviour {
 		timeButton.snapTo = SnapPoint.UpperRight;
 		timeButton.pos = new Vector2(-15,120);
 		timeButton.onClick = new ActionCallable(this.gameManager.AddCount);
-		timeButton.scale.x = UniformScale * ButtonScaleOffset;
-		timeButton.scale.y = UniformScale * ButtonScaleOffset;
+		timeButton.scale.x = uniformScale * buttonScaleFactor;
+		timeButton.scale.y = uniformScale * buttonScaleFactor;
 		timeButton.texture = dummy;
 		root.AddChild(timeButton);
 		
@@ -107,7 +107,7 @@ public class PlayGUI : MonoBehaviour {
 		
 		pauseButton.style.normal.background = (Texture2D)pauseButtonTex;
 		pauseButton.onClick = new ActionCallable(this.OnPauseButtonClick);
-		pauseButton.scale = new Vector2(UniformScale * ButtonScaleOffset * 1.2f,UniformScale * ButtonScaleOffset * 1.2f);
+		pauseButton.scale = new Vector2(uniformScale * buttonScaleFactor * 1.2f,uniformScale * buttonScaleFactor * 1.2f);
 		pauseButton.texture = dummy;
 		root.AddChild(pauseButton);
 		
@@ -123,7 +123,7 @@ public class PlayGUI : MonoBehaviour {
 		starButton.pos = new Vector2(15 + pauseButton.size.x + starButtonDistance,-15);
 		starButton.style.normal.background = (Texture2D)starButtonTex;
 		starButton.onClick = new ActionCallable(this.OnStarButtonClick);
-		starButton.scale = new Vector2(UniformScale * ButtonScaleOffset * 1.2f,UniformScale * ButtonScaleOffset * 1.2f);
+		starButton.scale = new Vector2(uniformScale * buttonScaleFactor * 1.2f,uniformScale * buttonScaleFactor * 1.2f);
 		starButton.texture = dummy;
 		root.AddChild(starButton);
 		

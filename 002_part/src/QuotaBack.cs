@@ -8,11 +8,11 @@ public class QuotaBack : MonoBehaviour {
 		
 		// Places a 200x180 scaled panel flush with the bottom of the screen, 10 scaled units from
 		// the left.
-		float offset = GUIScaleDetector.GetAppropriateScale();
+		float scale = GUIScaleDetector.GetAppropriateScale();
 		
-		float width = 200 * offset;
-		float height = 180 * offset;
-		float x = 10 * offset;
+		float width = 200 * scale;
+		float height = 180 * scale;
+		float x = 10 * scale;
 		float y = Screen.height - height;
 		tex.pixelInset = new Rect(x,y,width,height);
 	}

@@ -34,14 +34,10 @@ public class ScoreComboEffect : MonoBehaviour {
 	public virtual void Awake () {
 		// Combo and score container start flat on x and z so show() can grow them from nothing; y
 		// is left as set in the scene.
-		int y = 0;
-		combo.transform.localScale = new Vector3((float)y, combo.transform.localScale.y, combo.transform.localScale.z );
-		int z = 0;
-		combo.transform.localScale = new Vector3(combo.transform.localScale.x, combo.transform.localScale.y, (float)z );
-		int x = 0;
-		scoreContainer.transform.localScale = new Vector3((float)x, scoreContainer.transform.localScale.y, scoreContainer.transform.localScale.z );
-		int f = 0;
-		scoreContainer.transform.localScale = new Vector3(scoreContainer.transform.localScale.x, scoreContainer.transform.localScale.y, (float)f );
+		combo.transform.localScale = new Vector3(0, combo.transform.localScale.y, combo.transform.localScale.z );
+		combo.transform.localScale = new Vector3(combo.transform.localScale.x, combo.transform.localScale.y, 0 );
+		scoreContainer.transform.localScale = new Vector3(0, scoreContainer.transform.localScale.y, scoreContainer.transform.localScale.z );
+		scoreContainer.transform.localScale = new Vector3(scoreContainer.transform.localScale.x, scoreContainer.transform.localScale.y, 0 );
 	}
 
 	/**
@@ -147,10 +143,8 @@ public class ScoreComboEffect : MonoBehaviour {
 		// Three-digit scores such as 140 are wider, so the score moves right to 0.8 and the
 		// multiplier left to -0.9 to keep them from overlapping.
 		if ( scoreCount > 99 ) {
-			float sPos = 0.8f;
-			score.transform.localPosition = new Vector3(sPos, score.transform.localPosition.y, score.transform.localPosition.z );
-			float mPos = -0.9f;
-			multiply.transform.localPosition = new Vector3( mPos, multiply.transform.localPosition.y, multiply.transform.localPosition.z );
+			score.transform.localPosition = new Vector3(0.8f, score.transform.localPosition.y, score.transform.localPosition.z );
+			multiply.transform.localPosition = new Vector3( -0.9f, multiply.transform.localPosition.y, multiply.transform.localPosition.z );
 		}
 	}
 

@@ -16,10 +16,8 @@ public class ScoreNgEffect : MonoBehaviour {
  	*/
 	public virtual void Awake () {
 		// Starts flat on x and z so show() can pop it open from zero.
-		int y = 0;
-		transform.localScale = new Vector3((float)y, transform.localScale.y, transform.localScale.z );
-		int z = 0;
-		transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, (float)z );
+		transform.localScale = new Vector3(0, transform.localScale.y, transform.localScale.z );
+		transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, 0 );
 	}
 
 

@@ -18,17 +18,17 @@ public class ScoreSheet : MonoBehaviour
 	
 	public void Awake ()
 	{
-		se = (SE)GetComponent(typeof(SE)) as SE;
+		se = (SE)GetComponent(typeof(SE));
 		screen.size = new Vector2(Screen.width,Screen.height);
 		trans.size = new Vector2(Screen.width,Screen.height);
 		screen.AddChild(trans);
 		
-		float offset = GUIScaleDetector.GetAppropriateScale();
-		offset *= 1.7f;
+		float buttonScale = GUIScaleDetector.GetAppropriateScale();
+		buttonScale *= 1.7f;
 
 		back.OnClick(new ActionCallable(this.onClose));
 		screen.AddChild(back);
-		back.scale = new Vector2(offset,offset);
+		back.scale = new Vector2(buttonScale,buttonScale);
 		
 		screen.Apply();
 	}

@@ -13,19 +13,18 @@ public class ScoreViewManerger : MonoBehaviour {
 	/**
  	* 通常のエフェクトを表示
  	*/
-	public virtual void showScoreEffect ( GameObject obj, ushort score ) {
+	public virtual void showScoreEffect ( GameObject target, ushort score ) {
 		// Each pop-up is a fresh clone placed 3 units above the target and parented to it, so it
 		// follows the target while it animates.
 		GameObject clone = (GameObject)GameObject.Instantiate( scoreObj );
-		clone.transform.position = obj.transform.position;
-		float newY = clone.transform.position.y + 3;
+		clone.transform.position = target.transform.position;
 		Vector3 pos = clone.transform.position;
-		pos.y = newY;
+		pos.y = pos.y + 3;
 		clone.transform.position = pos;
-		clone.transform.parent = obj.gameObject.transform;
-		ScoreEffect setter = (ScoreEffect)clone.GetComponent( typeof(ScoreEffect) ) as ScoreEffect;
-		setter.setTexture( score );
-		setter.show();
+		clone.transform.parent = target.transform;
+		ScoreEffect effect = clone.GetComponent( typeof(ScoreEffect) ) as ScoreEffect;
+		effect.setTexture( score );
+		effect.show();
 	}
 
 
@@ -33,21 +32,20 @@ public class ScoreViewManerger : MonoBehaviour {
 	/**
  	* コンボ時のエフェクトを表示
  	*/
-	public virtual void showScoreEffect ( GameObject obj, ushort score, ushort combo ) {
+	public virtual void showScoreEffect ( GameObject target, ushort score, ushort combo ) {
 		GameObject clone = (GameObject)GameObject.Instantiate( comboObj );
-		clone.transform.position = obj.transform.position;
-		float newY = clone.transform.position.y + 3;
+		clone.transform.position = target.transform.position;
 		Vector3 pos = clone.transform.position;
-		pos.y = newY;
+		pos.y = pos.y + 3;
 		clone.transform.position = pos;
-		clone.transform.parent = obj.gameObject.transform;
+		clone.transform.parent = target.transform;
 		// 例外状態を回避する
   		if (combo > 3){
 			combo = 3;
 		}
-		ScoreComboEffect setter = (ScoreComboEffect)clone.GetComponent( typeof(ScoreComboEffect) ) as ScoreComboEffect;
-		setter.setTexture( score, combo );
-		setter.show();
+		ScoreComboEffect effect = clone.GetComponent( typeof(ScoreComboEffect) ) as ScoreComboEffect;
+		effect.setTexture( score, combo );
+		effect.show();
 	}
 
 
@@ -55,17 +53,16 @@ public class ScoreViewManerger : MonoBehaviour {
 	/**
  	* NG時のエフェクトを表示
  	*/
-	public virtual void showScoreEffect ( GameObject obj ) {
+	public virtual void showScoreEffect ( GameObject target ) {
 		// The miss pop-up has no texture to set; only its animation is started.
 		GameObject clone = (GameObject)GameObject.Instantiate( ngObj );
-		clone.transform.position = obj.transform.position;
-		float newY = clone.transform.position.y + 3;
+		clone.transform.position = target.transform.position;
 		Vector3 pos = clone.transform.position;
-		pos.y = newY;
+		pos.y = pos.y + 3;
 		clone.transform.position = pos;
-		clone.transform.parent = obj.gameObject.transform;
-  		ScoreNgEffect setter = (ScoreNgEffect)clone.GetComponent( typeof(ScoreNgEffect) ) as ScoreNgEffect;
-		setter.show();
+		clone.transform.parent = target.transform;
+  		ScoreNgEffect effect = clone.GetComponent( typeof(ScoreNgEffect) ) as ScoreNgEffect;
+		effect.show();
 	}
 
 

@@ -22,24 +22,21 @@ public class StageNumberContainer : MonoBehaviour
 			ushort lower = (ushort) (id % 10);
 			this.dOne.setNumber(lower);
 			
-			int num = System.Int32.Parse("-1");
-			Vector3 vect1 = this.dOne.transform.localPosition;
-			vect1.x = num;
-			this.dOne.transform.localPosition = vect1;
+			Vector3 onePosition = this.dOne.transform.localPosition;
+			onePosition.x = -1;
+			this.dOne.transform.localPosition = onePosition;
 			
 			if (lower == 1)
 			{
-				float num2 = 0.20106383f;
-				Vector3 vect2 = this.dOne.transform.localScale;
-				vect2.x = num2;
-				this.dOne.transform.localScale = vect2;
+				Vector3 oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.20106383f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			else
 			{
-				float num3 = 0.28f;
-				Vector3 vect3 = this.dOne.transform.localScale;
-				vect3.x = num3;
-				this.dOne.transform.localScale = vect3;
+				Vector3 oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.28f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			
 			// Stage 25 gives tens 2 and ones 5.
@@ -48,42 +45,36 @@ public class StageNumberContainer : MonoBehaviour
 			
 			if (upper == 1)
 			{
-				float num6 = 0.20106383f;
-				Vector3 vect6 = this.dTen.transform.localScale;
-				vect6.x = num6;
-				this.dTen.transform.localScale = vect6;
+				Vector3 tenScale = this.dTen.transform.localScale;
+				tenScale.x = 0.20106383f;
+				this.dTen.transform.localScale = tenScale;
 			}
 			else
 			{
-				float num7 = 0.28f;
-				Vector3 vect7 = this.dTen.transform.localScale;
-				vect7.x = num7;
-				this.dTen.transform.localScale = vect7;
+				Vector3 tenScale = this.dTen.transform.localScale;
+				tenScale.x = 0.28f;
+				this.dTen.transform.localScale = tenScale;
 			}
 		}
 		else
 		{
 			this.dOne.setNumber(id);
 			
-			int num8 = System.Int32.Parse("0");
-			Vector3 vect8 = this.dOne.transform.localPosition;
-			vect8.x = num8;
-			this.dOne.transform.localPosition = vect8;
-			float num9 = 0.28f;
-			Vector3 vect9 = this.dOne.transform.localScale;
-			vect9.x = num9;
-			this.dOne.transform.localScale = vect9;
-			float num10 = 0.35f;
-			Vector3 vect10 = this.dOne.transform.localScale;
-			vect10.z = num10;
-			this.dOne.transform.localScale = vect10;
+			Vector3 onePosition = this.dOne.transform.localPosition;
+			onePosition.x = 0;
+			this.dOne.transform.localPosition = onePosition;
+			Vector3 oneScale = this.dOne.transform.localScale;
+			oneScale.x = 0.28f;
+			this.dOne.transform.localScale = oneScale;
+			oneScale = this.dOne.transform.localScale;
+			oneScale.z = 0.35f;
+			this.dOne.transform.localScale = oneScale;
 			
 			if (id == 1)
 			{
-				float num11 = 0.20106383f;
-				Vector3 vect11 = this.dOne.transform.localScale;
-				vect11.x = num11;
-				this.dOne.transform.localScale = vect11;
+				oneScale = this.dOne.transform.localScale;
+				oneScale.x = 0.20106383f;
+				this.dOne.transform.localScale = oneScale;
 			}
 			
 			this.dTen.killVisible();

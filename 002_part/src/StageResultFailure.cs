@@ -38,7 +38,7 @@ public class StageResultFailure : MonoBehaviour
         trans.pos = Vector2.zero;
         // Screen size is sampled only once, so the overlay keeps its size from this moment if the
         // resolution changes later.
-        trans.size = new Vector2((float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        trans.size = new Vector2(Screen.width, Screen.height);
         // Absolute mode keeps the overlay from picking up the panel scale applied further down.
         trans.uiScaleMode = UIScaleMode.Absolute;
         screen.AddChild(trans);
@@ -52,43 +52,43 @@ public class StageResultFailure : MonoBehaviour
         back.pos = Vector2.zero;
         back.snapFrom = SnapPoint.Center;
         back.snapTo = SnapPoint.Center;
-        back.size = new Vector2((float)tex.width, (float)tex.height);
+        back.size = new Vector2(tex.width, tex.height);
         cont.AddChild(back);
         stageNumber = new UIComponent();
         // Offsets inside back are in panel pixels before cont's scale is applied.
-        stageNumber.pos = new Vector2((float)75, (float)35);
+        stageNumber.pos = new Vector2(75, 35);
         stageNumber.scale.x = stageNumber.scale.x * 0.85f;
         stageNumber.scale.y = stageNumber.scale.y * 0.85f;
         back.AddChild(stageNumber);
         UITexture tane = new UITexture();
         tane.texture = textureProvider.GetTexture(ResultTextureIDs.TaneImage);
-        tane.size = new Vector2((float)tane.texture.width, (float)tane.texture.height);
+        tane.size = new Vector2(tane.texture.width, tane.texture.height);
         tane.snapFrom = SnapPoint.UpperMiddle;
         tane.snapTo = SnapPoint.UpperMiddle;
-        tane.pos = new Vector2((float)0, (float)115);
+        tane.pos = new Vector2(0, 115);
         back.AddChild(tane);
         UITextureButton stageButton = new UITextureButton();
         tex = textureProvider.GetTexture(ResultTextureIDs.StageButton);
         // The cast needs the provider to return a Texture2D for this ID, or the background is
         // null.
         stageButton.style.normal.background = (Texture2D)tex;
-        stageButton.pos = new Vector2((float)90, (float)425);
-        stageButton.size = new Vector2((float)tex.width, (float)tex.height);
+        stageButton.pos = new Vector2(90, 425);
+        stageButton.size = new Vector2(tex.width, tex.height);
         stageButton.onClick = new ActionCallable(this.OnClickMenu);
         back.AddChild(stageButton);
         UITextureButton retryButton = new UITextureButton();
         tex = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
         retryButton.style.normal.background = (Texture2D)tex;
-        retryButton.pos = new Vector2((float)185, (float)425);
-        retryButton.size = new Vector2((float)tex.width, (float)tex.height);
+        retryButton.pos = new Vector2(185, 425);
+        retryButton.size = new Vector2(tex.width, tex.height);
         retryButton.onClick = new ActionCallable(this.OnClickRetry);
         back.AddChild(retryButton);
         UITexture failed = new UITexture();
         failed.texture = textureProvider.GetTexture(ResultTextureIDs.Failed);
-        failed.size = new Vector2((float)failed.texture.width, (float)failed.texture.height);
+        failed.size = new Vector2(failed.texture.width, failed.texture.height);
         failed.snapFrom = SnapPoint.UpperMiddle;
         failed.snapTo = SnapPoint.UpperMiddle;
-        failed.pos = new Vector2((float)0, (float)75);
+        failed.pos = new Vector2(0, 75);
         back.AddChild(failed);
         // Scale is applied to cont only, so the panel and its children grow together while the
         // overlay stays screen-sized. With a detector scale of 1.5 the panel gets 1.5 * 1.2 = 1.8.

@@ -139,8 +139,8 @@ public class StageResultSuccess : MonoBehaviour
         // row is scaled by 400 / 500 = 0.8.
         if (container.size.x > scoreTexture.size.x)
         {
-            float xy = scoreTexture.size.x / container.size.x;
-            container.scale = new Vector2(xy, xy);
+            float fitScale = scoreTexture.size.x / container.size.x;
+            container.scale = new Vector2(fitScale, fitScale);
         }
         scoreTexture.AddChild(container);
         scoreTexture.Apply();
@@ -152,41 +152,40 @@ public class StageResultSuccess : MonoBehaviour
     public void SetStars(ushort star)
     {
         starTexture.ClearChilds();
-        UITexture t1 = new UITexture();
-        UITexture t2 = new UITexture();
-        UITexture t3 = new UITexture();
-        Texture s = textureProvider.GetTexture(ResultTextureIDs.StarActive);
-        Texture g = textureProvider.GetTexture(ResultTextureIDs.StarGray);
-        Texture s1 = g;
-        Texture s2 = g;
-        Texture s3 = g;
+        UITexture leftStar = new UITexture();
+        UITexture middleStar = new UITexture();
+        UITexture rightStar = new UITexture();
+        Texture activeTex = textureProvider.GetTexture(ResultTextureIDs.StarActive);
+        Texture grayTex = textureProvider.GetTexture(ResultTextureIDs.StarGray);
+        Texture leftTex = grayTex;
+        Texture middleTex = grayTex;
+        Texture rightTex = grayTex;
         if (star > 0)
-            s1 = s;
+            leftTex = activeTex;
         if (star > 1)
-            s2 = s;
+            middleTex = activeTex;
         if (star > 2)
-            s3 = s;
-        t1.texture = s1;
-        t1.size = new Vector2((float)s1.width, (float)s1.height);
-        t1.snapFrom = SnapPoint.UpperLeft;
-        t1.snapTo = SnapPoint.UpperLeft;
-        t2.texture = s2;
-        t2.size = new Vector2((float)s2.width, (float)s2.height);
-        t2.snapFrom = SnapPoint.UpperMiddle;
-        t2.snapTo = SnapPoint.UpperMiddle;
-        t3.texture = s3;
-        t3.size = new Vector2((float)s3.width, (float)s3.height);
-        t3.snapFrom = SnapPoint.UpperRight;
-        t3.snapTo = SnapPoint.UpperRight;
-        starTexture.AddChild(t1);
-        starTexture.AddChild(t2);
-        starTexture.AddChild(t3);
+            rightTex = activeTex;
+        leftStar.texture = leftTex;
+        leftStar.size = new Vector2(leftTex.width, leftTex.height);
+        leftStar.snapFrom = SnapPoint.UpperLeft;
+        leftStar.snapTo = SnapPoint.UpperLeft;
+        middleStar.texture = middleTex;
+        middleStar.size = new Vector2(middleTex.width, middleTex.height);
+        middleStar.snapFrom = SnapPoint.UpperMiddle;
+        middleStar.snapTo = SnapPoint.UpperMiddle;
+        rightStar.texture = rightTex;
+        rightStar.size = new Vector2(rightTex.width, rightTex.height);
+        rightStar.snapFrom = SnapPoint.UpperRight;
+        rightStar.snapTo = SnapPoint.UpperRight;
+        starTexture.AddChild(leftStar);
+        starTexture.AddChild(middleStar);
+        starTexture.AddChild(rightStar);
         starTexture.Apply();
     }
 
     public void SetResultItem(ItemType item)
     {
-        StageResultSuccess sr = this;
         lineContainer.ClearChilds();
         gotItemTexture.ClearChilds();
         // With None, both containers stay empty, so no line and no item are shown.
@@ -194,38 +193,37 @@ public class StageResultSuccess : MonoBehaviour
         {
         }
         else
-            sr.SetGotItemTexture(item);
+            SetGotItemTexture(item);
         lineContainer.Apply();
         gotItemTexture.Apply();
     }
 
     void SetGotItemTexture(ItemType type)
     {
-        StageResultSuccess sr = this;
-        sr.SetLineTexture();
-        UITexture text1 = new UITexture();
-        Texture getTex = textureProvider.GetTexture(ResultTextureIDs.Get);
-        text1.texture = getTex;
-        text1.size = new Vector2((float)getTex.width, (float)getTex.height);
-        text1.snapTo = SnapPoint.UpperMiddle;
-        UITexture text2 = new UITexture();
-        // Only Grow and Time get an icon; any other type leaves text2 without a texture.
+        SetLineTexture();
+        UITexture getLabel = new UITexture();
+        Texture tex = textureProvider.GetTexture(ResultTextureIDs.Get);
+        getLabel.texture = tex;
+        getLabel.size = new Vector2(tex.width, tex.height);
+        getLabel.snapTo = SnapPoint.UpperMiddle;
+        UITexture itemIcon = new UITexture();
+        // Only Grow and Time get an icon; any other type leaves itemIcon without a texture.
         if (type == ItemType.Grow)
         {
-            getTex = textureProvider.GetTexture(TextureIDs.GrowButton);
-            text2.texture = getTex;
-            text2.size = new Vector2((float)getTex.width, (float)getTex.height);
+            tex = textureProvider.GetTexture(TextureIDs.GrowButton);
+            itemIcon.texture = tex;
+            itemIcon.size = new Vector2(tex.width, tex.height);
         }
         else if (type == ItemType.Time)
         {
-            getTex = textureProvider.GetTexture(TextureIDs.TimeButton);
-            text2.texture = getTex;
-            text2.size = new Vector2((float)getTex.width, (float)getTex.height);
+            tex = textureProvider.GetTexture(TextureIDs.TimeButton);
+            itemIcon.texture = tex;
+            itemIcon.size = new Vector2(tex.width, tex.height);
         }
-        text2.snapFrom = SnapPoint.MiddleLeft;
-        text2.snapTo = SnapPoint.MiddleLeft;
-        gotItemTexture.AddChild(text1);
-        gotItemTexture.AddChild(text2);
+        itemIcon.snapFrom = SnapPoint.MiddleLeft;
+        itemIcon.snapTo = SnapPoint.MiddleLeft;
+        gotItemTexture.AddChild(getLabel);
+        gotItemTexture.AddChild(itemIcon);
     }
 
     void SetLineTexture()
@@ -233,7 +231,7 @@ public class StageResultSuccess : MonoBehaviour
         UITexture line = new UITexture();
         Texture tex = textureProvider.GetTexture(ResultTextureIDs.LineImage);
         line.texture = tex;
-        line.size = new Vector2((float)tex.width, (float)tex.height);
+        line.size = new Vector2(tex.width, tex.height);
         line.snapFrom = SnapPoint.UpperMiddle;
         line.snapTo = SnapPoint.UpperMiddle;
         lineContainer.AddChild(line);
@@ -255,7 +253,7 @@ public class StageResultSuccess : MonoBehaviour
             else
                 tweetTex = textureProvider.GetTexture(ResultTextureIDs.TweetButtonEn);
             tweetButton.style.normal.background = (Texture2D)tweetTex;
-            tweetButton.size = new Vector2((float)tweetTex.width, (float)tweetTex.height);
+            tweetButton.size = new Vector2(tweetTex.width, tweetTex.height);
             tweetButton.snapFrom = SnapPoint.UpperMiddle;
             tweetButton.snapTo = SnapPoint.UpperMiddle;
             // Each call makes a new button, so only the latest handler is attached.
@@ -272,9 +270,9 @@ public class StageResultSuccess : MonoBehaviour
     {
         gameManager.HideAll();
         GameObject container = GameObject.FindWithTag("TwitterContainer");
-        v twi = container.GetComponent(typeof(v)) as v;
+        v tweetPoster = container.GetComponent(typeof(v)) as v;
         // The checked cast throws if the score is above 65535 or below 0.
-        twi.PostTweet(currentWorld, currentStage, checked((ushort)currentScore));
+        tweetPoster.PostTweet(currentWorld, currentStage, checked((ushort)currentScore));
     }
 
     /// <summary>
@@ -287,7 +285,7 @@ public class StageResultSuccess : MonoBehaviour
         Texture tex = textureProvider.GetTexture(TextureIDs.Black50);
         trans.texture = tex;
         trans.uiScaleMode = UIScaleMode.Absolute;
-        trans.size = new Vector2((float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
+        trans.size = new Vector2(Screen.width, Screen.height);
         screen.AddChild(trans);
         UIComponent cont = new UIComponent();
         cont.snapFrom = SnapPoint.Center;
@@ -298,16 +296,16 @@ public class StageResultSuccess : MonoBehaviour
         back.texture = tex;
         back.snapFrom = SnapPoint.Center;
         back.snapTo = SnapPoint.Center;
-        back.size = new Vector2((float)tex.width, (float)tex.height);
+        back.size = new Vector2(tex.width, tex.height);
         cont.AddChild(back);
         tweetButtonContainer.snapFrom = SnapPoint.UpperMiddle;
         // The container's top edge is pinned to the centre plus half the panel height minus 20,
         // which is just above the panel's bottom edge.
         tweetButtonContainer.snapTo = SnapPoint.Center;
-        tweetButtonContainer.pos = new Vector2((float)0, back.size.y / 2 - 20);
+        tweetButtonContainer.pos = new Vector2(0, back.size.y / 2 - 20);
         cont.AddChild(tweetButtonContainer);
         stageNumber = new UIComponent();
-        stageNumber.pos = new Vector2((float)75, (float)35);
+        stageNumber.pos = new Vector2(75, 35);
         stageNumber.scale.x = stageNumber.scale.x * 0.85f;
         stageNumber.scale.y = stageNumber.scale.y * 0.85f;
         back.AddChild(stageNumber);
@@ -327,35 +325,35 @@ public class StageResultSuccess : MonoBehaviour
         back.AddChild(lineContainer);
         gotItemTexture.snapFrom = SnapPoint.UpperMiddle;
         gotItemTexture.snapTo = SnapPoint.UpperMiddle;
-        gotItemTexture.size = new Vector2((float)270, (float)60);
-        gotItemTexture.pos = new Vector2((float)0, (float)265);
+        gotItemTexture.size = new Vector2(270, 60);
+        gotItemTexture.pos = new Vector2(0, 265);
         back.AddChild(gotItemTexture);
         tex = textureProvider.GetTexture(ResultTextureIDs.StageButton);
         stageButton.style.normal.background = (Texture2D)tex;
-        stageButton.pos = new Vector2((float)90, (float)425);
-        stageButton.size = new Vector2((float)tex.width, (float)tex.height);
+        stageButton.pos = new Vector2(90, 425);
+        stageButton.size = new Vector2(tex.width, tex.height);
         stageButton.onClick = new ActionCallable(this.OnClickMenu);
         back.AddChild(stageButton);
         tex = textureProvider.GetTexture(ResultTextureIDs.RetryButton);
         retryButton.style.normal.background = (Texture2D)tex;
-        retryButton.pos = new Vector2((float)185, (float)425);
-        retryButton.size = new Vector2((float)tex.width, (float)tex.height);
+        retryButton.pos = new Vector2(185, 425);
+        retryButton.size = new Vector2(tex.width, tex.height);
         retryButton.onClick = new ActionCallable(this.OnClickRetry);
         back.AddChild(retryButton);
         StageDataProvider.GetStageSize(checked((short)currentWorld));
         tex = textureProvider.GetTexture(ResultTextureIDs.NextButton);
         nextButton.style.normal.background = (Texture2D)tex;
-        nextButton.pos = new Vector2((float)285, (float)425);
-        nextButton.size = new Vector2((float)tex.width, (float)tex.height);
+        nextButton.pos = new Vector2(285, 425);
+        nextButton.size = new Vector2(tex.width, tex.height);
         nextButton.OnClick(new ActionCallable(this.OnClickNext));
         back.AddChild(nextButton);
         UITexture cleared = new UITexture();
         tex = textureProvider.GetTexture(ResultTextureIDs.Cleared);
         cleared.texture = tex;
-        cleared.size = new Vector2((float)tex.width, (float)tex.height);
+        cleared.size = new Vector2(tex.width, tex.height);
         cleared.snapFrom = SnapPoint.UpperMiddle;
         cleared.snapTo = SnapPoint.UpperMiddle;
-        cleared.pos = new Vector2((float)0, (float)60);
+        cleared.pos = new Vector2(0, 60);
         back.AddChild(cleared);
         cont.scale.x = GUIScaleDetector.GetAppropriateScale() * GuiScaleOffset;
         cont.scale.y = GUIScaleDetector.GetAppropriateScale() * GuiScaleOffset;

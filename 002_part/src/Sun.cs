@@ -23,14 +23,12 @@ public class Sun : MonoBehaviour {
 				count = 0;
 			}
 			countEffect( (ushort)count );
-			float newY = 7.5f - (float)( 10 - count ) * 0.2f;
 			Vector3 pos = transform.localPosition;
-			pos.y = newY;
+			pos.y = 7.5f - ( 10 - count ) * 0.2f;
 			transform.localPosition = pos;
 		} else {
-			float newY = 7.5f;
 			Vector3 pos = transform.localPosition;
-			pos.y = newY;
+			pos.y = 7.5f;
 			transform.localPosition = pos;
 			gameObject.transform.localScale = new Vector3(0.27f,0.27f,0.27f);
 		}
@@ -42,12 +40,12 @@ public class Sun : MonoBehaviour {
 	/**
  	* カウントダウン時の太陽のスケールを調整する
  	*/
-	private void countEffect ( ushort id ) {
+	private void countEffect ( ushort count ) {
 		gameObject.transform.localScale = new Vector3( 0,0,0 );
-		// A lower count gives a bigger sun, e.g. id 0 adds 11 * 0.024 = 0.264 to reach about
+		// A lower count gives a bigger sun, e.g. count 0 adds 11 * 0.024 = 0.264 to reach about
 		// 0.534.
-		double a = (float)( 11 - id ) * 0.024f;
-		iTween.ScaleTo( gameObject, new Hash { { "x", 0.27f + a }, { "y", 0.27f + a }, { "z", 0.27f + a }, { "islocal", true }, { "time", 0.4f }, { "EaseType", "easeOutBack" } });
+		double growth = ( 11 - count ) * 0.024f;
+		iTween.ScaleTo( gameObject, new Hash { { "x", 0.27f + growth }, { "y", 0.27f + growth }, { "z", 0.27f + growth }, { "islocal", true }, { "time", 0.4f }, { "EaseType", "easeOutBack" } });
 		
 	}
 

@@ -88,19 +88,19 @@ public class TextureProvider : MonoBehaviour
 	public virtual Texture GetNumberTexture (NumberTextureIDs textureID, ushort id)
 	{
 		// Both branches pick the score digits, so Quota has no separate set.
-		Texture[] textures = null;
-		if(textureID == NumberTextureIDs.Quota) textures = scoreNumberTextures;
-		else textures = scoreNumberTextures;
+		Texture[] digitTextures = null;
+		if(textureID == NumberTextureIDs.Quota) digitTextures = scoreNumberTextures;
+		else digitTextures = scoreNumberTextures;
 			
 		// An id past the end is clamped to the last texture rather than throwing, so HYPHEN (10)
 		// and TIMES (11) need at least 12 entries.
-		if(id >= textures.Length)
+		if(id >= digitTextures.Length)
 		{
-			id = (ushort)(textures.Length - 1);
+			id = (ushort)(digitTextures.Length - 1);
 			Debug.LogWarning("Array index out of bounds.");
 		}
 		
-		return textures[id];
+		return digitTextures[id];
 	}
 
 	public virtual Vector2 GetNumberOriginalSize (NumberTextureIDs textureID, ushort id)

@@ -143,10 +143,10 @@ public class UIComponent{
         return resultPoint;
     }
 
-    protected virtual Vector2 GetLocalPoint(SnapPoint pos , Vector2 _size)
+    protected virtual Vector2 GetLocalPoint(SnapPoint point , Vector2 _size)
     {
         Vector2 localPos = Vector2.zero;
-        switch (pos){
+        switch (point){
             case SnapPoint.UpperLeft:
                 localPos = new Vector2(0 , 0);
                 break;
@@ -202,24 +202,24 @@ public class UIComponent{
 
                 break;
             case SnapPoint.Center:
-                float halfwidth , halfheihgt;
+                float halfWidth , halfHeight;
                 if (_size.x == 0)
                 {
-                	halfwidth = 0;
+                	halfWidth = 0;
                 }
                 else
                 {
-                	halfwidth = (_size.x / 2);
+                	halfWidth = (_size.x / 2);
                 }
                 if (_size.y == 0)
                 {
-                	halfheihgt = 0;
+                	halfHeight = 0;
                 }
                 else
                 {
-                	halfheihgt = (_size.y / 2);
+                	halfHeight = (_size.y / 2);
                 }
-                localPos = new Vector2(halfwidth , halfheihgt);
+                localPos = new Vector2(halfWidth , halfHeight);
                 break;
         }
         return localPos;

@@ -10,9 +10,9 @@ public class UINumberTexture : UIComponent{
     /// The value is kept for reference only; the digit children are built by
     /// UINumberTextureFactory.
     /// </summary>
-    public UINumberTexture(uint num)
+    public UINumberTexture(uint number)
     {
-        number = num;
+        this.number = number;
     }
 
     public override void draw()

@@ -12,61 +12,61 @@ public class UINumberTextureFactory {
         textureType = type;
     }
 
-    public virtual UINumberTexture Build(uint num)
+    public virtual UINumberTexture Build(uint number)
     {
-        return Build(num , 1.0f);
+        return Build(number , 1.0f);
     }
 
     /// <summary>
     /// Replaces the provider stored on this factory for all later builds as well.
     /// </summary>
-    public virtual UINumberTexture Build(uint num , TextureProvider textureProvider)
+    public virtual UINumberTexture Build(uint number , TextureProvider textureProvider)
     {
         this.textureProvider = textureProvider;
-        return Build(num , 1.0f);
+        return Build(number , 1.0f);
     }
     /// <summary>
     /// Splits the number into decimal digits, lowest digit first, then reverses them. 0 still gives
     /// one digit because the loop is do-while; 305 becomes 3, 0, 5.
     /// </summary>
-    public virtual UINumberTexture Build(uint num , float scale)
+    public virtual UINumberTexture Build(uint number , float scale)
     {
-        UINumberTexture numtex = new UINumberTexture(num);
-        uint tmp = num;
-        Array numberlist = new Array();
-        short curnum = 0;
+        UINumberTexture numberTexture = new UINumberTexture(number);
+        uint remaining = number;
+        Array digits = new Array();
+        short lowestDigit = 0;
         do{
-            curnum = (short)(tmp % 10);
-            numberlist.Push(curnum);
-            tmp = (uint)(tmp / 10);
-        }while (tmp > 0);
+            lowestDigit = (short)(remaining % 10);
+            digits.Push(lowestDigit);
+            remaining = remaining / 10;
+        }while (remaining > 0);
         
-        numberlist.Reverse();
+        digits.Reverse();
 
-        UITexture before = null;
-        foreach(short one in numberlist)
+        UITexture previous = null;
+        foreach(short digit in digits)
         {
-            var texHolder = new UITexture();
-            Texture bg = textureProvider.GetNumberTexture(textureType , ((ushort)one));
-            texHolder.texture = bg;
-            texHolder.size = new Vector2(bg.width , bg.height);
-            texHolder.snapFrom = SnapPoint.MiddleLeft;
-            texHolder.snapTo = SnapPoint.MiddleLeft;
+            var digitTexture = new UITexture();
+            Texture image = textureProvider.GetNumberTexture(textureType , (ushort)digit);
+            digitTexture.texture = image;
+            digitTexture.size = new Vector2(image.width , image.height);
+            digitTexture.snapFrom = SnapPoint.MiddleLeft;
+            digitTexture.snapTo = SnapPoint.MiddleLeft;
             // Each digit sits just right of the previous one, in unscaled units, so digits of
             // different widths pack tightly.
-            if (before != null)
+            if (previous != null)
             {
-                texHolder.pos.x = before.pos.x + before.size.x;
+                digitTexture.pos.x = previous.pos.x + previous.size.x;
             }
-            numtex.AddChild(texHolder);
-            before = texHolder;
+            numberTexture.AddChild(digitTexture);
+            previous = digitTexture;
         }
         // The scale is set before size, so the stored size already includes it.
-        numtex.scale.x = scale;
-        numtex.scale.y = scale;
-        numtex.size.x =	(float)numtex.GetSumWidth();
-        numtex.size.y = (float)numtex.GetMaxHeight();
-        return numtex;
+        numberTexture.scale.x = scale;
+        numberTexture.scale.y = scale;
+        numberTexture.size.x =	(float)numberTexture.GetSumWidth();
+        numberTexture.size.y = (float)numberTexture.GetMaxHeight();
+        return numberTexture;
     }
     public virtual void Main() {}
 }

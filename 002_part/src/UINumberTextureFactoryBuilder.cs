@@ -11,9 +11,9 @@ public class UINumberTextureFactoryBuilder : MonoBehaviour {
     /// </summary>
     public virtual UINumberTextureFactory Build(NumberTextureIDs type , object textureProvider)
     {
-        UINumberTextureFactory builder = new UINumberTextureFactory(type);
-        builder.textureProvider = (TextureProvider) textureProvider;
-        return builder;
+        UINumberTextureFactory factory = new UINumberTextureFactory(type);
+        factory.textureProvider = (TextureProvider) textureProvider;
+        return factory;
     }
 
     public virtual UINumberTextureFactory Build(NumberTextureIDs type)

@@ -64,17 +64,17 @@ public class UIQuotaComponent : UIComponent{
     public virtual void Build()
     {
         _childs.Clear();
-        Vector2 pos = Vector2.zero;
+        Vector2 rowPos = Vector2.zero;
 
         float width = 0;
         float height = 0;
 
         foreach(Quota quota in _quotas)
         {
-            UIComponent quotaen = new UIComponent();
-            quotaen.pos = pos;
-            quotaen.snapFrom = SnapPoint.UpperLeft;
-            quotaen.snapTo = SnapPoint.UpperLeft;
+            UIComponent row = new UIComponent();
+            row.pos = rowPos;
+            row.snapFrom = SnapPoint.UpperLeft;
+            row.snapTo = SnapPoint.UpperLeft;
             UITexture iconHolder = new UITexture();
             iconHolder.texture = _textureProvider.GetIconTexture(quota.vegetable);
             iconHolder.size = new Vector2(iconHolder.texture.width , iconHolder.texture.height);
@@ -88,26 +88,26 @@ public class UIQuotaComponent : UIComponent{
             UINumberTexture count = _numberTextureFactory.Build((uint) quota.count);
             count.snapFrom = SnapPoint.MiddleLeft;
             count.snapTo = SnapPoint.MiddleLeft;
-            quotaen.AddChild(iconHolder);
+            row.AddChild(iconHolder);
             // Each piece is placed at the end of the previous one, using unscaled sizes.
             timesHolder.pos.x = iconHolder.pos.x + iconHolder.size.x;
-            quotaen.AddChild(timesHolder);
+            row.AddChild(timesHolder);
             count.pos.x = timesHolder.pos.x + timesHolder.size.x;
-            quotaen.AddChild(count);
+            row.AddChild(count);
 
             // The row's size is set before AddChild and Apply so that its children can snap within
             // it.
-            quotaen.size.x = (float)quotaen.GetSumWidth();
-            quotaen.size.y = (float)quotaen.GetMaxHeight();
+            row.size.x = (float)row.GetSumWidth();
+            row.size.y = (float)row.GetMaxHeight();
             
-            this.AddChild(quotaen);
+            this.AddChild(row);
 
-            pos.y = pos.y + quotaen.size.y;
-            if (width < quotaen.size.x)
+            rowPos.y = rowPos.y + row.size.y;
+            if (width < row.size.x)
             {
-                width = quotaen.size.x;
+                width = row.size.x;
             }
-            height += quotaen.size.y;
+            height += row.size.y;
         }
 
         size.x = width;
