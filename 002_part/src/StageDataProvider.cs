@@ -224,253 +224,253 @@ public class StageDataProvider
 	/// </summary>
 	private static void InitWorld1()
 	{
-		// This one array instance is passed to every stage in this method that uses CHARACTORS.
+		// This one array instance is passed to every stage in this method that uses hiddenVegetables.
 		// Stage 1 and stage 2 instead build their own 13-type list, which adds Corn, Daikon, Nasu,
 		// Onion and Hakusai.
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage};
 	
 		// The StageData arguments are the time limit in seconds, the quota list, the spawnable
 		// types and the skillable types. Each Quota pairs one type with a count. An empty
 		// skillable array stands for a stage-wide skill rather than one limited to particular
 		// pieces.
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 6)}, new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Nasu, CharacterType.Onion, CharacterType.Hakusai}, new CharacterType[]{}), new int[]{1, (int)1});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 6)}, new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Nasu, CharacterType.Onion, CharacterType.Hakusai}, new CharacterType[]{}), new int[]{1, 1});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 12)}, new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica,CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Nasu, CharacterType.Onion, CharacterType.Hakusai}, new CharacterType[]{}), new int[]{1, (int)2});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 12)}, new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica,CharacterType.Imo, CharacterType.Carrot, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Nasu, CharacterType.Onion, CharacterType.Hakusai}, new CharacterType[]{}), new int[]{1, 2});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 4), new Quota(CharacterType.Hakusai, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)3});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 4), new Quota(CharacterType.Hakusai, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 3});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Onion, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)4});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Onion, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 4});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Nasu, 3), new Quota(CharacterType.Corn, 1)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)5});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Nasu, 3), new Quota(CharacterType.Corn, 1)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 5});
 		
-		stages.SetValue(new StageData((short)35, new Quota[]{new Quota(CharacterType.Tomato, 10)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)6});
+		stages.SetValue(new StageData(35, new Quota[]{new Quota(CharacterType.Tomato, 10)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 6});
 		
 		// A non-empty skillable list limits skill triggers to the listed types. According to the
 		// header comment, other pieces are shown pale and cannot trigger a skill.
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Onion, 4)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon}), new int[]{1, (int)7});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Onion, 4)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon}), new int[]{1, 7});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Hakusai, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Nasu}), new int[]{1, (int)8});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Hakusai, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Nasu}), new int[]{1, 8});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)9});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 9});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Corn, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)10});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Corn, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 10});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Nasu, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{1, (int)11});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Nasu, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{1, 11});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Hakusai}), new int[]{1, (int)12});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Hakusai}), new int[]{1, 12});
 	}
 	
 	/// <summary>
-	/// Each world defines its own CHARACTORS list. Only the stages of that world share it.
+	/// Each world defines its own hiddenVegetables list. Only the stages of that world share it.
 	/// </summary>
 	private static void InitWorld2()
 	{
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli, CharacterType.Paprica, CharacterType.Imo};
 	
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 9)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)1});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 9)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 1});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Corn, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Hakusai}), new int[]{2, (int)2});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Corn, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Hakusai}), new int[]{2, 2});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Carrot, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)3});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Carrot, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 3});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Corn, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)4});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Corn, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 4});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Hakusai, 6), new Quota(CharacterType.Nasu, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)5});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Hakusai, 6), new Quota(CharacterType.Nasu, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 5});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 3), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Nasu}), new int[]{2, (int)6});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 3), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Nasu}), new int[]{2, 6});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Carrot, 2), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)7});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Carrot, 2), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 7});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Hakusai}), new int[]{2, (int)8});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Hakusai}), new int[]{2, 8});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Corn, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Onion}), new int[]{2, (int)9});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Daikon, 3), new Quota(CharacterType.Corn, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Onion}), new int[]{2, 9});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Nasu, 3), new Quota(CharacterType.Corn, 3), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon}), new int[]{2, (int)10});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Nasu, 3), new Quota(CharacterType.Corn, 3), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon}), new int[]{2, 10});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)11});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 11});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 5)}, CHARACTORS, new CharacterType[]{}), new int[]{2, (int)12});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 5)}, hiddenVegetables, new CharacterType[]{}), new int[]{2, 12});
 	}
 	
 	private static void InitWorld3()
 	{
 		// World 3 narrows the shared list to four types, and world 4 narrows it to three.
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili, CharacterType.Broccoli};
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Corn, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{3, (int)1});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Corn, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{3, 1});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Daikon, 4), new Quota(CharacterType.Carrot, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)2});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Daikon, 4), new Quota(CharacterType.Carrot, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 2});
 		
-		stages.SetValue(new StageData((short)55, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Nasu, 4), new Quota(CharacterType.Cabbage, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)3});
+		stages.SetValue(new StageData(55, new Quota[]{new Quota(CharacterType.Tomato, 5), new Quota(CharacterType.Nasu, 4), new Quota(CharacterType.Cabbage, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 3});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Onion, 7), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)4});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Onion, 7), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 4});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon}), new int[]{3, (int)5});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon}), new int[]{3, 5});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Corn, 4), new Quota(CharacterType.Imo, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)6});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Corn, 4), new Quota(CharacterType.Imo, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 6});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)7});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 7});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Paprica, 1)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon, CharacterType.Nasu}), new int[]{3, (int)8});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Paprica, 1)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon, CharacterType.Nasu}), new int[]{3, 8});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Corn, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{3, (int)9});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 6), new Quota(CharacterType.Hakusai, 4), new Quota(CharacterType.Corn, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{3, 9});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Hakusai, 5)}, CHARACTORS, new CharacterType[]{CharacterType.Corn}), new int[]{3, (int)10});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Hakusai, 5)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn}), new int[]{3, 10});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Paprica, 1), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{3, (int)11});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Paprica, 1), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{3, 11});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Tomato, 7), new Quota(CharacterType.Nasu, 6)}, CHARACTORS, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{3, (int)12});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Tomato, 7), new Quota(CharacterType.Nasu, 6)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{3, 12});
 	}
 	
 	private static void InitWorld4()
 	{
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Chili};
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Hakusai, 6), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Nasu, 5)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)1});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Hakusai, 6), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Nasu, 5)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 1});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Imo, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Corn}), new int[]{4, (int)2});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Imo, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn}), new int[]{4, 2});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)3});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Hakusai, 5), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Daikon, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 3});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Daikon, 10)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)4});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Daikon, 10)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 4});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Tomato, 10), new Quota(CharacterType.Paprica, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)5});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Tomato, 10), new Quota(CharacterType.Paprica, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 5});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Nasu, 6)}, CHARACTORS, new CharacterType[]{CharacterType.Imo, CharacterType.Paprica}), new int[]{4, (int)6});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Nasu, 6)}, hiddenVegetables, new CharacterType[]{CharacterType.Imo, CharacterType.Paprica}), new int[]{4, 6});
 		
-		stages.SetValue(new StageData((short)95, new Quota[]{new Quota(CharacterType.Onion, 8), new Quota(CharacterType.Corn, 8), new Quota(CharacterType.Broccoli, 1)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)7});
+		stages.SetValue(new StageData(95, new Quota[]{new Quota(CharacterType.Onion, 8), new Quota(CharacterType.Corn, 8), new Quota(CharacterType.Broccoli, 1)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 7});
 		
-		stages.SetValue(new StageData((short)65, new Quota[]{new Quota(CharacterType.Daikon, 7), new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Cabbage, 1)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{4, (int)8});
+		stages.SetValue(new StageData(65, new Quota[]{new Quota(CharacterType.Daikon, 7), new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Cabbage, 1)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{4, 8});
 		
-		stages.SetValue(new StageData((short)90, new Quota[]{new Quota(CharacterType.Tomato, 17), new Quota(CharacterType.Carrot, 6), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Corn}), new int[]{4, (int)9});
+		stages.SetValue(new StageData(90, new Quota[]{new Quota(CharacterType.Tomato, 17), new Quota(CharacterType.Carrot, 6), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn}), new int[]{4, 9});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 10)}, CHARACTORS, new CharacterType[]{}), new int[]{4, (int)10});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 10)}, hiddenVegetables, new CharacterType[]{}), new int[]{4, 10});
 		
-		stages.SetValue(new StageData((short)95, new Quota[]{new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Nasu, 8), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Imo, CharacterType.Daikon}), new int[]{4, (int)11});
+		stages.SetValue(new StageData(95, new Quota[]{new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Nasu, 8), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Imo, CharacterType.Daikon}), new int[]{4, 11});
 		
-		stages.SetValue(new StageData((short)99, new Quota[]{new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Carrot, 6)}, CHARACTORS, new CharacterType[]{CharacterType.Onion}), new int[]{4, (int)12});
+		stages.SetValue(new StageData(99, new Quota[]{new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Carrot, 6)}, hiddenVegetables, new CharacterType[]{CharacterType.Onion}), new int[]{4, 12});
 	}
 	
 	private static void InitWorld5()
 	{
 		// From world 5 the shared list changes composition instead of only shrinking. Types left
 		// out of it, such as Chili here, appear in that world's quotas.
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Broccoli, CharacterType.Imo, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Hakusai};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Broccoli, CharacterType.Imo, CharacterType.Cabbage, CharacterType.Corn, CharacterType.Daikon, CharacterType.Hakusai};
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)1});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 1});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Chili, 4), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)2});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Chili, 4), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 2});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 4), new Quota(CharacterType.Carrot, 4)}, CHARACTORS, new CharacterType[]{CharacterType.Nasu}), new int[]{5, (int)3});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 4), new Quota(CharacterType.Carrot, 4)}, hiddenVegetables, new CharacterType[]{CharacterType.Nasu}), new int[]{5, 3});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Chili, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)4});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Chili, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 4});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 12)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)5});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 12)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 5});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 7), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Nasu}), new int[]{5, (int)6});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 7), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Nasu}), new int[]{5, 6});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)7});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 7});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Tomato, 11), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 4)}, CHARACTORS, new CharacterType[]{CharacterType.Chili}), new int[]{5, (int)8});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Tomato, 11), new Quota(CharacterType.Onion, 4), new Quota(CharacterType.Nasu, 4)}, hiddenVegetables, new CharacterType[]{CharacterType.Chili}), new int[]{5, 8});
 		
-		stages.SetValue(new StageData((short)80, new Quota[]{new Quota(CharacterType.Chili, 8), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Onion}), new int[]{5, (int)9});
+		stages.SetValue(new StageData(80, new Quota[]{new Quota(CharacterType.Chili, 8), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Onion}), new int[]{5, 9});
 		
-		stages.SetValue(new StageData((short)55, new Quota[]{new Quota(CharacterType.Nasu, 4), new Quota(CharacterType.Carrot, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Chili}), new int[]{5, (int)10});
+		stages.SetValue(new StageData(55, new Quota[]{new Quota(CharacterType.Nasu, 4), new Quota(CharacterType.Carrot, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Chili}), new int[]{5, 10});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Chili, 5)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)11});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Nasu, 5), new Quota(CharacterType.Chili, 5)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 11});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 14), new Quota(CharacterType.Onion, 6)}, CHARACTORS, new CharacterType[]{}), new int[]{5, (int)12});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 14), new Quota(CharacterType.Onion, 6)}, hiddenVegetables, new CharacterType[]{}), new int[]{5, 12});
 	}
 	
 	private static void InitWorld6()
 	{
-		var CHARACTORS = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Paprica, CharacterType.Imo, CharacterType.Nasu, CharacterType.Daikon, CharacterType.Hakusai};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Garlic, CharacterType.GreenChili, CharacterType.Paprica, CharacterType.Imo, CharacterType.Nasu, CharacterType.Daikon, CharacterType.Hakusai};
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Corn, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{6, (int)1});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Corn, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{6, 1});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Carrot, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)2});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Carrot, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 2});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 12), new Quota(CharacterType.Cabbage, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)3});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 12), new Quota(CharacterType.Cabbage, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 3});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Onion, 7), new Quota(CharacterType.Corn, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)4});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Onion, 7), new Quota(CharacterType.Corn, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 4});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Carrot, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Cabbage}), new int[]{6, (int)5});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Carrot, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Cabbage}), new int[]{6, 5});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Cabbage, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)6});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Cabbage, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 6});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 10), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)7});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 10), new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 7});
 		
-		stages.SetValue(new StageData((short)80, new Quota[]{new Quota(CharacterType.Tomato, 15), new Quota(CharacterType.Broccoli, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Corn, CharacterType.Carrot}), new int[]{6, (int)8});
+		stages.SetValue(new StageData(80, new Quota[]{new Quota(CharacterType.Tomato, 15), new Quota(CharacterType.Broccoli, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn, CharacterType.Carrot}), new int[]{6, 8});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Corn, 4), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{6, (int)9});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Corn, 4), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{6, 9});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Onion, 9), new Quota(CharacterType.Broccoli, 1)}, CHARACTORS, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{6, (int)10});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Onion, 9), new Quota(CharacterType.Broccoli, 1)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{6, 10});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{6, (int)11});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{6, 11});
 		
-		stages.SetValue(new StageData((short)90, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Carrot, 9), new Quota(CharacterType.Broccoli, 1)}, CHARACTORS, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{6, (int)12});
+		stages.SetValue(new StageData(90, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Carrot, 9), new Quota(CharacterType.Broccoli, 1)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn, CharacterType.Cabbage}), new int[]{6, 12});
 	}
 	
 	private static void InitWorld7()
 	{
 		// Garlic is absent from this world's list, and Garlic quotas appear in this world's
 		// stages.
-		var CHARACTORS = new CharacterType[]{CharacterType.Hakusai, CharacterType.Nasu, CharacterType.Daikon, CharacterType.Imo, CharacterType.Broccoli, CharacterType.Chili, CharacterType.GreenChili};
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Garlic, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)1});
+		var hiddenVegetables = new CharacterType[]{CharacterType.Hakusai, CharacterType.Nasu, CharacterType.Daikon, CharacterType.Imo, CharacterType.Broccoli, CharacterType.Chili, CharacterType.GreenChili};
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Garlic, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 1});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Carrot, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)2});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Carrot, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 2});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Carrot, 4)}, CHARACTORS, new CharacterType[]{CharacterType.Cabbage}), new int[]{7, (int)3});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Carrot, 4)}, hiddenVegetables, new CharacterType[]{CharacterType.Cabbage}), new int[]{7, 3});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)4});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 4});
 		
-		stages.SetValue(new StageData((short)30, new Quota[]{new Quota(CharacterType.Tomato, 15)}, CHARACTORS, new CharacterType[]{CharacterType.Cabbage}), new int[]{7, (int)5});
+		stages.SetValue(new StageData(30, new Quota[]{new Quota(CharacterType.Tomato, 15)}, hiddenVegetables, new CharacterType[]{CharacterType.Cabbage}), new int[]{7, 5});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Corn}), new int[]{7, (int)6});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Tomato, 8), new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Corn}), new int[]{7, 6});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Cabbage, 3), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)7});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Carrot, 4), new Quota(CharacterType.Cabbage, 3), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 7});
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Tomato, 11), new Quota(CharacterType.Garlic, 3), new Quota(CharacterType.Corn, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Carrot}), new int[]{7, (int)8});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Tomato, 11), new Quota(CharacterType.Garlic, 3), new Quota(CharacterType.Corn, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Carrot}), new int[]{7, 8});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Tomato, 3), new Quota(CharacterType.Garlic, 8), new Quota(CharacterType.Paprica, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Onion}), new int[]{7, (int)9});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Tomato, 3), new Quota(CharacterType.Garlic, 8), new Quota(CharacterType.Paprica, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Onion}), new int[]{7, 9});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Onion, 10), new Quota(CharacterType.Carrot, 5)}, CHARACTORS, new CharacterType[]{CharacterType.Garlic}), new int[]{7, (int)10});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Onion, 10), new Quota(CharacterType.Carrot, 5)}, hiddenVegetables, new CharacterType[]{CharacterType.Garlic}), new int[]{7, 10});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Cabbage, 5)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)11});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Corn, 5), new Quota(CharacterType.Cabbage, 5)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 11});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Tomato, 14), new Quota(CharacterType.Onion, 10), new Quota(CharacterType.Corn, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{7, (int)12});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Tomato, 14), new Quota(CharacterType.Onion, 10), new Quota(CharacterType.Corn, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{7, 12});
 	}
 	
 	private static void InitWorld8()
 	{
 		// In this world Chili, GreenChili and Garlic are not in the list but appear in quotas.
 		// Tomato appears as a skillable type in stages 5 and 7.
-		var CHARACTORS = new CharacterType[]{CharacterType.Nasu, CharacterType.Corn, CharacterType.Carrot, CharacterType.Imo, CharacterType.Paprica, CharacterType.Broccoli};
+		var hiddenVegetables = new CharacterType[]{CharacterType.Nasu, CharacterType.Corn, CharacterType.Carrot, CharacterType.Imo, CharacterType.Paprica, CharacterType.Broccoli};
 		
-		stages.SetValue(new StageData((short)40, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Daikon, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Hakusai}), new int[]{8, (int)1});
+		stages.SetValue(new StageData(40, new Quota[]{new Quota(CharacterType.Onion, 6), new Quota(CharacterType.Daikon, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Hakusai}), new int[]{8, 1});
 		
-		stages.SetValue(new StageData((short)45, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Garlic, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{8, (int)2});
+		stages.SetValue(new StageData(45, new Quota[]{new Quota(CharacterType.Onion, 5), new Quota(CharacterType.Garlic, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{8, 2});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Chili, 5), new Quota(CharacterType.Cabbage, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{8, (int)3});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Chili, 5), new Quota(CharacterType.Cabbage, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{8, 3});
 		
-		stages.SetValue(new StageData((short)60, new Quota[]{new Quota(CharacterType.Hakusai, 7), new Quota(CharacterType.GreenChili, 4)}, CHARACTORS, new CharacterType[]{}), new int[]{8, (int)4});
+		stages.SetValue(new StageData(60, new Quota[]{new Quota(CharacterType.Hakusai, 7), new Quota(CharacterType.GreenChili, 4)}, hiddenVegetables, new CharacterType[]{}), new int[]{8, 4});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Chili, 5), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Garlic, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Tomato}), new int[]{8, (int)5});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Chili, 5), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Garlic, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Tomato}), new int[]{8, 5});
 		
-		stages.SetValue(new StageData((short)50, new Quota[]{new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon, CharacterType.GreenChili}), new int[]{8, (int)6});
+		stages.SetValue(new StageData(50, new Quota[]{new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon, CharacterType.GreenChili}), new int[]{8, 6});
 		
-		stages.SetValue(new StageData((short)90, new Quota[]{new Quota(CharacterType.Chili, 6), new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Daikon, 5)}, CHARACTORS, new CharacterType[]{CharacterType.Tomato}), new int[]{8, (int)7});
+		stages.SetValue(new StageData(90, new Quota[]{new Quota(CharacterType.Chili, 6), new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Daikon, 5)}, hiddenVegetables, new CharacterType[]{CharacterType.Tomato}), new int[]{8, 7});
 		
-		stages.SetValue(new StageData((short)90, new Quota[]{new Quota(CharacterType.Chili, 8), new Quota(CharacterType.GreenChili, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Daikon, CharacterType.Garlic}), new int[]{8, (int)8});
+		stages.SetValue(new StageData(90, new Quota[]{new Quota(CharacterType.Chili, 8), new Quota(CharacterType.GreenChili, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Daikon, CharacterType.Garlic}), new int[]{8, 8});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Onion}), new int[]{8, (int)9});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Hakusai, 8), new Quota(CharacterType.Garlic, 4), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Onion}), new int[]{8, 9});
 		
-		stages.SetValue(new StageData((short)80, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Garlic, 5), new Quota(CharacterType.Cabbage, 2)}, CHARACTORS, new CharacterType[]{CharacterType.Chili, CharacterType.Daikon}), new int[]{8, (int)10});
+		stages.SetValue(new StageData(80, new Quota[]{new Quota(CharacterType.Tomato, 9), new Quota(CharacterType.Garlic, 5), new Quota(CharacterType.Cabbage, 2)}, hiddenVegetables, new CharacterType[]{CharacterType.Chili, CharacterType.Daikon}), new int[]{8, 10});
 		
-		stages.SetValue(new StageData((short)70, new Quota[]{new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Cabbage, 3)}, CHARACTORS, new CharacterType[]{}), new int[]{8, (int)11});
+		stages.SetValue(new StageData(70, new Quota[]{new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.Daikon, 6), new Quota(CharacterType.Cabbage, 3)}, hiddenVegetables, new CharacterType[]{}), new int[]{8, 11});
 		
 		// This is the last entry of the last world. GetNextWorld and GetNextStage return 0 after
 		// it, as long as contentStages stays in step with these calls.
-		stages.SetValue(new StageData((short)90, new Quota[]{new Quota(CharacterType.Chili, 10), new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.GreenChili, 3)}, CHARACTORS, new CharacterType[]{CharacterType.Garlic, CharacterType.Cabbage}), new int[]{8, (int)12});
+		stages.SetValue(new StageData(90, new Quota[]{new Quota(CharacterType.Chili, 10), new Quota(CharacterType.Hakusai, 10), new Quota(CharacterType.GreenChili, 3)}, hiddenVegetables, new CharacterType[]{CharacterType.Garlic, CharacterType.Cabbage}), new int[]{8, 12});
 	}
 }

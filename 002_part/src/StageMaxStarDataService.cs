@@ -38,12 +38,12 @@ public class StageMaxStarDataService {
 	}
 	
 	public static uint GetTotalStars(uint world){
-	  ushort stage_size = (ushort)StageDataProvider.GetStageSize((short)world);
+	  ushort stageSize = (ushort)StageDataProvider.GetStageSize((short)world);
 	  
 	  // Summed in a ushort, so totals above 65535 wrap.
 	  ushort sum = 0;
 	  
-	  for(ushort stage = 1; stage <= stage_size; stage ++){
+	  for(ushort stage = 1; stage <= stageSize; stage ++){
 	    sum += (ushort)GetMaxStar((ushort)world, stage);
 	  }
 	  return sum;

@@ -72,9 +72,9 @@ public class StageUnlockDataService {
 	/// </summary>
 	public static bool IsUnlockedWorldOld(uint world){
 	  if(world == 1) return true;
-	  short result = (short)PlayerPrefs.GetInt(RECENT_UNLOCKED_WORLD_KEY, -1);
-	  if(result < 0) return false;
-	  if(result < world) return false;
+	  short recentWorld = (short)PlayerPrefs.GetInt(RECENT_UNLOCKED_WORLD_KEY, -1);
+	  if(recentWorld < 0) return false;
+	  if(recentWorld < world) return false;
 	  
 	  return true;
 	}
@@ -86,9 +86,9 @@ public class StageUnlockDataService {
 		
 	  if(!IsUnlockedWorldOld(world)) return false;
 	  
-	  short result = (short)PlayerPrefs.GetInt(RECENT_UNLOCKED_WORLD_STAGE_PREFIX + world, -1);
-	  if(result < 0) return false;
-	  if(result < stage) return false;
+	  short recentStage = (short)PlayerPrefs.GetInt(RECENT_UNLOCKED_WORLD_STAGE_PREFIX + world, -1);
+	  if(recentStage < 0) return false;
+	  if(recentStage < stage) return false;
 	  
 	  return true;
 	}

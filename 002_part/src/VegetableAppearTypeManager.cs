@@ -31,22 +31,22 @@ public class VegetableAppearTypeManager : MonoBehaviour
 		Array elementsToBeShown = new Array();
 		CharacterType[] all = VegetableParameters.CharacterTypeArray;
 		
-		for (int[] i = new int[]{0}; i[0] < all.Length; i[0]++)
+		for (int i = 0; i < all.Length; i++)
 		{
-			bool isInIgnoreArray = System.Boolean.Parse("false");
+			bool isInIgnoreArray = false;
 			
-			for (int[] j = new int[]{0}; j[0] < ignores.Length; j[0]++)
+			for (int j = 0; j < ignores.Length; j++)
 			{
 				// Duplicates in ignores only set the flag again, so they remove a type once.
-				if (all[i[0]] == ignores[j[0]])
+				if (all[i] == ignores[j])
 				{
-					isInIgnoreArray = System.Boolean.Parse("true");
+					isInIgnoreArray = true;
 				}
 			}
 			
 			if (!isInIgnoreArray)
 			{
-				elementsToBeShown.Push(all[i[0]]);
+				elementsToBeShown.Push(all[i]);
 			}
 		}
 		
@@ -68,25 +68,25 @@ public class VegetableAppearTypeManager : MonoBehaviour
 	{
 		// Returned as is when shownVegetables is empty or no entry is reached.
 		CharacterType result= default(CharacterType);
-		System.UInt16 sum = System.UInt16.Parse("0");
+		ushort sum = 0;
 		
-		for (int[] i = new int[]{0}; i[0] < shownVegetables.Length; i[0]++)
+		for (int i = 0; i < shownVegetables.Length; i++)
 		{
 			// Checked cast throws once the summed rates exceed 65535 rather than wrapping.
-			sum = checked((System.UInt16)(sum + VegetableParameters.EvolutionTypeRate[(int)shownVegetables[i[0]]]));
+			sum = checked((ushort)(sum + VegetableParameters.EvolutionTypeRate[(int)shownVegetables[i]]));
 		}
 		
 		// Integer Range excludes its upper bound, so the roll is 1 to sum.
-		System.Single select = UnityEngine.Random.Range(1, (int)sum + 1);
-		System.UInt16 index = System.UInt16.Parse("0");
+		float roll = UnityEngine.Random.Range(1, sum + 1);
+		ushort cumulativeRate = 0;
 		
-		for (int[] i = new int[]{0}; i[0] < shownVegetables.Length; i[0]++)
+		for (int i = 0; i < shownVegetables.Length; i++)
 		{
-			index = checked((System.UInt16)(index + VegetableParameters.EvolutionTypeRate[(int)shownVegetables[i[0]]]));
+			cumulativeRate = checked((ushort)(cumulativeRate + VegetableParameters.EvolutionTypeRate[(int)shownVegetables[i]]));
 			
-			if (index >= Mathf.Round(select))
+			if (cumulativeRate >= Mathf.Round(roll))
 			{
-				result = shownVegetables[i[0]];
+				result = shownVegetables[i];
 				break;
 			}
 		}

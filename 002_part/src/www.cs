@@ -17,12 +17,12 @@ public class ShowDateAndSystemLanguage : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float) 0, (float) 0, (float) 500, (float) 50), UnityEngine.Application.systemLanguage.ToString(), textStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0, 0, 500, 50), UnityEngine.Application.systemLanguage.ToString(), textStyle);
         // Shows True only when the device language is Japanese.
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float) 0, (float) 50, (float) 500, (float) 50), (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese).ToString(), textStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0, 50, 500, 50), (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese).ToString(), textStyle);
         // The hh pattern is a 12-hour clock with no AM/PM marker, so morning and evening times
         // look the same.
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float) 0, (float) 100, (float) 500, (float) 50), System.DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss"), textStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0, 100, 500, 50), System.DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss"), textStyle);
     }
 
     public virtual void Main()
@@ -45,7 +45,7 @@ public class ShowJapaneseSpriteText : UnityEngine.MonoBehaviour
     {
         // Needs a SpriteText on the same GameObject; without one the cast yields null and setting
         // Text throws.
-        var spriteText = ((SpriteText) ((UnityEngine.Component)this).GetComponent(typeof(SpriteText)));
+        var spriteText = (SpriteText) GetComponent(typeof(SpriteText));
         spriteText.Text = "愛を誓ったあの日";
         UnityEngine.Debug.Log(spriteText.Text);
     }
@@ -172,7 +172,7 @@ public class BGM : UnityEngine.MonoBehaviour
 }
 
 [Serializable]
-public class ItemAmountDataService : object
+public class ItemAmountDataService
 {
     public ItemAmountDataService()
     {
@@ -180,8 +180,8 @@ public class ItemAmountDataService : object
 
     public static string ITEM_AMOUNT_GROW_KEY = "item_amount_grow";
     public static string ITEM_AMOUNT_TIME_KEY = "item_amount_time";
-    public static uint DEFAULT_AMOUNT = (uint) 2;
-    public static uint MAX_AMOUNT = (uint) 99;
+    public static uint DEFAULT_AMOUNT = 2;
+    public static uint MAX_AMOUNT = 99;
     /// <summary>
     /// Clamps a stored amount at or above MAX_AMOUNT back to 99 and reports whether the cap was
     /// reached.
@@ -211,16 +211,16 @@ public class ItemAmountDataService : object
         string key = ConvertItemTypeToKeyString(type);
         // -1 marks a missing key; the first read stores and returns DEFAULT_AMOUNT, so a new
         // install starts with 2 of each item.
-        int num = UnityEngine.PlayerPrefs.GetInt(key, -1);
+        int stored = UnityEngine.PlayerPrefs.GetInt(key, -1);
         uint returnVal;
-        if (num < 0)
+        if (stored < 0)
         {
             Update(type, DEFAULT_AMOUNT);
             returnVal = DEFAULT_AMOUNT;
         }
         else
         {
-            returnVal = ((uint) num);
+            returnVal = ((uint) stored);
         }
 
         return ((int) returnVal);
@@ -263,7 +263,7 @@ public class ItemAmountDataService : object
 }
 
 [Serializable]
-public class ItemProvideDataService : object
+public class ItemProvideDataService
 {
     public ItemProvideDataService()
     {
@@ -281,8 +281,8 @@ public class ItemProvideDataService : object
     public static bool IsNowNewDay()
     {
         DateTime today = System.DateTime.Today;
-        string str = UnityEngine.PlayerPrefs.GetString(ITEM_RECENT_PROVIDED_DAY_KEY, null);
-        if (str == null)
+        string storedDay = UnityEngine.PlayerPrefs.GetString(ITEM_RECENT_PROVIDED_DAY_KEY, null);
+        if (storedDay == null)
         {
             return true;
         }
@@ -290,9 +290,8 @@ public class ItemProvideDataService : object
         DateTime previousDay = new DateTime();
         // If the stored text fails to parse, previousDay stays at DateTime.MinValue, so the check
         // reports a new day.
-        System.DateTime.TryParse(str, out previousDay);
-        int r = System.DateTime.Compare(previousDay.Date, today.Date);
-        return r < 0;
+        System.DateTime.TryParse(storedDay, out previousDay);
+        return System.DateTime.Compare(previousDay.Date, today.Date) < 0;
     }
 
     public static void UpdateRecentItemProvidedDay()
@@ -307,23 +306,23 @@ public class ItemProvideDataService : object
         // One key per world, the prefix followed by the world number, e.g. world 3 uses
         // "world_clear_bonus_provided_3".
         int providedCount = UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition(WORLD_CLEAR_BONUS_PROVIDED_KEY_PREFIX, (object) world), -1);
-        return providedCount >= ((int) WORLD_CLEAR_BONUS_PROVIDED);
+        return providedCount >= WORLD_CLEAR_BONUS_PROVIDED;
     }
 
     public static void MarkAsProvidedWorldClearBonus(short world)
     {
-        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition(WORLD_CLEAR_BONUS_PROVIDED_KEY_PREFIX, (object) world), ((int) WORLD_CLEAR_BONUS_PROVIDED));
+        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition(WORLD_CLEAR_BONUS_PROVIDED_KEY_PREFIX, (object) world), WORLD_CLEAR_BONUS_PROVIDED);
     }
 
     public static bool IsTutorialBonusItemProvided()
     {
         int providedCount = UnityEngine.PlayerPrefs.GetInt(TUTORIAL_BONUS_PROVIDED_KEY, -1);
-        return providedCount >= ((int) TUTORIAL_BONUS_PROVIDED);
+        return providedCount >= TUTORIAL_BONUS_PROVIDED;
     }
 
     public static void MarkAsProvidedTutorialBonusItem()
     {
-        UnityEngine.PlayerPrefs.SetInt(TUTORIAL_BONUS_PROVIDED_KEY, ((int) TUTORIAL_BONUS_PROVIDED));
+        UnityEngine.PlayerPrefs.SetInt(TUTORIAL_BONUS_PROVIDED_KEY, TUTORIAL_BONUS_PROVIDED);
     }
 
     public virtual void Main()
@@ -332,7 +331,7 @@ public class ItemProvideDataService : object
 }
 
 [Serializable]
-public class MuteDataService : object
+public class MuteDataService
 {
     public MuteDataService()
     {
@@ -357,15 +356,15 @@ public class MuteDataService : object
     public static bool IsMute()
     {
         // -1 marks a missing key; the first read stores the unmuted value so later reads find it.
-        int v = UnityEngine.PlayerPrefs.GetInt(MUTE_KEY, -1);
-        if (v < 0)
+        int stored = UnityEngine.PlayerPrefs.GetInt(MUTE_KEY, -1);
+        if (stored < 0)
         {
             MuteDataService.UnMute();
             return false;
         }
 
         // Any stored value other than UNMUTE counts as muted.
-        return v != MuteDataService.UNMUTE;
+        return stored != MuteDataService.UNMUTE;
     }
 
     public virtual void Main()
@@ -374,7 +373,7 @@ public class MuteDataService : object
 }
 
 [Serializable]
-public class ScoreDataService : object
+public class ScoreDataService
 {
     public ScoreDataService()
     {
@@ -392,7 +391,7 @@ public class ScoreDataService : object
           
         // Stages 1 and 2 of world 1 always award three stars once they have a positive clear
         // score, whatever the player scored.
-        if (((int) world == ((int) 1)) && ((((int) stage == ((int) 1)) || ((int) stage == ((int) 2)))))
+        if (world == 1 && (stage == 1 || stage == 2))
             return 3;
 
         // Thresholds are in units of the summed quota score times 4; e.g. a clear score of 300
@@ -421,12 +420,11 @@ public class ScoreDataService : object
     {
         StageData data = StageDataProvider.GetStageData(((short) world), ((short) stage));
         uint accum = 0;
-        int i = 0;
         Quota[] quotas = data.quotas;
-        for (int count = ((System.Array)quotas).Length; i < count; ++i) {
-            Quota q = quotas[i];
+        for (int i = 0; i < quotas.Length; ++i) {
+            Quota quota = quotas[i];
             // The sum is kept as uint, so an oversized total wraps around instead of failing.
-            accum += (uint) (VegetableParameters.GetScore(q.vegetable) * q.count);
+            accum += (uint) (VegetableParameters.GetScore(quota.vegetable) * quota.count);
         }
 
         return accum;
@@ -438,7 +436,7 @@ public class ScoreDataService : object
 }
 
 [Serializable]
-public class StageData : object
+public class StageData
 {
     public Quota[] quotas;
     public short timeLimit;
@@ -456,7 +454,7 @@ public class StageData : object
     /// Empty arrays instead of null, so Copy and the score sum can run on a default StageData.
     /// </summary>
     public StageData()
-        : this(((short) 0), new Quota[0], new CharacterType[0], new CharacterType[0])
+        : this(0, new Quota[0], new CharacterType[0], new CharacterType[0])
     {
     }
 
@@ -469,8 +467,8 @@ public class StageData : object
     {
         // Quotas get a fresh array of copied entries, while the hidden and ng arrays are shared
         // with the source.
-        Quota[] result = new Quota[((System.Array) quotas).Length];
-        for (int i = 0; i < ((System.Array) quotas).Length; ++i)
+        Quota[] result = new Quota[quotas.Length];
+        for (int i = 0; i < quotas.Length; ++i)
         {
             result[i] = quotas[i].Copy();
         }
