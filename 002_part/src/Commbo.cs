@@ -24,7 +24,7 @@ public class Commbo : MonoBehaviour {
 		iTween.MoveTo( gameObject, new Hash { { "y", 14 }, { "islocal", true }, { "time", 0.4f }, { "EaseType", "easeInExpo" }, { "delay", 0.25f } });
 	}
 
-	public virtual void remove () { UnityEngine.Object.Destroy(gameObject); }
+	public virtual void remove () { Destroy(gameObject); }
 
 
 

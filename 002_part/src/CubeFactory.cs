@@ -20,7 +20,7 @@ public class CubeFactory : MonoBehaviour {
 	/// </summary>
 	public GameObject Generate (CubeType type) {
 		if (!cubeArchetypes.Contains(type)) return null;
-		return Instantiate((cubeArchetypes[type]) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		return Instantiate(cubeArchetypes[type] as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
 	}
 	
 	private Hash cubeArchetypes;

@@ -38,8 +38,8 @@ public class CubePlane : MonoBehaviour
 	}
    	
    	public void Awake () {
-   		var gameObject = GameObject.FindWithTag ("PlanetCore");  		
-   		planetCore = (PlanetCore)gameObject.GetComponent(typeof(PlanetCore));
+   		var planetCoreObject = GameObject.FindWithTag ("PlanetCore");  		
+   		planetCore = (PlanetCore)planetCoreObject.GetComponent(typeof(PlanetCore));
 	}
 	
 	/// <summary>
@@ -56,17 +56,16 @@ public class CubePlane : MonoBehaviour
 
 		foreach (PlaneContext ctx in PlaneContexts)   
 		{ 
-   			var obj = ctx as PlaneContext;
    			// Skips the face it already holds; angles strictly between the two thresholds mark a
    			// move toward that face, with the current face kept as origin.
-   			if(currentState.currentPosition == obj.basePosition)continue;
-			float angleDiff = obj.angleDiffToTarget(myUp);
+   			if(currentState.currentPosition == ctx.basePosition)continue;
+			float angleDiff = ctx.angleDiffToTarget(myUp);
 			if(angleDiff < anotherPlaneThreshold && angleDiff > planeDetectAngleThreshold){
-   			 	currentState = new PlaneState(currentState.currentPosition, obj.basePosition, angleDiff);
+   			 	currentState = new PlaneState(currentState.currentPosition, ctx.basePosition, angleDiff);
    			 	break;
    			}else{
 					if(angleDiff < planeDetectAngleThreshold){
-						currentState = new PlaneState(obj.basePosition, obj.basePosition, angleDiff);
+						currentState = new PlaneState(ctx.basePosition, ctx.basePosition, angleDiff);
 						break;								
 			 		}
    			}

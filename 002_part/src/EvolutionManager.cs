@@ -8,7 +8,7 @@ public class EvolutionManager : MonoBehaviour
 	public float timeToEvolute; // in secs
 	public float penaltyTime;
 	
-	private float _penaltyTime;
+	private float currentPenaltyTime;
 	private float timeToGrowIn;
 	private float minSpanToEvolute;
 	
@@ -35,11 +35,11 @@ public class EvolutionManager : MonoBehaviour
 	{
 		vegetable = GetComponent(typeof(Vegetable)) as Vegetable;
 		
-		GameObject go = GameObject.FindWithTag("VegetableFactory");
-		factory = go.GetComponent(typeof(VegetableFactory)) as VegetableFactory;
-		appearTypeManager = go.GetComponent(typeof(VegetableAppearTypeManager)) as VegetableAppearTypeManager;
+		GameObject factoryObject = GameObject.FindWithTag("VegetableFactory");
+		factory = factoryObject.GetComponent(typeof(VegetableFactory)) as VegetableFactory;
+		appearTypeManager = factoryObject.GetComponent(typeof(VegetableAppearTypeManager)) as VegetableAppearTypeManager;
 		
-		_penaltyTime = penaltyTime;
+		currentPenaltyTime = penaltyTime;
 	}
 
 	public virtual void OnGamePlayPaused ()
@@ -75,8 +75,8 @@ public class EvolutionManager : MonoBehaviour
 		// Ignores repeat calls while already waiting, so only one generation coroutine runs.
 		if(status != EvolutionStatus.WaitForSeed)
 		{
-			if(noPenalty)  _penaltyTime = 0;
-			else _penaltyTime = penaltyTime;
+			if(noPenalty)  currentPenaltyTime = 0;
+			else currentPenaltyTime = penaltyTime;
 
 			status = EvolutionStatus.WaitForSeed;
 			StartCoroutine(NaturalGeneration());
@@ -91,7 +91,7 @@ public class EvolutionManager : MonoBehaviour
 		typeToBeAdult = appearTypeManager.GetTypeToBeAdult();
 		
 		// The penalty delay uses scaled time, so pausing via the flag does not extend it.
-		yield return new WaitForSeconds(_penaltyTime);
+		yield return new WaitForSeconds(currentPenaltyTime);
 		
 		// A vegetable forced adult during the delay is not reset to a seed.
 		if(status == EvolutionStatus.WaitForSeed)
@@ -103,7 +103,7 @@ public class EvolutionManager : MonoBehaviour
 		if(gamePaused) return;
 		
 		// count elapsed time...
-		if((int)status < (int)EvolutionStatus.Adult
+		if(status < EvolutionStatus.Adult
 			&& status != EvolutionStatus.Evolving)
 		{
 			elapsedTimeSum += Time.deltaTime;

@@ -4,11 +4,11 @@ using System;
 [Serializable]
 public class ExButton : MonoBehaviour
 {
-    string btnStats;
+    string buttonState;
 
     public ExButton()
     {
-        btnStats = "default";
+        buttonState = "default";
     }
 
     public void setBtn()
@@ -33,12 +33,12 @@ public class ExButton : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0) && IsUnderPointer())
         {
-            btnStats = "down";
+            buttonState = "down";
             downAction();
         }
-        else if (Input.GetMouseButtonUp(0) && btnStats == "down")
+        else if (Input.GetMouseButtonUp(0) && buttonState == "down")
         {
-            btnStats = "default";
+            buttonState = "default";
             if (IsUnderPointer()) upAction(); else outerUpAction();
         }
     }
@@ -88,7 +88,7 @@ public class ExButton : MonoBehaviour
 
     public void setDefault()
     {
-        btnStats = "default";
+        buttonState = "default";
     }
 
     public void Main()

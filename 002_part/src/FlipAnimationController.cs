@@ -34,7 +34,7 @@ public class FlipAnimationController : MonoBehaviour{
 
     public virtual void Awake()
     {
-        textureClipper = (TextureClipper) gameObject.GetComponent(typeof(TextureClipper)) as TextureClipper;
+        textureClipper = gameObject.GetComponent(typeof(TextureClipper)) as TextureClipper;
         if (textureClipper == null)
         {
             Debug.Log("No TextureClipper Assigned!! disabled this behaviour.");
@@ -113,10 +113,10 @@ public class FlipAnimationController : MonoBehaviour{
 	
         if (currentStatus == FlipAnimationStatus.Playing)
         {
-            float diff = sumTime / animationSpeed;
+            float progress = sumTime / animationSpeed;
             // Rounding means the last frame shows for only half a step, and the index hits the
             // frame count one half-step before sumTime equals animationSpeed.
-            currentUnitIndex = (ushort)Mathf.Round(animationFrameLength * diff);
+            currentUnitIndex = (ushort)Mathf.Round(animationFrameLength * progress);
             if (currentUnitIndex >= animationFrameLength)
             {
                 sumTime = 0;
@@ -124,16 +124,16 @@ public class FlipAnimationController : MonoBehaviour{
                 currentStatus = FlipAnimationStatus.Idle;
                 // Callbacks run once per finished run, in the order added, and stay registered for
                 // later runs until cleared.
-                if (!(postAnimationPlayeds==null))
+                if (postAnimationPlayeds != null)
                 {
-                    System.Collections.IEnumerator i = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(postAnimationPlayeds);
-                    while (i.MoveNext())
+                    IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(postAnimationPlayeds);
+                    while (enumerator.MoveNext())
                     {
-                        object item = i.Current;
+                        object item = enumerator.Current;
                         if (!(item is ICallable)) item = Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(ICallable));
                         ICallable func = (ICallable)item;
                         func.Call(new object[] {});
-                        UnityScript.Lang.UnityRuntimeServices.Update(i, item);
+                        UnityScript.Lang.UnityRuntimeServices.Update(enumerator, item);
                     }
                 }
 

@@ -8,8 +8,8 @@ public class ForceEvoluterFacade : MonoBehaviour {
 	
 	public virtual void Awake () {
 		// This throws at Awake if no object tagged PlanetCore is in the scene.
-		GameObject o = GameObject.FindWithTag("PlanetCore");
-		planetCore = (PlanetCore)o.GetComponent(typeof(PlanetCore));
+		GameObject planetCoreObject = GameObject.FindWithTag("PlanetCore");
+		planetCore = (PlanetCore)planetCoreObject.GetComponent(typeof(PlanetCore));
 		_forceEvoluter = GetComponent (typeof(ForceEvoluter)) as ForceEvoluter;
 		se = GetComponent (typeof(SE)) as SE;
 	}

@@ -44,8 +44,8 @@ public class GameManager : MonoBehaviour {
 	public virtual void Awake() {		
 		// The BGM lookup happens in Awake, so an object tagged BGM has to exist before any menu or
 		// stage method runs.
-		GameObject o = GameObject.FindWithTag("BGM") as GameObject;
-		bgm = o.GetComponent (typeof(BGM)) as BGM;
+		GameObject bgmObject = GameObject.FindWithTag("BGM");
+		bgm = bgmObject.GetComponent (typeof(BGM)) as BGM;
 	}
 	 
 	/** unityEngine behaviour on start */
@@ -100,8 +100,8 @@ public class GameManager : MonoBehaviour {
 		/** notified from World Selecting GUI */
 	public virtual void WorldSelectDirect(uint world) {
 		currentWorld = checked((ushort)world);
-		UIStageManerger _UIStageMan = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
-		_UIStageMan.setDirectStage ((ushort)currentWorld);
+		UIStageManerger stageManager = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
+		stageManager.setDirectStage (currentWorld);
 	}
 	
 	
@@ -113,8 +113,8 @@ public class GameManager : MonoBehaviour {
 		
 		sceneManager.StageSelect(currentWorld);
 		
-		UIStageManerger _UIStageMan = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
-		_UIStageMan.hideGameStage ();
+		UIStageManerger stageManager = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
+		stageManager.hideGameStage ();
 		
 	}
 	
@@ -207,8 +207,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	void ShowReadyGo(Boo.Lang.ICallable postStart){
-		GameObject o = Instantiate (readyGoPrefab) as GameObject;
-		var ready = o.GetComponent (typeof(ReadyGo)) as ReadyGo;
+		GameObject readyGoObject = Instantiate (readyGoPrefab) as GameObject;
+		var ready = readyGoObject.GetComponent (typeof(ReadyGo)) as ReadyGo;
 		ready.SetPostStart (postStart);
 		ready.show();
 	}
@@ -266,8 +266,8 @@ public class GameManager : MonoBehaviour {
 		                                    StageDataProvider.GetNextStage(currentWorld, currentStage));
 
 		if(StageUnlockLogic.StarsUnlock()) {
-			UIStageManerger _UIStageMan = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
-			_UIStageMan.resetStage ();
+			UIStageManerger stageManager = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
+			stageManager.resetStage ();
 		}
 		bool worldCleared = false;
 		// The world-clear bonus is only checked on the last stage of a world and is given once per
@@ -278,8 +278,8 @@ public class GameManager : MonoBehaviour {
 		// After a first world clear, Next is always enabled and is labelled as a bonus, even when
 		// no next stage exists.
 		if (worldCleared) {
-			UIStageManerger _UIStageMan = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
-			_UIStageMan.resetStage ();
+			UIStageManerger stageManager = GameObject.Find ("UIStageManerger").GetComponent (typeof(UIStageManerger)) as UIStageManerger;
+			stageManager.resetStage ();
 			sceneManager.NextStageEnabled (true);
 			sceneManager.NextStageAsBonusGot ();
 		} else {
@@ -290,7 +290,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public virtual void ShowBonusProvided () {
-		sceneManager.ShowClearedBonus ((uint)currentWorld);
+		sceneManager.ShowClearedBonus (currentWorld);
 	}
 	
 	/// gui and planet stop movining and so on

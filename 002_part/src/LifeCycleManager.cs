@@ -27,15 +27,15 @@ public class LifeCycleManager : MonoBehaviour
 	/// </summary>
 	public virtual void PutVegitableOnTopPlaneAt (CharacterType type, ushort pos)
 	{
-		GameObject go = vegetableFactory.Generate(type);
-		Vegetable vege = go.GetComponent(typeof(Vegetable)) as Vegetable;
-		EvolutionManager em = go.GetComponent(typeof(EvolutionManager)) as EvolutionManager;
+		GameObject vegetableObject = vegetableFactory.Generate(type);
+		Vegetable vege = vegetableObject.GetComponent(typeof(Vegetable)) as Vegetable;
+		EvolutionManager evolutionManager = vegetableObject.GetComponent(typeof(EvolutionManager)) as EvolutionManager;
 		
 		GameObject upperPlaneGO = planetCore.GetUpperPlane();
 		CubePlane plane = upperPlaneGO.GetComponent(typeof(CubePlane)) as CubePlane;
-		VegetableAttitudeDetector v = upperPlaneGO.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
+		VegetableAttitudeDetector attitudeDetector = upperPlaneGO.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
 		
-		vege.SetReferencePlane(v);
+		vege.SetReferencePlane(attitudeDetector);
 		
 		vege.transform.parent = planetCoreTransform;
 		
@@ -45,20 +45,20 @@ public class LifeCycleManager : MonoBehaviour
 		vege.transform.localScale = Vector3.one;
 		
 		// Marked adult at once, so it never counts time or evolves.
-		em.status = EvolutionStatus.Adult;
+		evolutionManager.status = EvolutionStatus.Adult;
 	}
 
 	public virtual void PutVegetableOnDefaultPlaneAt (CharacterType type, PlanePosition defaultPlanePosition, ushort pos)
 	{
-		GameObject go = vegetableFactory.Generate(type);
-		Vegetable vege = go.GetComponent(typeof(Vegetable)) as Vegetable;
-		EvolutionManager em = go.GetComponent(typeof(EvolutionManager)) as EvolutionManager;
+		GameObject vegetableObject = vegetableFactory.Generate(type);
+		Vegetable vege = vegetableObject.GetComponent(typeof(Vegetable)) as Vegetable;
+		EvolutionManager evolutionManager = vegetableObject.GetComponent(typeof(EvolutionManager)) as EvolutionManager;
 		
-		GameObject upperPlaneGO = planetCore.GetPlaneByDefaultPosition(defaultPlanePosition);
-		CubePlane plane = upperPlaneGO.GetComponent(typeof(CubePlane)) as CubePlane;
-		VegetableAttitudeDetector v = upperPlaneGO.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
+		GameObject planeObject = planetCore.GetPlaneByDefaultPosition(defaultPlanePosition);
+		CubePlane plane = planeObject.GetComponent(typeof(CubePlane)) as CubePlane;
+		VegetableAttitudeDetector attitudeDetector = planeObject.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
 		
-		vege.SetReferencePlane(v);
+		vege.SetReferencePlane(attitudeDetector);
 		
 		vege.transform.parent = planetCoreTransform;
 		
@@ -67,7 +67,7 @@ public class LifeCycleManager : MonoBehaviour
 		vege.transform.localPosition = position;
 		vege.transform.localScale = Vector3.one;
 		
-		em.status = EvolutionStatus.Adult;
+		evolutionManager.status = EvolutionStatus.Adult;
 	}
 
 	/// <summary>
@@ -79,14 +79,14 @@ public class LifeCycleManager : MonoBehaviour
 		{
 			foreach(int pos in positions)
 			{
-				GameObject go = vegetableFactory.GenerateSeed();
-				Vegetable vege = go.GetComponent(typeof(Vegetable)) as Vegetable;
+				GameObject vegetableObject = vegetableFactory.GenerateSeed();
+				Vegetable vege = vegetableObject.GetComponent(typeof(Vegetable)) as Vegetable;
 				
-				GameObject upperPlaneGO = planetCore.GetPlaneByDefaultPosition(planePos);
-				CubePlane plane = upperPlaneGO.GetComponent(typeof(CubePlane)) as CubePlane;
-				VegetableAttitudeDetector v = upperPlaneGO.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
+				GameObject planeObject = planetCore.GetPlaneByDefaultPosition(planePos);
+				CubePlane plane = planeObject.GetComponent(typeof(CubePlane)) as CubePlane;
+				VegetableAttitudeDetector attitudeDetector = planeObject.GetComponent(typeof(VegetableAttitudeDetector)) as VegetableAttitudeDetector;
 				
-				vege.SetReferencePlane(v);
+				vege.SetReferencePlane(attitudeDetector);
 				
 				vege.transform.parent = planetCoreTransform;
 				

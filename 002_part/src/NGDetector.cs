@@ -16,8 +16,8 @@ public class NGDetector {
 	/// NGDetector is not a MonoBehaviour, so Unity never calls this Awake by itself.
 	/// </summary>
 	public virtual void Awake () {
-		var o = GameObject.FindWithTag ("Sun");
-		sun = (o.GetComponent (typeof(Sun)) as Sun);
+		var sunObject = GameObject.FindWithTag ("Sun");
+		sun = sunObject.GetComponent (typeof(Sun)) as Sun;
 	}
 
 	/// <summary>

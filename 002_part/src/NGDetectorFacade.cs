@@ -21,8 +21,8 @@ public class NGDetectorFacade : MonoBehaviour {
 			_time = (timeObject.GetComponent (typeof(TimeFacade)) as TimeFacade);
 		}
 		if (sun == null) {
-			var o = GameObject.FindWithTag ("Sun");
-			sun = (o.GetComponent (typeof(Sun)) as Sun);
+			var sunObject = GameObject.FindWithTag ("Sun");
+			sun = (sunObject.GetComponent (typeof(Sun)) as Sun);
 		}
 		// The callback is wired in Start, so GetVegetable reports no NG before Start has run.
 		detector.SetOnNgCatched (new ActionCallable (OnNgCatched));

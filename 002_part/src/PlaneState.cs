@@ -46,24 +46,24 @@ public class PlaneState {
 
 
   	public virtual bool isIdling () {
-  		return _currentPosition == _nextPosition ? true : false;
+  		return _currentPosition == _nextPosition;
   	}
 	  	
 	/// <summary>
 	/// Faces are placed 60 degrees apart around the forward axis: Top 0, RightBack 60, Right 120,
 	/// Bottom 180, Left 240, LeftBack 300.
 	/// </summary>
-	private float getBaseAngle(PlanePosition pos) {
-  		float val = 0;
-  		switch(pos) {
-  			case PlanePosition.Top:val = 0;break;
-  			case PlanePosition.Left : val =  240f; break;
-  			case PlanePosition.Right : val =  120f; break;
-  			case PlanePosition.LeftBack : val =  300f; break;
-  			case PlanePosition.RightBack : val =  60f; break;
-  			case PlanePosition.Bottom : val =  180f; break;
-  			default : val = 0;break;
+	private float getBaseAngle(PlanePosition position) {
+  		float angle = 0;
+  		switch(position) {
+  			case PlanePosition.Top:angle = 0;break;
+  			case PlanePosition.Left : angle =  240f; break;
+  			case PlanePosition.Right : angle =  120f; break;
+  			case PlanePosition.LeftBack : angle =  300f; break;
+  			case PlanePosition.RightBack : angle =  60f; break;
+  			case PlanePosition.Bottom : angle =  180f; break;
+  			default : angle = 0;break;
   		}
-	  	return val;
+	  	return angle;
 	}
 }

@@ -30,7 +30,7 @@ public class PlanetAnimationController : MonoBehaviour {
 		curve = AnimationCurve.EaseInOut(0, 0, animationLength, 90);
 		// Requires an object at the root path /PlayerStatus; without it Awake fails and ForceEnd
 		// cannot run.
-		playerStatus = (PlayerStatusManager) GameObject.Find( "/PlayerStatus" ).GetComponent( typeof(PlayerStatusManager) ) as PlayerStatusManager;
+		playerStatus = GameObject.Find( "/PlayerStatus" ).GetComponent( typeof(PlayerStatusManager) ) as PlayerStatusManager;
 	}
 
 	public virtual void OnGamePlayPaused () { gamePaused = true; }
@@ -44,8 +44,7 @@ public class PlanetAnimationController : MonoBehaviour {
 			return;
 		}
 		if ( animationState == PlanetAnimationState.Detecting ) {
-			RotationState state = rotationState;
-			switch ( state ) {
+			switch ( rotationState ) {
 				case RotationState.LeftTop:
 				// The world axis is converted to the planet's local axis at the start of each
 				// turn, so later turns follow the planet's current orientation.

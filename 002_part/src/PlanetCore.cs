@@ -12,14 +12,14 @@ public class PlanetCore : MonoBehaviour
 	
 	public void Awake()
 	{
-		var vegGenO = GameObject.FindWithTag ("VegetableFactory");
-		vegetableSeeder = vegGenO.GetComponent(typeof(VegetableSeeder)) as VegetableSeeder;	
+		var seederObject = GameObject.FindWithTag ("VegetableFactory");
+		vegetableSeeder = seederObject.GetComponent(typeof(VegetableSeeder)) as VegetableSeeder;	
 
-		var rainbowO = GameObject.FindWithTag ("Rainbow");
-		rainbow = rainbowO.GetComponent(typeof(Rainbow)) as Rainbow;
+		var rainbowObject = GameObject.FindWithTag ("Rainbow");
+		rainbow = rainbowObject.GetComponent(typeof(Rainbow)) as Rainbow;
 
-		var glowPlaneO = GameObject.FindWithTag ("GlowPlane");
-		glowPlane = glowPlaneO.GetComponent(typeof(GlowPlane)) as GlowPlane;
+		var glowPlaneObject = GameObject.FindWithTag ("GlowPlane");
+		glowPlane = glowPlaneObject.GetComponent(typeof(GlowPlane)) as GlowPlane;
 	}
 		
 	/// <summary>
@@ -29,8 +29,8 @@ public class PlanetCore : MonoBehaviour
 	public void ResetState ()
 	{
 		transform.localRotation = Quaternion.identity;
-		var script = GetComponent(typeof(PlanetAnimationController)) as PlanetAnimationController;
-		script.ResetState ();
+		var animationController = GetComponent(typeof(PlanetAnimationController)) as PlanetAnimationController;
+		animationController.ResetState ();
 	}
 
 	/// <summary>

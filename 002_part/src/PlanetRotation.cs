@@ -49,9 +49,9 @@ public class PlanetRotation : TouchDetector
 		enabled=false;
 		base.Awake();
 		se = GetComponent(typeof(SE)) as SE;
-		var planetCore = GameObject.FindWithTag ("PlanetCore");
-		this.planetCore = planetCore.GetComponent(typeof(PlanetCore)) as PlanetCore;
-		this.planetAnimationController = planetCore.GetComponent(typeof(PlanetAnimationController)) as PlanetAnimationController;
+		var planetCoreObject = GameObject.FindWithTag ("PlanetCore");
+		this.planetCore = planetCoreObject.GetComponent(typeof(PlanetCore)) as PlanetCore;
+		this.planetAnimationController = planetCoreObject.GetComponent(typeof(PlanetAnimationController)) as PlanetAnimationController;
 	}
 
 	/// <summary>

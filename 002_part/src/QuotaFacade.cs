@@ -21,8 +21,8 @@ public void Awake() {
 /// </summary>
 private DisplayQuotas GetDisplayQuotas() {
 	if (_displayQuotas == null) {
-		GameObject gameObject = GameObject.FindWithTag("PlayGUI");
-		_displayQuotas = gameObject.GetComponent(typeof(DisplayQuotas)) as DisplayQuotas;
+		GameObject playGui = GameObject.FindWithTag("PlayGUI");
+		_displayQuotas = playGui.GetComponent(typeof(DisplayQuotas)) as DisplayQuotas;
 	}
 	return _displayQuotas;
 }
@@ -31,8 +31,8 @@ private DisplayQuotas GetDisplayQuotas() {
 /// </summary>
 private MissionBoard GetMissionBoard() {
 	if (_missionBoard == null) {
-		GameObject gameObject = GameObject.FindWithTag("TopGUI");
-		_missionBoard = gameObject.GetComponent(typeof(MissionBoard)) as MissionBoard;
+		GameObject topGui = GameObject.FindWithTag("TopGUI");
+		_missionBoard = topGui.GetComponent(typeof(MissionBoard)) as MissionBoard;
 	}
 	return _missionBoard;
 }

@@ -17,8 +17,8 @@ public QuotaManager() {
 	}
 public void Awake() {
 	se = GetComponent(typeof(SE)) as SE;
-	GameObject gameObject = GameObject.FindWithTag("BGM");
-	bgm = gameObject.GetComponent(typeof(BGM)) as BGM;
+	GameObject bgmObject = GameObject.FindWithTag("BGM");
+	bgm = bgmObject.GetComponent(typeof(BGM)) as BGM;
 }
 public void SetOnReachQuota (ICallable func) { onReachQuota = func; }
 public void SetQuotas (Array quotas) { this.quotas = quotas; foreach (Quota quota in quotas) { Debug.Log(quota.vegetable); } }
@@ -26,12 +26,12 @@ public void SetOnQuotaChanged (ICallable func) { onQuotaChanged = func; }
 // Quota -1 if t === quota
 public void GetVegetable (CharacterType type) {
 	for (int i = 0; i < quotas.length; i++) {
-		Quota q = quotas[i] as Quota;
-		if (q.vegetable == type) {
-			q.count--;
-			if (onQuotaChanged != null) { onQuotaChanged.Call(new object[] { q.vegetable, q.count }); }
+		Quota quota = quotas[i] as Quota;
+		if (quota.vegetable == type) {
+			quota.count--;
+			if (onQuotaChanged != null) { onQuotaChanged.Call(new object[] { quota.vegetable, quota.count }); }
 			// Removing at i shifts the next entry into i, and the loop then skips it.
-			if (q.count < 1) { quotas.RemoveAt(i); }
+			if (quota.count < 1) { quotas.RemoveAt(i); }
 			// Clear music and sound only play when a clear callback is set; otherwise a warning is
 			// logged.
 			if (quotas.length < 1) {

@@ -40,8 +40,8 @@ public class ReadyGo : MonoBehaviour {
 	  if(sound != null) sound.mute = false;
 	}
 	
-	public virtual void SetPostStart(Boo.Lang.ICallable caller){
-	  call = caller;
+	public virtual void SetPostStart(Boo.Lang.ICallable postStart){
+	  call = postStart;
 	}
 	
 	public virtual void show(){

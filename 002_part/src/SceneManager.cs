@@ -231,13 +231,13 @@ public void HidePlayScreen () {
 	score.enabled = false;
 }
 public void ShowTitleScreen () {
-	GameObject topGUICamera = GameObject.FindWithTag("TopGUICamera") as GameObject;
+	GameObject topGUICamera = GameObject.FindWithTag("TopGUICamera");
 	Camera cam = topGUICamera.GetComponent(typeof(Camera)) as Camera;
 	// Layer 14 is drawn by the top GUI camera; HideTitleScreen clears this same bit.
 	cam.cullingMask |= (1 << 14);
 }
 public void HideTitleScreen () {
-	GameObject topGUICamera = GameObject.FindWithTag("TopGUICamera") as GameObject;
+	GameObject topGUICamera = GameObject.FindWithTag("TopGUICamera");
 	Camera cam = topGUICamera.GetComponent(typeof(Camera)) as Camera;
 	cam.cullingMask &= ~(1 << 14);
 }

@@ -12,8 +12,8 @@ public class ScoreFacade : MonoBehaviour {
 	public void Awake() {
 		scoreManager = GetComponent(typeof(ScoreManager)) as ScoreManager;
 		if (_gui == null) {
-			GameObject gameObject = GameObject.FindWithTag("PlayGUI");
-			_gui = gameObject.GetComponent(typeof(DisplayScore)) as DisplayScore;
+			GameObject playGui = GameObject.FindWithTag("PlayGUI");
+			_gui = playGui.GetComponent(typeof(DisplayScore)) as DisplayScore;
 		}
 		DisplayScore gui = _gui;
 		// Score changes go to DisplayScore.UpdateScore by name at run time, with the new total as

@@ -27,13 +27,13 @@ public class ScoreManager : MonoBehaviour {
 			total = (uint)(total + VegetableParameters.GetScore(type));
 		} else {
 			comboCount = comboCount + 1;
-			int c = 0;		//c: count;
+			int multiplier = 0;
 			// The multiplier is combo plus one, capped at 4: the 2nd same pick scores x2, the 3rd
 			// x3, the 4th and later x4.
-			if (comboCount + 1 > 4) c = 4;
-			else c = (int)comboCount + 1;
-			total = (uint)(total + VegetableParameters.GetScore(type) * c);
-			se.Combo((uint)c);
+			if (comboCount + 1 > 4) multiplier = 4;
+			else multiplier = (int)comboCount + 1;
+			total = (uint)(total + VegetableParameters.GetScore(type) * multiplier);
+			se.Combo((uint)multiplier);
 		}
 		prevVegetable = type;
 		// onScoreChanged must be set before any scoring; it is called without a null check.

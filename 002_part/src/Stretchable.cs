@@ -94,8 +94,8 @@ public class Stretchable : MonoBehaviour
 	public virtual void  Update ()
 	{
 		Vector3 pos = Input.mousePosition;
-		double y=0;
-		double x=0;
+		double newScaleY=0;
+		double newScaleX=0;
         float pullDistance = Mathf.Sqrt (Mathf.Pow (pos.y - startPos.y, 2) + Mathf.Pow (pos.x - startPos.x, 2));
         // A mostly sideways drag over 10 pixels that has not risen 2 pixels cancels the stretch,
         // with x weighted by PULL_OUT_XY_RATE.
@@ -111,18 +111,18 @@ public class Stretchable : MonoBehaviour
 		} else if (pos.y - startPos.y > 0) {
 			// Uses the previous frame's movement, not this one's, so stretching lags input by a
 			// frame; height grows and width shrinks by the same amount.
-			y = transform.localScale.y + deltaPos.y * STRETCH_SPEED;
-			x = transform.localScale.x - deltaPos.y * STRETCH_SPEED;
+			newScaleY = transform.localScale.y + deltaPos.y * STRETCH_SPEED;
+			newScaleX = transform.localScale.x - deltaPos.y * STRETCH_SPEED;
 			// Height is capped at 30 and width floored at 6, regardless of base scale.
-			if (y > 30) {
+			if (newScaleY > 30) {
 				transform.localScale = new Vector3 (transform.localScale.x, 30, transform.localScale.z);
 			} else {
-				transform.localScale = new Vector3 (transform.localScale.x, (float)y, transform.localScale.z);
+				transform.localScale = new Vector3 (transform.localScale.x, (float)newScaleY, transform.localScale.z);
 			}
-			if (x < 6) {
+			if (newScaleX < 6) {
 				transform.localScale = new Vector3 (6, transform.localScale.y, transform.localScale.z);
 			} else {
-				transform.localScale = new Vector3 ((float)x, transform.localScale.y, transform.localScale.z);
+				transform.localScale = new Vector3 ((float)newScaleX, transform.localScale.y, transform.localScale.z);
 			}
 		}
 
@@ -138,9 +138,9 @@ public class Stretchable : MonoBehaviour
 				disabledCallback.Call (new object[0]);
 			}
 		}
-		// y stays 0 outside the upward branch, so the over-stretch check only applies on frames
-		// that stretched; it uses the unclamped y.
-		if (y > maxScale * baseScaleY) {
+		// newScaleY stays 0 outside the upward branch, so the over-stretch check only applies on
+		// frames that stretched; it uses the unclamped newScaleY.
+		if (newScaleY > maxScale * baseScaleY) {
 			pullDistance = 0;
 			enabled = false;
 			if (overScaleCallback != null) {

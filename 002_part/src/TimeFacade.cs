@@ -14,8 +14,8 @@ public class TimeFacade : MonoBehaviour {
 	public void Awake() {
 		timeManager = GetComponent(typeof(TimeManager)) as TimeManager;
 		timeStopper = GetComponent(typeof(TimeStopper)) as TimeStopper;
-		GameObject gameObject = GameObject.FindWithTag("Sun") as GameObject;
-		sun = gameObject.GetComponent(typeof(Sun)) as Sun;
+		GameObject sunObject = GameObject.FindWithTag("Sun");
+		sun = sunObject.GetComponent(typeof(Sun)) as Sun;
 		timeManager.SetTimeGui(sun);
 		se = GetComponent(typeof(SE)) as SE;
 	}

@@ -16,8 +16,8 @@ public class TimeManager : MonoBehaviour {
 		}
 	public void Awake() {
 		se = GetComponent(typeof(SE)) as SE;
-		GameObject gameObject = GameObject.FindWithTag("BGM");
-		bgm = gameObject.GetComponent(typeof(BGM)) as BGM;
+		GameObject bgmObject = GameObject.FindWithTag("BGM");
+		bgm = bgmObject.GetComponent(typeof(BGM)) as BGM;
 	}
 	public void SetTimeGui (Sun gui) { this.gui = gui; }
 	public void SetOnTimeOver (ICallable func) { onTimeOver = func; }

@@ -37,11 +37,11 @@ public class Vegetable : MonoBehaviour
     private Stretchable stretchable;
     private Springable springable;
     private EvolutionManager evolutionManager;
-    private ScaleAnimation sanimation;
-    private CapsuleCollider ccollider;
+    private ScaleAnimation scaleAnimation;
+    private CapsuleCollider capsuleCollider;
     public VegetableFactory factory;
     private PlayerStatusManager playerStatus;
-    private FlipAnimationController vanimation;
+    private FlipAnimationController flipAnimation;
 
     public GameObject smokePrefab;
     private GameObject smoke;
@@ -77,7 +77,7 @@ public class Vegetable : MonoBehaviour
         smoke.transform.Translate (0, -0.6f, 0.75f);
         smoke.renderer.enabled = false;
         smokeAnimation.AddPostAnimationPlayed(new CallableDelegate(new Action(PostSmoke)));
-        disappearPoint = (GameObject.FindWithTag ("DisappearPoint") as GameObject).GetComponent (typeof(DisappearPoint)) as DisappearPoint;
+        disappearPoint = GameObject.FindWithTag ("DisappearPoint").GetComponent (typeof(DisappearPoint)) as DisappearPoint;
 
         // A freshly awakened vegetable puts the player back into the idle state.
         playerStatus.BeIdle ();
@@ -115,9 +115,9 @@ public class Vegetable : MonoBehaviour
     public void PreBeFront() {
         if (instance != null && instance.renderer != null)
             instance.gameObject.renderer.enabled = true;
-        if (vanimation != null && vegetablePosition == VegetablePosition.Top) {
-            vanimation.enabled = true;
-            vanimation.StartCoroutine(vanimation.PlayLoopRandomInterval());
+        if (flipAnimation != null && vegetablePosition == VegetablePosition.Top) {
+            flipAnimation.enabled = true;
+            flipAnimation.StartCoroutine(flipAnimation.PlayLoopRandomInterval());
         }
         
     }
@@ -125,8 +125,8 @@ public class Vegetable : MonoBehaviour
     public void PostBeBack() {
         if (instance != null && instance.renderer != null)
             instance.gameObject.renderer.enabled = false;
-        if(vanimation!=null)
-            vanimation.GracefulStop();
+        if(flipAnimation!=null)
+            flipAnimation.GracefulStop();
     }
 
     /// <summary>
@@ -142,13 +142,13 @@ public class Vegetable : MonoBehaviour
             if (evolutionManager.GetStatus () != EvolutionStatus.Child)
                 evolutionManager.enabled = false;
             
-            if(vanimation!=null)
-                vanimation.GracefulStop();
+            if(flipAnimation!=null)
+                flipAnimation.GracefulStop();
         }
     }
 
-    public void OnPlayerStatusChanged(PlayerStatus s) {
-        if (s == PlayerStatus.PlanetRotating && attitude != null)
+    public void OnPlayerStatusChanged(PlayerStatus newStatus) {
+        if (newStatus == PlayerStatus.PlanetRotating && attitude != null)
             attitude.enabled = true;
     }
 
@@ -159,7 +159,7 @@ public class Vegetable : MonoBehaviour
 
         this.instance = instance;
         
-		ccollider = instance.GetComponent (typeof(CapsuleCollider)) as CapsuleCollider;
+		capsuleCollider = instance.GetComponent (typeof(CapsuleCollider)) as CapsuleCollider;
         stretchable = instance.GetComponent (typeof(Stretchable)) as Stretchable;
         if(stretchable != null) {
 			stretchable.SetOverScaleCallback(new CallableDelegate(new Action(WhenOverScale)));
@@ -167,8 +167,8 @@ public class Vegetable : MonoBehaviour
 			stretchable.SetCanceledCallback(new CallableDelegate(new Action(OnStretchCanceled)));
 		}
         springable = instance.GetComponent (typeof(Springable)) as Springable;
-        vanimation = instance.GetComponent(typeof(FlipAnimationController)) as FlipAnimationController;
-        sanimation = instance.GetComponent(typeof(ScaleAnimation)) as ScaleAnimation;
+        flipAnimation = instance.GetComponent(typeof(FlipAnimationController)) as FlipAnimationController;
+        scaleAnimation = instance.GetComponent(typeof(ScaleAnimation)) as ScaleAnimation;
         showFuki = instance.GetComponent(typeof(ShowFuki)) as ShowFuki;
         voice = instance.GetComponent(typeof(VegetableVoice)) as VegetableVoice;
 	}
@@ -178,9 +178,9 @@ public class Vegetable : MonoBehaviour
     /// continuation either way.
     /// </summary>
     public void PreEvolution(Boo.Lang.ICallable callback) {
-        if (sanimation != null) {
-            sanimation.AddPostScaleDown(callback);
-            sanimation.ScaleDown(new CallableDelegate(new Action(Smoke)));
+        if (scaleAnimation != null) {
+            scaleAnimation.AddPostScaleDown(callback);
+            scaleAnimation.ScaleDown(new CallableDelegate(new Action(Smoke)));
         } else if (callback != null)
 			callback.Call(new object[0]);
 	}
@@ -190,15 +190,15 @@ public class Vegetable : MonoBehaviour
     /// plain scale-up is used.
     /// </summary>
     public void PostEvolution(Boo.Lang.ICallable callback) {
-        if (vanimation != null)
-			vanimation.StartCoroutine(vanimation.PlayLoopRandomInterval());
-        if (sanimation != null) {
+        if (flipAnimation != null)
+			flipAnimation.StartCoroutine(flipAnimation.PlayLoopRandomInterval());
+        if (scaleAnimation != null) {
             if (callback != null)
-                sanimation.AddPostScaleUp(callback);
+                scaleAnimation.AddPostScaleUp(callback);
             if (evolutionManager.GetStatus () != EvolutionStatus.Evolving)
-                sanimation.ScaleUp();
+                scaleAnimation.ScaleUp();
             else {
-                sanimation.VegeScaleUp ();
+                scaleAnimation.VegeScaleUp ();
                 Smoke ();
             }
 		} else if (callback != null)
@@ -214,13 +214,13 @@ public class Vegetable : MonoBehaviour
         RaycastHit hit = new RaycastHit ();
 		// The ray is tested against this vegetable's capsule only, to a range of 100 units; no
 		// collider means no hit.
-		return ccollider != null ? ccollider.Raycast (ray, out hit, 100f) : false;
+		return capsuleCollider != null ? capsuleCollider.Raycast (ray, out hit, 100f) : false;
 	}
     
     public bool IsHitTouch(Touch touch) {
         Ray ray = Camera.main.ScreenPointToRay (touch.position);
         RaycastHit hit = new RaycastHit ();
-		return ccollider != null ? ccollider.Raycast (ray, out hit, 100f) : false;
+		return capsuleCollider != null ? capsuleCollider.Raycast (ray, out hit, 100f) : false;
 	}
 
     public bool IsTop() {
@@ -257,8 +257,8 @@ public class Vegetable : MonoBehaviour
                 showFuki.Show ();
             stretchable.StartStretch ();
             springable.StopSpring ();
-            if(vanimation!=null)
-                vanimation.GracefulStop();
+            if(flipAnimation!=null)
+                flipAnimation.GracefulStop();
             if (voice != null)
                 voice.OnTouched ();
             playerStatus.BePicking();
@@ -293,15 +293,15 @@ public class Vegetable : MonoBehaviour
         uint comboCount = result.comboCount;
         bool isNG = result.isNG;
         uint unitScore = behaviour.GetUnitScore ();
-        ScoreViewManerger scoreManager = GameObject.Find ("/ScoreViewManerger").GetComponent (typeof(ScoreViewManerger)) as ScoreViewManerger;
+        ScoreViewManerger scoreView = GameObject.Find ("/ScoreViewManerger").GetComponent (typeof(ScoreViewManerger)) as ScoreViewManerger;
         // An NG result shows the effect without a score; otherwise the unit score is shown, with
         // the combo count added when it is above zero.
         if (isNG)
-                scoreManager.showScoreEffect (gameObject);
+                scoreView.showScoreEffect (gameObject);
         else if (comboCount == 0)
-            scoreManager.showScoreEffect (gameObject, checked((ushort)unitScore));
+            scoreView.showScoreEffect (gameObject, checked((ushort)unitScore));
         else
-            scoreManager.showScoreEffect (gameObject, checked((ushort)unitScore), checked((ushort)comboCount));
+            scoreView.showScoreEffect (gameObject, checked((ushort)unitScore), checked((ushort)comboCount));
         playerStatus.BeIdle ();
         if (showFuki != null)
             showFuki.Hide ();
@@ -321,8 +321,8 @@ public class Vegetable : MonoBehaviour
 	}
 
 	public void OnStretchCanceled() {
-		if(vanimation!=null)
-			vanimation.StartCoroutine(vanimation.PlayLoopRandomInterval());
+		if(flipAnimation!=null)
+			flipAnimation.StartCoroutine(flipAnimation.PlayLoopRandomInterval());
 		playerStatus.BeIdle();
 		if(showFuki!=null)
 			showFuki.Hide ();

@@ -96,7 +96,7 @@ public class VegetableAttitudeDetector : MonoBehaviour {
   		} else {
   			// Progress from 0 to 1 from the angle toward the next face: a diff of 90 gives 0 and a
   			// diff of 0 gives 1.
-  			var watermeron = (1 - (currentState.cubeDiffAngle / 90));
+  			var progress = (1 - (currentState.cubeDiffAngle / 90));
   			var currentRotationAngle = currentState.nextBaseAngle - currentState.currentBaseAngle;
   			float animatingAngle = 0;
   			// Takes the shorter way round: Left 240 to LeftBack 300 gives 60, and Top 0 to
@@ -109,7 +109,7 @@ public class VegetableAttitudeDetector : MonoBehaviour {
   			
   			// Example: current 240, next 300, diff 45 gives progress 0.5, so the roll is 240 + 60
   			// * 0.5 = 270.
-  			animatingAngle = (float)((currentRotationAngle * watermeron) + currentState.currentBaseAngle);
+  			animatingAngle = (float)((currentRotationAngle * progress) + currentState.currentBaseAngle);
   			firstQuaternion = Quaternion.AngleAxis(animatingAngle, Vector3.forward);
 
   			if (currentState.currentPosition == PlanePosition.Top ||
@@ -118,7 +118,7 @@ public class VegetableAttitudeDetector : MonoBehaviour {
 			 	currentState.nextPosition == PlanePosition.LeftBack || currentState.nextPosition == PlanePosition.RightBack) {
 					// Moving from a front face to a back face shrinks the scale with progress;
 					// moving the other way grows it.
-					_scalePercentage = (float)(1 - watermeron);
+					_scalePercentage = (float)(1 - progress);
 			 		hideFlag = true;
   				}	
   			}
@@ -132,18 +132,18 @@ public class VegetableAttitudeDetector : MonoBehaviour {
   	 				SetPosition (VegetablePosition.Front);
   	 			}
   	 			gameObject.active = true;
-					_scalePercentage = (float)watermeron;
+					_scalePercentage = (float)progress;
   	 			hideFlag = true;
   	 		}
 		   }
   		}
   		// model自体の回転を調整する
-  		Vector3 cameraAttitudeQuaternion = Camera.main.transform.TransformDirection(Vector3.forward);
+  		Vector3 cameraForward = Camera.main.transform.TransformDirection(Vector3.forward);
   		// Looks back toward the camera so the model's base attitude faces the viewer before the
   		// face roll is applied.
-  		var normalizedQuaternion = Quaternion.LookRotation(-cameraAttitudeQuaternion);
+  		var facingCamera = Quaternion.LookRotation(-cameraForward);
   		
-  		_rotationQuaternion = normalizedQuaternion * firstQuaternion;
+  		_rotationQuaternion = facingCamera * firstQuaternion;
   	}
   	
 }

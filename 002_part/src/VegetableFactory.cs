@@ -114,8 +114,8 @@ public class VegetableFactory : MonoBehaviour
 	private GameObject SetupInstance(GameObject placeholder, GameObject instance, CharacterType type)
 	{
 		// attach instance to placeholder
-		Vegetable script = (Vegetable)placeholder.GetComponent(typeof(Vegetable));
-		script.SetInstance(instance);
+		Vegetable vegetable = (Vegetable)placeholder.GetComponent(typeof(Vegetable));
+		vegetable.SetInstance(instance);
 		
 		GameObject archetype = ((GameObject)this.vegetableArchetypes[type]);
 		Vector3 finalPosition = this.baseOffset + archetype.transform.position;
@@ -154,9 +154,7 @@ public class VegetableFactory : MonoBehaviour
 
 	private GameObject GeneratePlaceholder()
 	{
-		GameObject placeHolder = ((GameObject) Instantiate(this.vegetableRoot, Vector3.zero, Quaternion.identity));
-		
-		return placeHolder;
+		return (GameObject) Instantiate(this.vegetableRoot, Vector3.zero, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -169,7 +167,7 @@ public class VegetableFactory : MonoBehaviour
 		if (this.vegetableArchetypes.Contains(type))
 		{
 			GameObject archetype = (this.vegetableArchetypes[type] as GameObject);
-			GameObject instance = (((GameObject) Instantiate(archetype, Vector3.zero, Quaternion.identity)) as GameObject);
+			GameObject instance = (GameObject) Instantiate(archetype, Vector3.zero, Quaternion.identity);
 			result = this.SetupInstance(vegetable, instance, type);
 		}
 		else

@@ -24,7 +24,7 @@ public class VegetableSeeder : MonoBehaviour
 	public virtual void  Awake()
 	{
 		// Needs an object tagged PlanetCore in the scene; without one the component lookup throws.
-		GameObject earth = GameObject.FindWithTag("PlanetCore") as GameObject;
+		GameObject earth = GameObject.FindWithTag("PlanetCore");
 		this.planetCore = (PlanetCore)earth.GetComponent(typeof(PlanetCore));
 		this.planetCoreTransform = earth.transform;
 		
@@ -43,16 +43,16 @@ public class VegetableSeeder : MonoBehaviour
 				Vegetable seedScript = (Vegetable)seed.GetComponent(typeof(Vegetable));
 		
 				// Faces are looked up by their default position, not by current rotation.
-				GameObject rightPlane = this.planetCore.GetPlaneByDefaultPosition(planePosition);
-				CubePlane rightPlaneScript = (CubePlane)rightPlane.GetComponent(typeof(CubePlane));
-				VegetableAttitudeDetector vadScript = (VegetableAttitudeDetector)rightPlane.GetComponent(typeof(VegetableAttitudeDetector));
+				GameObject plane = this.planetCore.GetPlaneByDefaultPosition(planePosition);
+				CubePlane planeScript = (CubePlane)plane.GetComponent(typeof(CubePlane));
+				VegetableAttitudeDetector vadScript = (VegetableAttitudeDetector)plane.GetComponent(typeof(VegetableAttitudeDetector));
 		
 				seedScript.SetReferencePlane(vadScript);
 				// Parented to the core so seeds turn with the planet; local position is set after
 				// parenting so it is in core space.
 				seed.transform.parent = this.planetCoreTransform;
 	
-				Vector3 position = rightPlaneScript.GetPositionVectorByIndex((ushort)pos);
+				Vector3 position = planeScript.GetPositionVectorByIndex((ushort)pos);
 				seed.transform.localPosition = position;
 				seed.transform.localScale = Vector3.one;
 		
@@ -92,9 +92,9 @@ public class VegetableSeeder : MonoBehaviour
 		Vegetable vegetableScript = (Vegetable)vegetable.GetComponent(typeof(Vegetable));
 		EvolutionManager evolutionScript = (EvolutionManager)vegetable.GetComponent(typeof(EvolutionManager));
 		
-		GameObject topPlane = this.planetCore.GetPlaneByDefaultPosition(defaultPlanePosition);
-		CubePlane planeScript = (CubePlane)topPlane.GetComponent(typeof(CubePlane));
-		VegetableAttitudeDetector vadScript = (VegetableAttitudeDetector)topPlane.GetComponent(typeof(VegetableAttitudeDetector));
+		GameObject plane = this.planetCore.GetPlaneByDefaultPosition(defaultPlanePosition);
+		CubePlane planeScript = (CubePlane)plane.GetComponent(typeof(CubePlane));
+		VegetableAttitudeDetector vadScript = (VegetableAttitudeDetector)plane.GetComponent(typeof(VegetableAttitudeDetector));
 		
 		vegetableScript.SetReferencePlane(vadScript);
 		vegetable.transform.parent = this.planetCoreTransform;
