@@ -208,7 +208,7 @@ public static partial class VegetableScene {
 		twitter.transform.localPosition = new Vector3(0, 0, -25);
 		var container = Add<TwitterContainer>(twitter);
 		container.gameManager = gameManager;
-		Add<v>(twitter).gameManager = gameManager;
+		Add<TweetPoster>(twitter).gameManager = gameManager;
 
 		sceneManager = Add<SceneManager>(Obj("SceneManager"));
 		gameManager.sceneManager = sceneManager;

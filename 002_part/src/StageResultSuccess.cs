@@ -270,7 +270,7 @@ public class StageResultSuccess : MonoBehaviour
     {
         gameManager.HideAll();
         GameObject container = GameObject.FindWithTag("TwitterContainer");
-        v tweetPoster = container.GetComponent(typeof(v)) as v;
+        TweetPoster tweetPoster = container.GetComponent(typeof(TweetPoster)) as TweetPoster;
         // The checked cast throws if the score is above 65535 or below 0.
         tweetPoster.PostTweet(currentWorld, currentStage, checked((ushort)currentScore));
     }

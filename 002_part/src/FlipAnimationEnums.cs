@@ -7,11 +7,11 @@ public enum FlipAnimationPlayMode
     Normal, LoopRandomInterval
 }
 
+/// <summary>
+/// Playback states of a flip animation.
+/// </summary>
 [Serializable]
 public enum FlipAnimationStatus
 {
-	/// <summary>
-	/// Playback states of a flip animation.
-	/// </summary>
 	Idle, Playing, Canceled, Pause
 }

@@ -5,7 +5,7 @@ using Twitter;
 /// Posts a stage result to Twitter, first showing account registration when no saved sign-in
 /// exists.
 /// </summary>
-public class v : MonoBehaviour {
+public class TweetPoster : MonoBehaviour {
 	
 	public GameManager gameManager;
 	
