@@ -26,7 +26,7 @@ public class FlipAnimationController : MonoBehaviour{
         postAnimationPlayeds.Add(func);
     }
 
-    public virtual void ClearPostAnimationPalyed()
+    public virtual void ClearPostAnimationPlayed()
     {
         postAnimationPlayeds.Clear();
     }

@@ -229,7 +229,7 @@ public class UIStageManerger : MonoBehaviour {
 		activeStats = true;
 	}
 	
-	public virtual string getDethStats(){
+	public virtual string getCurrentScreen(){
 		return currentScreen;
 	}
 	

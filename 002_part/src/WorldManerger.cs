@@ -126,7 +126,7 @@ public class WorldManerger : MonoBehaviour {
 			
 		}
 		
-		if(stageManerger.getDethStats() == "world"){
+		if(stageManerger.getCurrentScreen() == "world"){
 			if(Input.GetMouseButtonDown(0)){
 				startDrag();
 			}
