@@ -13,8 +13,7 @@ public class ReadyGo : MonoBehaviour {
 		// Stays disabled; only its animation and callback methods run.
 		enabled = false;
 		
-		if(MuteDataService.IsMute()) sound.mute = true;
-		else sound.mute = false;
+		sound.mute = MuteDataService.IsMute();
 
 		Vector3 readyPosition = ready.transform.localPosition;
 		// Parks "ready" off to the right (x 15) so show can slide it in to 0.

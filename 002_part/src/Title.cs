@@ -142,20 +142,14 @@ public class Title : MonoBehaviour
         MuteDataService.Mute();
         // isMute follows the stored state and not the intent, so a failed save leaves the icon
         // unchanged.
-        if (MuteDataService.IsMute())
-            isMute = true;
-        else
-            isMute = false;
+        isMute = MuteDataService.IsMute();
     }
 
     public void OnUnMute()
     {
         gameManager.Unmute();
         MuteDataService.UnMute();
-        if (MuteDataService.IsMute())
-            isMute = true;
-        else
-            isMute = false;
+        isMute = MuteDataService.IsMute();
     }
 
     public void OnGUI()

@@ -24,7 +24,7 @@ public class TutorialDataService {
 	
 	public static bool IsFirstTutorialFinished(){
 	  uint progress = GetTutorialProgress();
-	  return progress < BASE_FINISHED? false : true; 
+	  return progress >= BASE_FINISHED; 
 	}
 	
 	public static void FinishFirstTutorial(){
@@ -34,7 +34,7 @@ public class TutorialDataService {
 	
 	public static bool IsGrowItemTutorialFinished(){
 	  uint progress = GetTutorialProgress();
-	  return progress < GROWITEM_FINISHED? false : true;
+	  return progress >= GROWITEM_FINISHED;
 	}
 	
 	public static void FinishGrowItemTutorial(){
@@ -43,7 +43,7 @@ public class TutorialDataService {
 	
 	public static bool IsTimeItemTutorialFinished(){
 	  uint progress = GetTutorialProgress();
-	  return progress < TIMEITEM_FINISHED? false : true;
+	  return progress >= TIMEITEM_FINISHED;
 	}
 	
 	public static void FinishTimeItemTutorial(){
