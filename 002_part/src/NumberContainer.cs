@@ -27,8 +27,6 @@ public class NumberContainer : MonoBehaviour
 			this.dOne.transform.localPosition = onePosition;
 			Vector3 oneScale = this.dOne.transform.localScale;
 			oneScale.x = 0.24f;
-			this.dOne.transform.localScale = oneScale;
-			oneScale = this.dOne.transform.localScale;
 			oneScale.z = 0.3f;
 			this.dOne.transform.localScale = oneScale;
 			
@@ -74,8 +72,6 @@ public class NumberContainer : MonoBehaviour
 			this.dOne.transform.localPosition = onePosition;
 			Vector3 oneScale = this.dOne.transform.localScale;
 			oneScale.x = 0.28f;
-			this.dOne.transform.localScale = oneScale;
-			oneScale = this.dOne.transform.localScale;
 			oneScale.z = 0.35f;
 			this.dOne.transform.localScale = oneScale;
 			

@@ -65,8 +65,6 @@ public class StageNumberContainer : MonoBehaviour
 			this.dOne.transform.localPosition = onePosition;
 			Vector3 oneScale = this.dOne.transform.localScale;
 			oneScale.x = 0.28f;
-			this.dOne.transform.localScale = oneScale;
-			oneScale = this.dOne.transform.localScale;
 			oneScale.z = 0.35f;
 			this.dOne.transform.localScale = oneScale;
 			
